@@ -1,0 +1,23 @@
+using System;
+using IXVEVO.Valvara.Core.Common.Utilities;
+
+namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Utils;
+
+public class AggregatorUtility
+{
+	/// <summary>
+	/// Runs the action and logs any exception under the given name instead of rethrowing; a null
+	/// action does nothing.
+	/// </summary>
+	public static void CatchEventAggregatorException(Action action, string eventAggregatorName)
+	{
+		try
+		{
+			action?.Invoke();
+		}
+		catch (Exception ex)
+		{
+			VALVARAEventSource.Log.Error($"EventName: {eventAggregatorName.ToString()}: {ex}");
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace IXVEVO.Valvara.DraxLightingModule.Models
+{
+    /// <summary>
+    /// Untyped payload; receivers must cast Object themselves.
+    /// </summary>
+    public struct KbCommonEventObject
+    {
+        public object Sender;
+        public object Object;
+    }
+}

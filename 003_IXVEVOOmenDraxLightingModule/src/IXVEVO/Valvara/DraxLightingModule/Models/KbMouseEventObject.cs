@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Input;
+using IXVEVO.Valvara.DraxLightingModule.Enums;
+
+namespace IXVEVO.Valvara.DraxLightingModule.Models
+{
+    /// <summary>
+    /// Type says which mouse event the WPF arguments came from.
+    /// </summary>
+    public struct KbMouseEventObject
+    {
+        public KbMouseEventType Type;
+        public object Sender;
+        public MouseEventArgs EventArgs;
+    }
+}

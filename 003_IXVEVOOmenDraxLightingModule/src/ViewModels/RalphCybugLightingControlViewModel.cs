@@ -1,0 +1,59 @@
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.Common.Consts;
+using IXVEVO.Omen.DraxLightingModule.Models;
+using Prism.Commands;
+using IXVEVO.Omen.Core.Logger;
+using IXVEVO.Omen.Core.Common.SystemInfo;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.Model.DataStructure;
+using IXVEVO.Omen.Core.UI.Common.ViewModels;
+using Prism.Regions;
+using Prism.Ioc;
+using Newtonsoft.Json.Linq;
+using IXVEVO.Omen.Features.Services.Profiles.Common;
+
+namespace IXVEVO.Omen.DraxLightingModule.ViewModels
+{
+    public class RalphCybugLightingControlViewModel : StarmadeLightingControlViewModel
+    {
+        public RalphCybugLightingControlViewModel(IAnalyticsService analyticsService, IRegionManager regionManager)
+            : base(analyticsService, regionManager)
+        {
+        }
+
+        /// <summary>
+        /// Chooses the per-key RGB studio profile name from the current device. Any device type not
+        /// listed keeps the Ralph profile.
+        /// </summary>
+        protected override void InitializeOlsDataContext()
+        {
+            string deviceName = "RalphPerKeyRGB";
+            switch (DeviceModel.ThisDevice)
+            {
+                case DeviceEnums.DeviceType.CYBUG_SD_ANSI:
+                    deviceName = "CybugPerKeyRGB";
+                    break;
+                case DeviceEnums.DeviceType.RALPH:
+                    deviceName = "RalphPerKeyRGB";
+                    break;
+                case DeviceEnums.DeviceType.HENDRICKS:
+                    deviceName = "HendricksPerKeyRGB";
+                    break;
+                case DeviceEnums.DeviceType.BRUNOBEAR:
+                    deviceName = "BrunobearPerKeyRGB";
+                    break;
+                case DeviceEnums.DeviceType.QUAKER:
+                    deviceName = "QuakerPerKeyRGB";
+                    break;
+                case DeviceEnums.DeviceType.VOCO:
+                    deviceName = "VocoPerKeyRGB";
+                    break;
+            }
+
+            // The studio context reports lighting changes back through BasicLightingCallback.
+            LightStudioDataContext = string.IsNullOrEmpty(deviceName) ?
+                                     null :
+                                     new OmenLightStudioDataContext(deviceName, BasicLightingCallback);
+        }
+    }
+}
