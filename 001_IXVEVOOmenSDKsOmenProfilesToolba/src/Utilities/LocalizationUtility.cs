@@ -13,10 +13,10 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Utilities
     {
         private static readonly Dictionary<string, string> RESOURCE_MAP = new()
         {
-            { "zh-tw", "/IXVEVO.Omen.SDKs.OmenProfilesToolbar;component//Resources/Languages/ResourceDictionary_zh-tw.xaml" },
-            { "zh-cn", "/IXVEVO.Omen.SDKs.OmenProfilesToolbar;component//Resources/Languages/ResourceDictionary_zh-cn.xaml" }
+            { "zh-tw", "/IXVEVO.Omen.SDKs.OmenProfilesToolbar;component/Resources/Languages/ResourceDictionary_zh-tw.xaml" },
+            { "zh-cn", "/IXVEVO.Omen.SDKs.OmenProfilesToolbar;component/Resources/Languages/ResourceDictionary_zh-cn.xaml" }
         };
-        private static readonly string DEFAULT_RESOURCE_PATH = "/IXVEVO.Omen.SDKs.OmenProfilesToolbar;component//Resources/Languages/CommonFonts.xaml";
+        private static readonly string DEFAULT_RESOURCE_PATH = "/IXVEVO.Omen.SDKs.OmenProfilesToolbar;component/Resources/Languages/CommonFonts.xaml";
 
         public static void LoadLocalizedResourceDictionary()
         {

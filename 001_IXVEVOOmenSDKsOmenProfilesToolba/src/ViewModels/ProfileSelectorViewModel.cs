@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
-using Constants = IXVEVO.Omen.SDKs.OmenProfilesToolbar.Utilities.Constants;
+using Constants = IXVEVO.Omen.SDKs.OmenProfilesToolbar.Constants;
 using IProfileProvider = Hp.Omen.SDKs.IProfileProvider;
 using IProfileMetadata = Hp.Omen.SDKs.OmenProfileInterfaces.DataStructures.IProfileMetadata;
 

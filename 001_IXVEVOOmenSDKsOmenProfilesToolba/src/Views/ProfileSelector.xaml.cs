@@ -137,6 +137,8 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
         {
             Utilities.LocalizationUtility.LoadLocalizedResourceDictionary();
             InitializeComponent();
+            Loaded += (sender, e) => ((ProfileSelectorViewModel)DataContext).LoadedCommand.Execute();
+            Unloaded += (sender, e) => ((ProfileSelectorViewModel)DataContext).UnloadedCommand.Execute();
             
             // The selector learns of UI selection, new-profile clicks and user changes from
             // ProfileBarEvents and re-raises each one as its own event.

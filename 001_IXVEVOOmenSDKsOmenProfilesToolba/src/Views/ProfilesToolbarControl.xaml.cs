@@ -184,7 +184,7 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
             // just this control's children.
             if (e.NewValue is string profileId && profileId != (string)e.OldValue)
             {
-                ProfileBarEvents.Instance.PublishSelectedProfileChanged(profileId);
+                ProfileBarEvents.Instance.PublishProfileSelectedFromLogic(profileId);
             }
         }
 
