@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace IXVEVO.Example
+{
+    public partial class App : Application
+    {
+    }
+}

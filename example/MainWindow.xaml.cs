@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+using Hp.Omen.SDKs;
+using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Events;
+using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Utilities;
+
+namespace IXVEVO.Example
+{
+    /// <summary>
+    /// Hands the toolbar an in-memory profile provider and a user id and answers its four events. The
+    /// toolbar raises them on thread-pool threads, so the handlers go back to the dispatcher.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private const string UserId = "example-user";
+        private readonly InMemoryProfileProvider _provider = new InMemoryProfileProvider();
+
+        public MainWindow()
+        {
+            LoggingUtility.LogInfoEvent += (sender, message) => Trace.WriteLine("toolbar: " + message);
+            LoggingUtility.LogErrorEvent += (sender, message) => Trace.WriteLine("toolbar error: " + message);
+
+            _provider.AddProfile(UserId, "Racing");
+            _provider.SetActiveProfile(_provider.AddProfile(UserId, "Shooter").Id);
+
+            InitializeComponent();
+            ProfilesToolbar.SortListBy = "CREATED";
+            ProfilesToolbar.ProfileProvider = _provider;
+            ProfilesToolbar.UserId = UserId;
+        }
+
+        private void OnProfileSelectedFromUi(object sender, ProfileMetadataEventArgs e)
+        {
+            _provider.SetActiveProfile(e.ProfileMetadata.Id);
+            ShowStatus("Selected profile " + e.ProfileMetadata.Name);
+        }
+
+        private void OnCreateNewProfileButtonClick(object sender, EventArgs e)
+        {
+            var profile = _provider.AddProfile(UserId, "Game profile " + DateTime.Now.ToString("HH:mm:ss"));
+            ProfileBarEvents.Instance.PublishProfileListModified(profile.Id);
+            ShowStatus("Created " + profile.Name);
+        }
+
+        private void OnProfileManagerButtonClick(object sender, EventArgs e)
+        {
+            ShowStatus("Profile manager requested");
+        }
+
+        private void OnRequestActiveProfileAfterLogin(object sender, EventArgs e)
+        {
+            Dispatcher.Invoke(() => ProfilesToolbar.SelectedProfile = _provider.GetActiveProfile());
+            ShowStatus("Active profile requested after login");
+        }
+
+        private void ShowStatus(string text)
+        {
+            Dispatcher.Invoke(() => StatusText.Text = text);
+        }
+    }
+}
