@@ -8,7 +8,7 @@ namespace IXVEVO.Tests.Toolbar
     public class ProfileMetadataModelTests
     {
         [Fact]
-        public void CopiesEverySourceField_AndGivesAnEmptyIconTheDefaultImage()
+        public void CopiesTheSourceFields_AndGivesAnEmptyIconTheDefaultImage()
         {
             var owner = new UserProfiles();
             var src = new ProfileMetadata(owner)
