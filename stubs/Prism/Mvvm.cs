@@ -43,6 +43,25 @@ namespace Prism.Mvvm
         }
     }
 
+    /// <summary>ViewModelLocator.AutoWireViewModel="True" on a view gives it its view model by convention.</summary>
+    public static class ViewModelLocator
+    {
+        public static readonly DependencyProperty AutoWireViewModelProperty = DependencyProperty.RegisterAttached(
+            "AutoWireViewModel", typeof(bool), typeof(ViewModelLocator), new PropertyMetadata(false, OnAutoWireViewModelChanged));
+
+        public static bool GetAutoWireViewModel(DependencyObject view) => (bool)view.GetValue(AutoWireViewModelProperty);
+
+        public static void SetAutoWireViewModel(DependencyObject view, bool value) => view.SetValue(AutoWireViewModelProperty, value);
+
+        private static void OnAutoWireViewModelChanged(DependencyObject view, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+            {
+                ViewModelLocationProvider.AutoWireViewModel(view);
+            }
+        }
+    }
+
     /// <summary>Finds a view's view model by convention: Views.X is served by ViewModels.XViewModel.</summary>
     public static class ViewModelLocationProvider
     {
