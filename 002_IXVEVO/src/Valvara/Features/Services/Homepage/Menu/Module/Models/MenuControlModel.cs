@@ -7,36 +7,36 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using IXVEVO.Valvara.Core.Analytics.Infrastructure;
-using IXVEVO.Valvara.Core.Common;
-using IXVEVO.Valvara.Core.Common.CloudService;
-using IXVEVO.Valvara.Core.Common.Events;
-using IXVEVO.Valvara.Core.Common.Extensions;
-using IXVEVO.Valvara.Core.Common.Utilities;
-using IXVEVO.Valvara.Core.Model;
-using IXVEVO.Valvara.Core.Utilities;
-using IXVEVO.Valvara.Core.UI.Common;
-using IXVEVO.Valvara.Core.UI.Common.Consts.AccessoryGA;
-using IXVEVO.Valvara.Core.UI.Common.Enums;
-using IXVEVO.Valvara.Core.UI.Common.Events;
-using IXVEVO.Valvara.Core.UI.Common.Utilities;
-using IXVEVO.Valvara.Features.Services.Gallery.Common;
-using IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Events;
-using IXVEVO.Valvara.Features.Services.Homepage.Prime.Module.Utilities;
-using IXVEVO.Valvara.MSStoreInstall;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
+using IXVEVO.Omen.Core.Common;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Core.Model;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
+using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
+using IXVEVO.Omen.Features.Services.Gallery.Common;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
+using IXVEVO.Omen.Features.Services.Homepage.Prime.Module.Utilities;
+using IXVEVO.Omen.MSStoreInstall;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
 using Prism.Regions;
 using Prism.Services.Dialogs;
-using static IXVEVO.Valvara.Core.UI.Common.CommonRegionConsts;
-using static IXVEVO.Valvara.Core.Logger.Enums;
-using static IXVEVO.Valvara.Core.UI.Common.Consts.AccessoryGA.GaConstants;
-using static IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Events.ServiceListChanged;
+using static IXVEVO.Omen.Core.UI.Common.CommonRegionConsts;
+using static IXVEVO.Omen.Core.Logger.Enums;
+using static IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA.GaConstants;
+using static IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events.ServiceListChanged;
 
-using PackageIdentity = IXVEVO.Valvara.Core.Model.DataStructure.PackageIdentity;
+using PackageIdentity = IXVEVO.Omen.Core.Model.DataStructure.PackageIdentity;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {
     public partial class MenuControlModel : BindableBase, IMenuControlModel
     {
@@ -324,7 +324,7 @@ namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models
 
                             // Polls until the package reports installed; the timer is stopped only
                             // on success, so a stalled install keeps polling.
-                            ValvaraTimer timer = new ValvaraTimer(null, 3.0, 100);
+                            OmenTimer timer = new OmenTimer(null, 3.0, 100);
                             timer.Tick += delegate (object sender, EventArgs e)
                             {
                                 if (_packageManager.IsPackageInstalled(packageFamilyName))
@@ -612,7 +612,7 @@ namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models
 
         public string GetLogo()
         {
-            return "/IXVEVO.Valvara.Core.UI.Common;component/Assets/ValvaraLogo.png";
+            return "/IXVEVO.Omen.Core.UI.Common;component/Assets/OmenLogo.png";
         }
 
         /// <summary>
@@ -631,7 +631,7 @@ namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models
                 AddDealsMenuItem(_featureButtonCollection);
                 AddImageGalleryMenuItem(_featureButtonCollection);
                 AddSystemOptimizerMenuItem(_featureButtonCollection);
-                AddValvaraBroadcastMenuItem(_featureButtonCollection);
+                AddOmenBroadcastMenuItem(_featureButtonCollection);
                 AddCachedServices(_featureButtonCollection, new HomeServicesCache(new FileSystem()));
                 #endregion
             }

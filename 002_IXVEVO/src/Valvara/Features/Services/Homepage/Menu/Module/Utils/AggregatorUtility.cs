@@ -1,7 +1,7 @@
 using System;
-using IXVEVO.Valvara.Core.Common.Utilities;
+using IXVEVO.Omen.Core.Common.Utilities;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Utils;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 
 public class AggregatorUtility
 {
@@ -17,7 +17,7 @@ public class AggregatorUtility
 		}
 		catch (Exception ex)
 		{
-			VALVARAEventSource.Log.Error($"EventName: {eventAggregatorName.ToString()}: {ex}");
+			OMENEventSource.Log.Error($"EventName: {eventAggregatorName.ToString()}: {ex}");
 		}
 	}
 }

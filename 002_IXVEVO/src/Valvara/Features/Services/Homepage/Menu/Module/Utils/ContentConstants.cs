@@ -1,4 +1,4 @@
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Utils;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 
 /// <summary>
 /// Names used as content request header keys.

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using IXVEVO.Valvara.Core.Common.Utilities;
-using IXVEVO.Valvara.Core.Model.Device.Models;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.Core.Utilities;
-using IXVEVO.Valvara.Core.Utilities.Enums;
-using IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Utilities.Enums;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Utils;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 
 internal class CurrentControl
 {
@@ -147,7 +147,7 @@ internal class CurrentControl
 			}
 			catch (Exception)
 			{
-				VALVARAEventSource.Log.Error("Error in ActionIfCurrentModuleMatchesMultilevelMenuItemHelper for " + moduleNameToMatch.ToString());
+				OMENEventSource.Log.Error("Error in ActionIfCurrentModuleMatchesMultilevelMenuItemHelper for " + moduleNameToMatch.ToString());
 			}
 			return true;
 		}

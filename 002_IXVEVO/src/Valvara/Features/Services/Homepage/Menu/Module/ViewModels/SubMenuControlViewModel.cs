@@ -1,11 +1,11 @@
 using System.Collections.ObjectModel;
 using Prism.Mvvm;
-using IXVEVO.Valvara.Core.Common.Events.Mediator;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Events;
-using IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models;
+using IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.ViewModels;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 
 /// <summary>
 /// Shows the second-level entries of the menu item carried by the latest SubMenuChanged event.

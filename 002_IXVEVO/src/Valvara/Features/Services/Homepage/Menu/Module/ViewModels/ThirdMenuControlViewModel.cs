@@ -1,12 +1,12 @@
 using System.Collections.ObjectModel;
 using System.Windows;
-using IXVEVO.Valvara.Core.Common.Events.Mediator;
-using IXVEVO.Valvara.Core.UI.Common.Events;
-using IXVEVO.Valvara.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Core.UI.Common.Models;
 using Prism.Events;
 using Prism.Mvvm;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.ViewModels;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 
 /// <summary>
 /// Shows the third-level entries and hides itself when no third-level menu is published.
