@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Hp.Omen.AnalyticsLibrary.APIs.Builder;
-using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Analytics.Infrastructure;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
-using static IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA.GaConstants;
-using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.Utilities.Settings;
-using IXVEVO.Omen.Features.Services.Gallery.Common.Utility;
+using IXVEVO.Omen.Core.Model.Device.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {

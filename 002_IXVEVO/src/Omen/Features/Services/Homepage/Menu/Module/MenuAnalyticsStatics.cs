@@ -1,4 +1,3 @@
-using IXVEVO.Omen.Core.Analytics.Infrastructure;
 using System.Runtime.CompilerServices;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module

@@ -1,14 +1,10 @@
-using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Analytics.Abstractions;
-using IXVEVO.Omen.Core.Common.Consts;
-using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
-using IXVEVO.Omen.Core.Utilities.Extensions;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Regions;
+using IXVEVO.Omen.Core.Common.Events;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {

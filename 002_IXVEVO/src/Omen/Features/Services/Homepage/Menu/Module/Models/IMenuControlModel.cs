@@ -1,9 +1,13 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities.Enums;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities.Enums;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

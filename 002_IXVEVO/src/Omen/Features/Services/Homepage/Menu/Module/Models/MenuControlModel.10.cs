@@ -1,21 +1,19 @@
 using System;
 using System.Windows;
-using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Model.DataStructure;
 using Prism.Commands;
 using Prism.Mvvm;
 using Newtonsoft.Json;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
+using System;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Model;
 using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
-using IXVEVO.Omen.Features.Services.Navigation.Management;
-using System;
 using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils.Analytics;
-using IXVEVO.Omen.AnalyticsLibrary;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Model;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

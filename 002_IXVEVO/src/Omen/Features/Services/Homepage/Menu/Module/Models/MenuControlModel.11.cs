@@ -1,15 +1,16 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
+using Prism.Mvvm;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities.Notification;
-using IXVEVO.Omen.Core.Utilities.Settings;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
-using Prism.Mvvm;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

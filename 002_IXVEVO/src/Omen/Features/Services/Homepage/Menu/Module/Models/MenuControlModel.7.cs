@@ -1,10 +1,3 @@
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Model.Device;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
 using Prism.Mvvm;
 using System;
@@ -13,6 +6,20 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model.Device;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model.Device;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

@@ -3,15 +3,15 @@ using Prism.Mvvm;
 using Prism.Services.Dialogs;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
-using IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.UI.Common.Utilities;
-using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
-using IXVEVO.Omen.MSStoreInstall;
+using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
+using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 

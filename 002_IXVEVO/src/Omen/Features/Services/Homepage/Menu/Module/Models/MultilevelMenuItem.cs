@@ -1,10 +1,13 @@
 using System.Collections.ObjectModel;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities.Enums;
 using Prism.Commands;
 using Prism.Mvvm;
 using System.Windows.Controls;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities.Enums;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities.Enums;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

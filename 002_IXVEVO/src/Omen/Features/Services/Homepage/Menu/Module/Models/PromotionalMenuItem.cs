@@ -1,7 +1,10 @@
+using Prism.Commands;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using Prism.Commands;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.UI.Common.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

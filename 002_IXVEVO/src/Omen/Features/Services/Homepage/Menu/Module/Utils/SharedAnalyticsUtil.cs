@@ -3,9 +3,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Utilities.Settings;
-using IXVEVO.Omen.Logger.Extensions;
-using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils

@@ -1,16 +1,12 @@
-using IXVEVO.Omen.Core.Common.DialogAware;
-using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.ViewModels;
-using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
-using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Services.Dialogs;
 using System.Windows;
 using Prism.Modularity;
+using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Common.Events;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
 {

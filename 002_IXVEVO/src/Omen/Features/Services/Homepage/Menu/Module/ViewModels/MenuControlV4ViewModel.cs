@@ -1,9 +1,9 @@
-using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Regions;
 using Prism.Services.Dialogs;
+using IXVEVO.Omen.Core.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
 {

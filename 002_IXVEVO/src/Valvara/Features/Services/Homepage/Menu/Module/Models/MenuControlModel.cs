@@ -1,40 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO.Abstractions;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using IXVEVO.Omen.Core.Analytics.Infrastructure;
-using IXVEVO.Omen.Core.Common;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Common.Extensions;
-using IXVEVO.Omen.Core.Common.Utilities;
-using IXVEVO.Omen.Core.Model;
-using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.Utilities;
-using IXVEVO.Omen.Features.Services.Gallery.Common;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
-using IXVEVO.Omen.Features.Services.Homepage.Prime.Module.Utilities;
-using IXVEVO.Omen.MSStoreInstall;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
 using Prism.Regions;
 using Prism.Services.Dialogs;
-using static IXVEVO.Omen.Core.UI.Common.CommonRegionConsts;
-using static IXVEVO.Omen.Core.Logger.Enums;
-using static IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA.GaConstants;
 using static IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events.ServiceListChanged;
+using IXVEVO.Omen.Core.Common;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.Extensions;
 
-using PackageIdentity = IXVEVO.Omen.Core.Model.DataStructure.PackageIdentity;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

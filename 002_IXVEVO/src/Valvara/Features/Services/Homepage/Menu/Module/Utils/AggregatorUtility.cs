@@ -1,5 +1,4 @@
 using System;
-using IXVEVO.Omen.Core.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Utilities.Enums;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 

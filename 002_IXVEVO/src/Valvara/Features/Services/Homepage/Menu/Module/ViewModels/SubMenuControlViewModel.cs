@@ -1,9 +1,9 @@
 using System.Collections.ObjectModel;
 using Prism.Mvvm;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
-using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 

@@ -1,10 +1,9 @@
 using System.Collections.ObjectModel;
 using System.Windows;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
-using IXVEVO.Omen.Core.UI.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.Models;
 using Prism.Events;
 using Prism.Mvvm;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 

@@ -3,9 +3,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
-    using static IXVEVO.Omen.Core.UI.Common.CommonUIHelpers;
     using IXVEVO.Omen.Core.UI.Common;
-    using IXVEVO.Omen.Core.UI.Common.Utilities;
 
     /// <summary>
     /// Interaction logic for MenuControlV4.xaml

@@ -1,0 +1,10 @@
+// Stand-in for the device library's chipset vendors.
+namespace IXVEVO.Omen.Core.Model.Device.Enums
+{
+    public enum ChipsetType
+    {
+        Unknown,
+        Intel,
+        AMD
+    }
+}

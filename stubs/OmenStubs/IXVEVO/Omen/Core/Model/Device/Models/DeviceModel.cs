@@ -1,0 +1,73 @@
+// Stand-in for the device library's detection of this machine and its accessories. The device type comes from the environment variable IXVEVO_DEVICE_TYPE (a DeviceEnums.DeviceType name; Unknown when unset or not a name). Everything else is plain: an Omen machine with no accessories, no optional devices, no features and no third-party devices, until a caller sets them through the settable members below.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using IXVEVO.Omen.Core.Model.Device.Enums;
+
+namespace IXVEVO.Omen.Core.Model.Device.Models
+{
+    /// <summary>
+    /// What the hub knows about this machine.
+    /// </summary>
+    public class DeviceModel
+    {
+        public const string DeviceTypeVariable = "IXVEVO_DEVICE_TYPE";
+
+        public static DeviceModel Instance { get; } = new DeviceModel();
+
+        /// <summary>
+        /// The device named by IXVEVO_DEVICE_TYPE, read on each call; Unknown when unset or unknown.
+        /// </summary>
+        public static DeviceEnums.DeviceType ThisDevice =>
+            Enum.TryParse(Environment.GetEnvironmentVariable(DeviceTypeVariable), true, out DeviceEnums.DeviceType type) ? type : DeviceEnums.DeviceType.Unknown;
+
+        public static DeviceEnums.DeviceType DeviceType => ThisDevice;
+
+        public static bool IsHP { get; set; }
+        public static bool IsOmen { get; set; } = true;
+        public static bool IsVictus { get; set; }
+        public static bool IsEnvy { get; set; }
+        public static bool IsEnvyAIO { get; set; }
+        public static bool IsSpectre { get; set; }
+        public static bool IsPavilion { get; set; }
+        public static bool IsPavilionGaming { get; set; }
+        public static bool IsOPP { get; set; }
+        public static bool IsDesktop { get; set; }
+
+        public static string ThisSystemID { get; set; } = string.Empty;
+        public static bool ThisPlatformSupportedOC { get; set; }
+        public static string FeatureByte { get; set; } = string.Empty;
+        public static PlatformInfo OmenPlatform { get; set; } = new PlatformInfo();
+        public static List<string> AttachedThirdPartyDevices { get; set; } = new List<string>();
+
+        /// <summary>Accessories reported as attached.</summary>
+        public static HashSet<AccessoryEnums.AccessoryType> AttachedAccessories { get; } = new HashSet<AccessoryEnums.AccessoryType>();
+
+        /// <summary>Features of this machine, of each accessory and of each optional Omen device present.</summary>
+        public static Collection<DeviceEnums.DeviceFeature> DeviceFeatures { get; } = new Collection<DeviceEnums.DeviceFeature>();
+        public static Dictionary<AccessoryEnums.AccessoryType, Collection<DeviceEnums.DeviceFeature>> AccessoryFeatures { get; } = new Dictionary<AccessoryEnums.AccessoryType, Collection<DeviceEnums.DeviceFeature>>();
+        public static Dictionary<OmenOptionalDeviceEnum, Collection<DeviceEnums.DeviceFeature>> OmenOptionalDevices { get; } = new Dictionary<OmenOptionalDeviceEnum, Collection<DeviceEnums.DeviceFeature>>();
+
+        public bool IsAccessoryAttached(AccessoryEnums.AccessoryType accessory) => AttachedAccessories.Contains(accessory);
+
+        public DeviceEnums.DeviceType GetDevice() => ThisDevice;
+
+        public string GetDisplayName() => ThisDevice.ToString();
+
+        public Collection<DeviceEnums.DeviceFeature> GetDeviceFeatures(DeviceEnums.DeviceType device) =>
+            new Collection<DeviceEnums.DeviceFeature>(device == ThisDevice ? DeviceFeatures.ToList() : new List<DeviceEnums.DeviceFeature>());
+
+        public Collection<DeviceEnums.DeviceFeature> GetAccessoryFeatures(AccessoryEnums.AccessoryType accessory) =>
+            new Collection<DeviceEnums.DeviceFeature>(AccessoryFeatures.TryGetValue(accessory, out var features) ? features.ToList() : new List<DeviceEnums.DeviceFeature>());
+
+        public bool IsOmenOptionalDeviceExist(OmenOptionalDeviceEnum device) => OmenOptionalDevices.ContainsKey(device);
+
+        public Collection<DeviceEnums.DeviceFeature> GetOmenOptionalFeatures(OmenOptionalDeviceEnum device) =>
+            new Collection<DeviceEnums.DeviceFeature>(OmenOptionalDevices.TryGetValue(device, out var features) ? features.ToList() : new List<DeviceEnums.DeviceFeature>());
+
+        /// <summary>Orders the features as the enumeration lists them.</summary>
+        public Collection<DeviceEnums.DeviceFeature> SortDeviceFeatures(Collection<DeviceEnums.DeviceFeature> features) =>
+            new Collection<DeviceEnums.DeviceFeature>(features.OrderBy(f => f).ToList());
+    }
+}
