@@ -57,7 +57,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
                 var key = string.Empty;
                 // Only the exact key "LIGHT STUDIO" sets the text and labels. Any other key still
                 // records a screen view, with an empty label.
-                if (parameters.TryGetValue(Constants.DOWNLOAD_DIALOG_PARAMTER_KEY, out key) && key == "LIGHT STUDIO")
+                if (parameters.TryGetValue(Core.Utilities.Constants.DOWNLOAD_DIALOG_PARAMTER_KEY, out key) && key == "LIGHT STUDIO")
                 {
                     DownLoadConfirmationText = Properties.Resources.Text_Download_Prompt_OLS;
                     gaLabel = MenuAnalyticsStatics.InstallLightStudio;

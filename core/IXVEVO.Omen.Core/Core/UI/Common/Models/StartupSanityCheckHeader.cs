@@ -1,0 +1,18 @@
+using IXVEVO.Omen.Core.UI.Common.Enums;
+
+namespace IXVEVO.Omen.Core.UI.Common.Models
+{
+    /// <summary>
+    /// The header of a message dialog: a menu item with a background kind.
+    /// </summary>
+    public class StartupSanityCheckHeader : MenuItem
+    {
+        private HeaderBackgroundTypes _headerBackgroundType;
+
+        public HeaderBackgroundTypes HeaderBackgroundType
+        {
+            get => _headerBackgroundType;
+            set => SetProperty(ref _headerBackgroundType, value);
+        }
+    }
+}
