@@ -5,7 +5,7 @@ using IXVEVO.Valvara.Core.UI.Common;
 using IXVEVO.Valvara.Core.UI.Common.Utilities;
 using static IXVEVO.Valvara.Core.UI.Common.CommonUIHelpers;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Views
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Views
 {
     /// <summary>
     /// Interaction logic for MenuControlV2.xaml

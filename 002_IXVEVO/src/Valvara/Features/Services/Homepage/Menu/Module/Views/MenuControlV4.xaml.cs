@@ -1,4 +1,4 @@
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Views
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Views
 {
     using System.Windows;
     using System.Windows.Controls;
