@@ -45,7 +45,7 @@ namespace IXVEVO.Omen.Core.Utilities
             Title = item.Value<string>("TITLE");
             MenuImage = item.Value<string>("ICON_URL") ?? iconUrl;
             MarketPlaceUrl = item.Value<string>("URL");
-            MenuData = "MarketPlaceView=" + Title;
+            MenuData = "MarketPlaceView?" + Title;
         }
 
         public void WriteMarketPlacesToRegistry()

@@ -4,7 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {

@@ -1,10 +1,13 @@
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Views;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Regions;
 using IXVEVO.Omen.Core.Common.Events;
 using static IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.Analytics;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {
@@ -17,6 +20,19 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
         public MenuModule()
         {
 
+        }
+
+        /// <summary>
+        /// One menu model is shared by every menu view; the download prompt opens by its name.
+        /// </summary>
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterSingleton<IMenuControlModel, MenuControlModel>();
+            containerRegistry.RegisterDialog<DownloadPromptDialog, DownloadPromptViewModel>("DownloadPromptDialog");
+        }
+
+        public void OnInitialized(IContainerProvider containerProvider)
+        {
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the marketplace module's navigation helper: a marketplace's menu data is "MarketPlaceView=<name>".
+// Stand-in for the marketplace module's navigation helper: a marketplace's menu data is "MarketPlaceView?<name>".
 namespace IXVEVO.Omen.Features.Services.MarketPlace.Module
 {
     /// <summary>
@@ -8,7 +8,7 @@ namespace IXVEVO.Omen.Features.Services.MarketPlace.Module
     {
         public string GetCurrentMarketPlace(string data)
         {
-            var index = data?.IndexOf('=') ?? -1;
+            var index = data?.IndexOf('?') ?? -1;
             return index < 0 ? string.Empty : data.Substring(index + 1);
         }
 

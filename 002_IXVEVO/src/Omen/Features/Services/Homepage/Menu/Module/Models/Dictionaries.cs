@@ -6,8 +6,8 @@ using System.Windows.Controls;
 using System.Windows.Media.TextFormatting;
 using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.Utilities.Enums;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.Utilities.Enums;
+using IXVEVO.Omen.Features.Services.MarketPlace.Module;
+using IXVEVO.Omen.Features.Services.Supports.Module;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

@@ -4,9 +4,6 @@ using System.Windows;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

@@ -4,10 +4,6 @@ using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities.Enums;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities.Enums;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

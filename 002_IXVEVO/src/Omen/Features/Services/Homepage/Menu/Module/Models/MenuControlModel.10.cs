@@ -5,15 +5,11 @@ using Prism.Mvvm;
 using Newtonsoft.Json;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
-using System;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Model;
 using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Model;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Analytics;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

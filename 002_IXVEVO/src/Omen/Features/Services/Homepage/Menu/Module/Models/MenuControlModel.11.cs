@@ -7,10 +7,6 @@ using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {
@@ -428,7 +424,5 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 return chassisMenu;
             }
         }
-
-        public delegate MultilevelMenuItem OptionalServiceMenuCallback(OptionalService optionalService, ObservableCollection<MultilevelMenuItem> menuItemCollection, MultilevelMenuItem menuItem);
     }
 }

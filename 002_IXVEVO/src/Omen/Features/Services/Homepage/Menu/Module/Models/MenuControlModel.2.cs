@@ -20,13 +20,13 @@ using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Core.Utilities.RegistryProvider;
+using IXVEVO.Omen.Features.Services.MarketPlace.Module;
+using IXVEVO.Omen.MSStoreInstall;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

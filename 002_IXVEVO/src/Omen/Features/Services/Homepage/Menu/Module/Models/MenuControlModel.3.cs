@@ -24,14 +24,12 @@ using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core;
-using IXVEVO.Omen.Core.Common;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Common.Events;
 using static IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.Utilities.RegistryProvider;
+using IXVEVO.Omen.MSStoreInstall;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 
@@ -405,7 +403,6 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
     /// </summary>
     private IRegistryService RegistryService { get; }
 
-    private DelegateCommand<string> _privacyButtonCommand;
     /// <summary>
     /// Each command is created on first access and then reused, so bindings always see the same
     /// instance.
@@ -413,27 +410,21 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
     public DelegateCommand<string> PrivacyButtonCommand =>
         _privacyButtonCommand ??= new DelegateCommand<string>(ExecutePrivacyButtonCommand);
 
-    private DelegateCommand<string> _helpClickCommand;
     public DelegateCommand<string> HelpClickCommand =>
         _helpClickCommand ??= new DelegateCommand<string>(ExecuteHelpButtonCommand);
 
-    private DelegateCommand<string> _feedbackClickCommand;
     public DelegateCommand<string> FeedbackClickCommand =>
         _feedbackClickCommand ??= new DelegateCommand<string>(ExecuteFeedbackButtonCommand);
 
-    private DelegateCommand<string> _supportClickCommand;
     public DelegateCommand<string> SupportClickCommand =>
         _supportClickCommand ??= new DelegateCommand<string>(ExecuteSupportButtonCommand);
 
-    private DelegateCommand<string> _secondLevelLeftNavItemClickCommand;
     public DelegateCommand<string> SecondLevelLeftNavItemClickCommand =>
         _secondLevelLeftNavItemClickCommand ??= new DelegateCommand<string>(OnLeftNavMenuItemClick);
 
-    private DelegateCommand<string> _secondLevelTabCommand;
     public DelegateCommand<string> SecondLevelTabCommand =>
         _secondLevelTabCommand ??= new DelegateCommand<string>(OnSecondLevelTabClicked);
 
-    private DelegateCommand<string> _secondLevelItemClickCommand;
     public DelegateCommand<string> SecondLevelItemClickCommand =>
         _secondLevelItemClickCommand ??= new DelegateCommand<string>(OnSecondLevelFeatureMenuItemClick);
 

@@ -25,14 +25,13 @@ using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Utilities.Enums;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Utilities.Enums;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Features.Services.Supports.Module.Events;
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
 
 
 #endregion

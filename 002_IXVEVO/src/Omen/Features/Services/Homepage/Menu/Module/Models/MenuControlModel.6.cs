@@ -19,17 +19,10 @@ using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Utilities.Enums;
 using ModelDeviceType = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceType;
 using ModelDeviceFeature = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceFeature;
-using IXVEVO.Omen.Core.Model.Device.Enums;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using static IXVEVO.Omen.Core.Model.Device.Models.AccessoryEnums;
-using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Utilities.Enums;
-using ModelDeviceType = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceType;
-using ModelDeviceFeature = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceFeature;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics;
+using ModelFeatureToggle = IXVEVO.Omen.Core.Utilities.FeatureToggle;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

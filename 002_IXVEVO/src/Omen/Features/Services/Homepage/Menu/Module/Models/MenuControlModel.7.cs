@@ -13,13 +13,6 @@ using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Model.Device;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

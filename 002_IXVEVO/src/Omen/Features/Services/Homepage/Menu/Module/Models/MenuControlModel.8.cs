@@ -11,11 +11,8 @@ using IXVEVO.Omen.Core.Model.Device.Models;
 using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
 using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

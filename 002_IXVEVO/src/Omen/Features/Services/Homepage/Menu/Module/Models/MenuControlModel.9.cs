@@ -16,14 +16,7 @@ using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Features.Services.MarketPlace.Module;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

@@ -8,10 +8,10 @@ using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
-using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
 using static IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.Utilities.RegistryProvider;
+using IXVEVO.Omen.MSStoreInstall;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 

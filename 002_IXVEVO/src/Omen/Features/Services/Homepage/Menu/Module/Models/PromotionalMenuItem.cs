@@ -2,9 +2,6 @@ using Prism.Commands;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Models;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

@@ -1,5 +1,8 @@
 using Prism.Services.Dialogs;
 using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Features.Services.Supports.Module.Events;
+using IXVEVO.Omen.Features.Services.Supports.Module.Properties;
+using IXVEVO.Omen.Features.Services.Supports.Module.Views;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils

@@ -7,6 +7,9 @@ using Prism.Modularity;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.DialogAware;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Core.UI.Common.ViewModels;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
 {

@@ -1,5 +1,4 @@
 using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Assets.Images.Menu;
 using IXVEVO.Omen.Core.UI.Common.Utilities;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-using IXVEVO.Omen.Core.Common.Events.Mediator;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.UI.Common.Utilities;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;

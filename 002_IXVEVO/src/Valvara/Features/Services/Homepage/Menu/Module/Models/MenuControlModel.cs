@@ -21,6 +21,11 @@ using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.MSStoreInstall;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
+using static IXVEVO.Omen.Core.UI.Common.CommonRegionConsts;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

@@ -4,6 +4,7 @@ using Prism.Events;
 using Prism.Mvvm;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using static IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.UI.Common.Events;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 

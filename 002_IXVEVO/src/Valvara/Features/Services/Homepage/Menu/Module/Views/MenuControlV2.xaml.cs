@@ -2,6 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
+using static IXVEVO.Omen.Core.UI.Common.CommonUIHelpers;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Views
 {

@@ -4,6 +4,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Views
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using IXVEVO.Omen.Core.UI.Common;
+    using static IXVEVO.Omen.Core.UI.Common.CommonUIHelpers;
+    using IXVEVO.Omen.Core.UI.Common.Utilities;
 
     /// <summary>
     /// Interaction logic for MenuControlV4.xaml

@@ -1,6 +1,7 @@
 using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.UI.Common.Models;
 
-namespace IXVEVO.Omen.Core.UI.Common.Models
+namespace IXVEVO.Omen.Core.UI.Common.ViewModels
 {
     /// <summary>
     /// The header of a message dialog: a menu item with a background kind.
