@@ -8,6 +8,30 @@ using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.Utilities.Enums;
 using IXVEVO.Omen.Features.Services.MarketPlace.Module;
 using IXVEVO.Omen.Features.Services.Supports.Module;
+using IXVEVO.Omen.Features.Services.Deals.Module;
+using IXVEVO.Omen.Features.Services.Games.Module;
+using IXVEVO.Omen.Features.Services.Gallery.Module;
+using IXVEVO.Omen.Features.Services.WeGame.Module;
+using IXVEVO.Omen.OmenBroadcastModule;
+using IXVEVO.Omen.LightSyncModule;
+using IXVEVO.Omen.SystemOptimizerModule;
+using OmenFeedback;
+using IXVEVO.Omen.AccessoryMonitorLightingModule;
+using IXVEVO.Omen.AccessoryDisplayPerformanceModule;
+using IXVEVO.Omen.AccessoryMonitorPictureModule;
+using IXVEVO.Omen.AccessoryHeadsetCoolingModule;
+using IXVEVO.Omen.AccessoryHeadsetLightingModule;
+using IXVEVO.Omen.AccessoryKeyboardLightingModule;
+using IXVEVO.Omen.AccessoryKeyboardMacrosModule;
+using IXVEVO.Omen.AccessoryMouseLightingModule;
+using IXVEVO.Omen.AccessoryMouseLightingModuleV2;
+using IXVEVO.Omen.AccessoryMouseMacroModule;
+using IXVEVO.Omen.AccessoryMouseMacroModuleV2;
+using IXVEVO.Omen.AccessoryMousePadLightingModule;
+using IXVEVO.Omen.AccessoryPowerModule;
+using IXVEVO.Omen.AccessoryMouseSettingModule;
+using IXVEVO.Omen.AccessoryMouseSettingModuleV2;
+using IXVEVO.Omen.TuringLightingModule;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

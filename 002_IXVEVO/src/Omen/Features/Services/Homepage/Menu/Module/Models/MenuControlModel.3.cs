@@ -30,6 +30,7 @@ using IXVEVO.Omen.Core.Common.Extensions;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.MSStoreInstall;
+using IXVEVO.Omen.SystemOptimizerModule;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 

@@ -17,6 +17,8 @@ using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Features.Services.MarketPlace.Module;
+using IXVEVO.Omen.Features.Services.Deals.Module;
+using IXVEVO.Omen.Features.Services.Games.Module;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

@@ -1,0 +1,17 @@
+// Stand-in for the hub's feature module IXVEVO.Omen.Features.Services.GameStore.Module.GameStoreModule (not in this repository): an empty Prism module.
+using Prism.Ioc;
+using Prism.Modularity;
+
+namespace IXVEVO.Omen.Features.Services.GameStore.Module
+{
+    public class GameStoreModule : IModule
+    {
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+        }
+
+        public void OnInitialized(IContainerProvider containerProvider)
+        {
+        }
+    }
+}
