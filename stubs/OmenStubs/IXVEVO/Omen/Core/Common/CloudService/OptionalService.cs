@@ -23,6 +23,7 @@ namespace IXVEVO.Omen.Core.Common.CloudService
         public string HoverImageUrl { get; set; }
         public string ButtonUrl { get; set; }
         public string PackageId { get; set; }
+        public int ExpireTime { get; set; }
         public string[] ServiceActions { get; set; } = Array.Empty<string>();
 
         public bool HasAction(ActionKey action) => Array.IndexOf(ServiceActions ?? Array.Empty<string>(), action.ToString()) >= 0;

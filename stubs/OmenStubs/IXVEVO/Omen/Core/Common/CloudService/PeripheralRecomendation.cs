@@ -12,6 +12,8 @@ namespace IXVEVO.Omen.Core.Common.CloudService
         public string PeripheralImageUrl { get; set; }
         public string ReasonImageUrl { get; set; }
         public string ActionUrl { get; set; }
+        public string ReasonTitle { get; set; }
+        public long Position { get; set; }
         public bool IsNew { get; set; }
 
         public void CheckForNewRecommendations()

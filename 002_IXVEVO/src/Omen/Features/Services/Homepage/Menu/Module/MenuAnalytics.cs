@@ -6,6 +6,10 @@ using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.Analytics.Infrastructure;
+using static IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA.GaConstants;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Core.Utilities.Settings;
+using IXVEVO.Omen.Features.Services.Gallery.Common.Utility;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {

@@ -1,6 +1,5 @@
 // Stand-in for the device library's description of this platform (DeviceModel.OmenPlatform).
 using System.Collections.Generic;
-using IXVEVO.Omen.Core.Model.Device.Enums;
 
 namespace IXVEVO.Omen.Core.Model.Device.Models
 {

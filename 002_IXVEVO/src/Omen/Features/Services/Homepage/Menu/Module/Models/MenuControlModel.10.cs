@@ -10,6 +10,7 @@ using IXVEVO.Omen.Core.Model;
 using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

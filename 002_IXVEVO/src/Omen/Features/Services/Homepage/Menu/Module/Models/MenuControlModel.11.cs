@@ -7,6 +7,9 @@ using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
+using IXVEVO.Omen.Core.Utilities.Notification;
+using IXVEVO.Omen.Core.Utilities.Settings;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {
@@ -27,6 +30,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
         }
@@ -43,6 +47,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenNotebookMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenNotebookActiveMenuIcon")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
         }
@@ -59,6 +64,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
@@ -72,6 +78,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenNotebookMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenNotebookActiveMenuIcon")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
@@ -89,6 +96,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
@@ -107,6 +115,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 PavilionImage,
                 PavilionImageActive,
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GetAnalyticsNameForPCType());
@@ -121,6 +130,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "IXVEVO X 24I",
                 Resources.Text_HP_X_24i,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Rath.png",
+                homeImageHover: null,
                 menuData: "RathPictureControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
 
@@ -129,6 +139,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "IXVEVO X 27",
                 Resources.Text_HP_X_27,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Redd.png",
+                homeImageHover: null,
                 menuData: "ReddPictureControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
 
@@ -137,6 +148,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "IXVEVO X 32C",
                 Resources.Text_HP_X_32c,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Resetti.png",
+                homeImageHover: null,
                 menuData: "ResettiPictureControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
 
@@ -148,7 +160,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 Resources.Text_Speaker_Viper,
                 ((ImageSource)Application.Current.FindResource("SpeakerImageInactive")).ToString(),
                 ((ImageSource)Application.Current.FindResource("SpeakerImageActive")).ToString(),
-                customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/img_viper_speaker@3x.png",
+                homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/img_viper_speaker@3x.png",
+                homeImageHover: null,
                 menuData: "AccessorySpeakerViperAudioLabControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessorySpeakerViperModuleName);
@@ -163,6 +176,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "OMEN X 25F",
                 Resources.Text_Omen_X_25f,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Turbulence.png",
+                homeImageHover: null,
                 menuData: "TurbulenceLightingControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryMonitorTurbulenceModuleName);
@@ -180,6 +194,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("TuringImage")).ToString(),
                 ((ImageSource)Application.Current.FindResource("TuringImageActive")).ToString(),
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/img_gforce rtx.png",
+                homeImageHover: null,
                 menuData: "TuringLightingControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryMonitorTurbulenceModuleName);
@@ -198,6 +213,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                     ((ImageSource)Application.Current.FindResource("MyGamesMenuIconActive")).ToString(),
                     menuData: "GameLauncherControl",
                     menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
+                    menuChecked: false,
+                    menuEnabled: true,
                     menuStyle: GetMenuStyle(), 
                     topLevelMenuCommand: TopMenuAnalyticsCommand,
                     badgeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/feature_badge.png",
@@ -227,6 +244,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                     ((ImageSource)Application.Current.FindResource("WeGameMenuIcon")).ToString(),
                     menuData: "WeGameView",
                     menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
+                    menuChecked: false,
+                    menuEnabled: true,
                     menuStyle: GetMenuStyle(),
                     topLevelMenuCommand: TopMenuAnalyticsCommand,
                     badgeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/feature_badge.png",
@@ -274,6 +293,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                      ((ImageSource)Application.Current.FindResource("DealsMenuIconPressed")).ToString(),
                      menuData: "DealsView",
                      menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
+                     menuChecked: false,
+                     menuEnabled: true,
                      menuStyle: GetMenuStyle(),
                      topLevelMenuCommand: TopMenuAnalyticsCommand,
                      badgeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/feature_badge.png",
@@ -295,7 +316,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 IXVEVO.Omen.Core.UI.Common.Properties.Resources.Text_Keyboard_Winston,
                 ((ImageSource)Application.Current.FindResource("KeyboardInactiveMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("KeyboardActiveMenuIcon")).ToString(),
-                customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Winston.png",
+                homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Winston.png",
+                homeImageHover: null,
                 menuData: "WinstonPowerControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryKeyboardWinstonModuleName);
@@ -309,7 +331,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 Resources.Text_Keyboard,
                 ((ImageSource)Application.Current.FindResource("KeyboardInactiveMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("KeyboardActiveMenuIcon")).ToString(),
-                customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woodstock.png",
+                homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woodstock.png",
+                homeImageHover: null,
                 menuData: "AccessoryKeyboardLightingControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryKeyboardLightingModuleName);
@@ -321,7 +344,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             Resources.Text_Woody2Keyboard,
             ((ImageSource)Application.Current.FindResource("KeyboardInactiveMenuIcon")).ToString(),
             ((ImageSource)Application.Current.FindResource("KeyboardActiveMenuIcon")).ToString(),
-            customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woody2.png",
+            homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woody2.png",
+            homeImageHover: null,
             menuData: "Woody2LightingControl",
             menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
             menuGaData: GaConstants.AccessoryWoody2LightingModuleName);
@@ -397,6 +421,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             "/IXVEVO.Omen.Core.UI.Common;component/Assets/icon_light_sync.png",
             menuData: "LightSyncControl",
             menuCommand: CommonUIHelpers.Instance.NavigateToCommand,
+            menuChecked: false,
+            menuEnabled: true,
             menuStyle: GetMenuStyle(),
             topLevelMenuCommand: TopMenuCommand);
 

@@ -59,6 +59,11 @@ using IXVEVO.Omen.Features.Services.Games.Module;
 using IXVEVO.Omen.LightSyncModule;
 using IXVEVO.Omen.OmenBroadcastModule;
 using IXVEVO.Omen.SystemOptimizerModule;
+using IXVEVO.Omen.Features.Services.Games.Module.Events;
+using IXVEVO.Omen.Features.Services.Homepage.Prime.Module;
+using IXVEVO.Omen.Features.Services.Login.Management;
+using IXVEVO.Omen.Features.Services.Login.Management.Events;
+using IXVEVO.UnifiedLogin;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

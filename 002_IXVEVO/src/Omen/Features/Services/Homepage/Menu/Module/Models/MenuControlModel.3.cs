@@ -31,6 +31,11 @@ using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.MSStoreInstall;
 using IXVEVO.Omen.SystemOptimizerModule;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Features.Services.Gallery.Common.Utility;
+using IXVEVO.UnifiedLogin.Storage;
+using IXVEVO.Omen.Features.Services.Login.Management;
+using IXVEVO.Omen.Features.Services.Games.Common;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 

@@ -32,6 +32,8 @@ using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.Features.Services.Supports.Module.Events;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.UI.Common.Utilities;
+using IXVEVO.Omen.Core.Common.Events.FeatureEvents;
+using IXVEVO.Omen.Core.Common.Events.UIEvents;
 
 
 #endregion

@@ -21,6 +21,7 @@ using IXVEVO.Omen.Core.Utilities.Enums;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
 using IXVEVO.Omen.Core.UI.Common.Utilities;
+using IXVEVO.Omen.Core.Model.Device.Helpers;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

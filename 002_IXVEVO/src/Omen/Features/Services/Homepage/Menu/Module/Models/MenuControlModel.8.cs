@@ -13,6 +13,7 @@ using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Common.Extensions;
 using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Features.Services.Login.Management.Events;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

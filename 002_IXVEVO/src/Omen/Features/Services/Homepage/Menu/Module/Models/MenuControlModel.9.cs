@@ -19,6 +19,12 @@ using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Features.Services.MarketPlace.Module;
 using IXVEVO.Omen.Features.Services.Deals.Module;
 using IXVEVO.Omen.Features.Services.Games.Module;
+using IXVEVO.Omen.Core.UI.Common.Consts;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
+using IXVEVO.Omen.Features.Services.Games.Common;
+using IXVEVO.Omen.Features.Services.Login.Management;
+using IXVEVO.Omen.Core.Utilities.Settings;
+using IXVEVO.Omen.Features.Services.Gallery.Common;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

@@ -4,6 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
+using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
+using IXVEVO.Omen.Core.Utilities.Settings;
+using IXVEVO.Omen.Core.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils
 {

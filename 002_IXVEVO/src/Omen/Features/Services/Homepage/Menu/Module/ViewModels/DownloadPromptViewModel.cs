@@ -10,6 +10,7 @@ using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.DialogAware;
 using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.Core.UI.Common.ViewModels;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
 {

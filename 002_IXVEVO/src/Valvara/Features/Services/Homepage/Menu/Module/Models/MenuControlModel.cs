@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO.Abstractions;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -26,6 +27,11 @@ using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.MSStoreInstall;
 using IXVEVO.Omen.Core.UI.Common.Utilities;
 using static IXVEVO.Omen.Core.UI.Common.CommonRegionConsts;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
+using IXVEVO.Omen.Features.Services.Gallery.Common;
+using IXVEVO.Omen.Features.Services.Homepage.Prime.Module.Utilities;
+using static IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA.GaConstants;
 
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models

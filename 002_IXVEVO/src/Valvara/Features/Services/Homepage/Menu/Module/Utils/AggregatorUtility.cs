@@ -1,4 +1,5 @@
 using System;
+using IXVEVO.Omen.Core.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 

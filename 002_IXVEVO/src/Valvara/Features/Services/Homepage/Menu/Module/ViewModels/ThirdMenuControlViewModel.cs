@@ -3,7 +3,7 @@ using System.Windows;
 using Prism.Events;
 using Prism.Mvvm;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using static IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.UI.Common.Events;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
@@ -44,7 +44,7 @@ public class ThirdMenuControlViewModel : BindableBase
 	public ThirdMenuControlViewModel()
 	{
 		// Handled on the UI thread because the handler sets bound properties.
-		EventAggregator.GetEvent<ThirdMenuChange>().Subscribe(HandleThirdMenuChanged, ThreadOption.UIThread);
+		Mediator.EventAggregator.GetEvent<ThirdMenuChange>().Subscribe(HandleThirdMenuChanged, ThreadOption.UIThread);
 	}
 
 	private void HandleThirdMenuChanged(ObservableCollection<IMenuItem> menu)

@@ -2,8 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using IXVEVO.Omen.Core.Analytics;
 
-namespace IXVEVO.Omen.Core.Analytics
+namespace IXVEVO.Omen.Core.Analytics.Infrastructure
 {
     /// <summary>
     /// The base of each module's analytics: events, custom dimensions, screen views and exceptions.

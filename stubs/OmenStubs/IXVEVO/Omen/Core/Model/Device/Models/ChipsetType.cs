@@ -1,5 +1,5 @@
 // Stand-in for the device library's chipset vendors.
-namespace IXVEVO.Omen.Core.Model.Device.Enums
+namespace IXVEVO.Omen.Core.Model.Device.Models
 {
     public enum ChipsetType
     {

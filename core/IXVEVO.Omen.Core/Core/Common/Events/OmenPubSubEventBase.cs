@@ -1,0 +1,12 @@
+using Prism.Events;
+
+namespace IXVEVO.Omen.Core.Common.Events
+{
+    /// <summary>
+    /// The hub's single instance of an event, from the shared event aggregator.
+    /// </summary>
+    public class OmenPubSubEventBase<TEvent> where TEvent : EventBase, new()
+    {
+        public static TEvent Instance => Mediator.EventAggregator.GetEvent<TEvent>();
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the device library's lighting helpers: plain answers (no lighting parts), settable by callers.
+namespace IXVEVO.Omen.Core.Model.Device.Models
+{
+    public static class OrisaLightingHelper
+    {
+        public static bool IsSupportInternalLightBar { get; set; }
+        public static bool IsSupportFrontFan { get; set; }
+    }
+}

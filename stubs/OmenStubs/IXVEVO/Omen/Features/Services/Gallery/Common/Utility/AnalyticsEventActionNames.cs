@@ -1,0 +1,9 @@
+// Stand-in for the gallery module's analytics names.
+namespace IXVEVO.Omen.Features.Services.Gallery.Common.Utility
+{
+    public enum AnalyticsEventActionNames
+    {
+        ImageUploadHandler,
+        MyUploadsLoaded
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the support module's events.
+using Prism.Events;
+
+namespace IXVEVO.Omen.Features.Services.Supports.Module.Events
+{
+    /// <summary>
+    /// The support entry was chosen.
+    /// </summary>
+    public class SupportClickEvent : PubSubEvent { }
+}
