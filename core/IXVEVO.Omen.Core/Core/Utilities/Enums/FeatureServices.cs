@@ -17,7 +17,6 @@ namespace IXVEVO.Omen.Core.Utilities.Enums
         GameStore,
         VirtualCamera,
         MarketPlace,
-        Marketplace,
         MyStuff,
         OmenBroadcast,
         TrinityGameEffects,

@@ -183,7 +183,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             };
             return new MultilevelMenuItem
             {
-                Feature = FeatureServices.Marketplace,
+                Feature = FeatureServices.MarketPlace,
                 TopLevelMenuItem = marketPlaceFirstLevelMenuItem
             };
         }

@@ -51,8 +51,10 @@ internal class CurrentControl
 		case FeatureServices.DummyControl1:
 			return "DummyControl1";
 		case FeatureServices.GameLauncher:
+		case FeatureServices.AwarenessFeatureService:
 			return "GameLauncherControl";
 		case FeatureServices.Gallery:
+		case FeatureServices.MyPageFeatureService:
 		{
 			FeatureToggle instance3 = FeatureToggle.Instance;
 			bool toggle = true;
@@ -73,18 +75,25 @@ internal class CurrentControl
 			return "ImageGalleryControlV2";
 		}
 		case FeatureServices.LightSync:
+		case FeatureServices.LightingFeatureService:
 			return "LightSyncControl";
 		case FeatureServices.SystemOptimizer:
+		case FeatureServices.BoosterFeatureService:
 			return "OptimizerLauncherControl";
 		case FeatureServices.WeGame:
+		case FeatureServices.WeGameService:
 			return "WeGameView";
 		case FeatureServices.Deals:
+		case FeatureServices.DealsService:
 			return "DealsView";
 		case FeatureServices.GameStore:
+		case FeatureServices.GameStoreService:
 			return "GameStoreControl";
 		case FeatureServices.VirtualCamera:
+		case FeatureServices.BroadcastFeatureService:
 			return "VirtualCameraControl";
 		case FeatureServices.MarketPlace:
+		case FeatureServices.MarketPlaceService:
 			return "MarketPlaceView";
 		default:
 			return string.Empty;
