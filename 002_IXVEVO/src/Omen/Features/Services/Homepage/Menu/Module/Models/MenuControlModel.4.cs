@@ -629,7 +629,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
         {
             try
             {
-                Process.Start(url);
+                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -185,7 +185,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                         // From the menu, only install entries are reported, and at most once per
                         // app. The status dictionary records which apps have already been sent.
                         if (IsInstallApp(moduleName) &&
-                            (!_installGASendStatus.TryGetValue(moduleName, out var status) || !status))
+                            (!_installGASendStatus.TryGetValue(PackageIdentity.ParseAppName(moduleName), out var status) || !status))
                         {
                             var appName = PackageIdentity.ParseAppName(moduleName);
                             _installGASendStatus[appName] = true;

@@ -163,7 +163,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(data.Trim());
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(data.Trim()) { UseShellExecute = true });
                 }
                 catch (Exception e)
                 {
