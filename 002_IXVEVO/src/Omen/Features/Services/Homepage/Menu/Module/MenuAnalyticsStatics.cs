@@ -1,5 +1,5 @@
-using IXVEVO.Omen.Core.Analytics.Infrastructure;
 using System.Runtime.CompilerServices;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {

@@ -1,15 +1,15 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
+using Prism.Mvvm;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
 using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
 using IXVEVO.Omen.Core.Utilities.Notification;
 using IXVEVO.Omen.Core.Utilities.Settings;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
-using Prism.Mvvm;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {
@@ -30,6 +30,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
         }
@@ -46,6 +47,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenNotebookMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenNotebookActiveMenuIcon")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
         }
@@ -62,6 +64,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
@@ -75,6 +78,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenNotebookMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenNotebookActiveMenuIcon")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
@@ -92,6 +96,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
@@ -110,6 +115,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 PavilionImage,
                 PavilionImageActive,
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
+                homeImageHover: null,
                 menuData: "HomeControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GetAnalyticsNameForPCType());
@@ -124,6 +130,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "IXVEVO X 24I",
                 Resources.Text_HP_X_24i,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Rath.png",
+                homeImageHover: null,
                 menuData: "RathPictureControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
 
@@ -132,6 +139,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "IXVEVO X 27",
                 Resources.Text_HP_X_27,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Redd.png",
+                homeImageHover: null,
                 menuData: "ReddPictureControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
 
@@ -140,6 +148,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "IXVEVO X 32C",
                 Resources.Text_HP_X_32c,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Resetti.png",
+                homeImageHover: null,
                 menuData: "ResettiPictureControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
 
@@ -151,7 +160,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 Resources.Text_Speaker_Viper,
                 ((ImageSource)Application.Current.FindResource("SpeakerImageInactive")).ToString(),
                 ((ImageSource)Application.Current.FindResource("SpeakerImageActive")).ToString(),
-                customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/img_viper_speaker@3x.png",
+                homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/img_viper_speaker@3x.png",
+                homeImageHover: null,
                 menuData: "AccessorySpeakerViperAudioLabControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessorySpeakerViperModuleName);
@@ -166,6 +176,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 "OMEN X 25F",
                 Resources.Text_Omen_X_25f,
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Turbulence.png",
+                homeImageHover: null,
                 menuData: "TurbulenceLightingControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryMonitorTurbulenceModuleName);
@@ -183,6 +194,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("TuringImage")).ToString(),
                 ((ImageSource)Application.Current.FindResource("TuringImageActive")).ToString(),
                 "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/img_gforce rtx.png",
+                homeImageHover: null,
                 menuData: "TuringLightingControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryMonitorTurbulenceModuleName);
@@ -201,6 +213,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                     ((ImageSource)Application.Current.FindResource("MyGamesMenuIconActive")).ToString(),
                     menuData: "GameLauncherControl",
                     menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
+                    menuChecked: false,
+                    menuEnabled: true,
                     menuStyle: GetMenuStyle(), 
                     topLevelMenuCommand: TopMenuAnalyticsCommand,
                     badgeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/feature_badge.png",
@@ -230,6 +244,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                     ((ImageSource)Application.Current.FindResource("WeGameMenuIcon")).ToString(),
                     menuData: "WeGameView",
                     menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
+                    menuChecked: false,
+                    menuEnabled: true,
                     menuStyle: GetMenuStyle(),
                     topLevelMenuCommand: TopMenuAnalyticsCommand,
                     badgeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/feature_badge.png",
@@ -277,6 +293,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                      ((ImageSource)Application.Current.FindResource("DealsMenuIconPressed")).ToString(),
                      menuData: "DealsView",
                      menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
+                     menuChecked: false,
+                     menuEnabled: true,
                      menuStyle: GetMenuStyle(),
                      topLevelMenuCommand: TopMenuAnalyticsCommand,
                      badgeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/feature_badge.png",
@@ -298,7 +316,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 IXVEVO.Omen.Core.UI.Common.Properties.Resources.Text_Keyboard_Winston,
                 ((ImageSource)Application.Current.FindResource("KeyboardInactiveMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("KeyboardActiveMenuIcon")).ToString(),
-                customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Winston.png",
+                homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Winston.png",
+                homeImageHover: null,
                 menuData: "WinstonPowerControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryKeyboardWinstonModuleName);
@@ -312,7 +331,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 Resources.Text_Keyboard,
                 ((ImageSource)Application.Current.FindResource("KeyboardInactiveMenuIcon")).ToString(),
                 ((ImageSource)Application.Current.FindResource("KeyboardActiveMenuIcon")).ToString(),
-                customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woodstock.png",
+                homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woodstock.png",
+                homeImageHover: null,
                 menuData: "AccessoryKeyboardLightingControl",
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GaConstants.AccessoryKeyboardLightingModuleName);
@@ -324,7 +344,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             Resources.Text_Woody2Keyboard,
             ((ImageSource)Application.Current.FindResource("KeyboardInactiveMenuIcon")).ToString(),
             ((ImageSource)Application.Current.FindResource("KeyboardActiveMenuIcon")).ToString(),
-            customMenuImageDevice: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woody2.png",
+            homeImage: "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Woody2.png",
+            homeImageHover: null,
             menuData: "Woody2LightingControl",
             menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
             menuGaData: GaConstants.AccessoryWoody2LightingModuleName);
@@ -400,6 +421,8 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             "/IXVEVO.Omen.Core.UI.Common;component/Assets/icon_light_sync.png",
             menuData: "LightSyncControl",
             menuCommand: CommonUIHelpers.Instance.NavigateToCommand,
+            menuChecked: false,
+            menuEnabled: true,
             menuStyle: GetMenuStyle(),
             topLevelMenuCommand: TopMenuCommand);
 
@@ -427,7 +450,5 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 return chassisMenu;
             }
         }
-
-        public delegate MultilevelMenuItem OptionalServiceMenuCallback(OptionalService optionalService, ObservableCollection<MultilevelMenuItem> menuItemCollection, MultilevelMenuItem menuItem);
     }
 }

@@ -1,5 +1,3 @@
-using IXVEVO.Omen.Features.Services.Supports.Module.ViewModel;
-using IXVEVO.Omen.Features.Services.Supports.Utility;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,48 +6,8 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using IXVEVO.Omen.Core;
-using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common;
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Common.Datacontract;
-using IXVEVO.Omen.Core.Common.Debug;
-using IXVEVO.Omen.Core.Common.Enums;
-using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
-using IXVEVO.Omen.Core.Common.Extensions;
-using IXVEVO.Omen.Core.Common.Modules;
-using IXVEVO.Omen.Core.Common.Updater;
-using IXVEVO.Omen.Core.Common.Utilities;
-using IXVEVO.Omen.Core.Model.Analytics;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.Model.Device.Models.Wrapper;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities.Constants;
-using IXVEVO.Omen.Core.Utilities.Extension;
-using IXVEVO.Omen.Core.Utilities.RegistryProvider;
-using IXVEVO.Omen.Core.Utilities.Storage.Interface;
-using IXVEVO.Omen.Core.Utilities.WrapperClass;
-using IXVEVO.Omen.FirmwareUpdateModule.Common;
-using IXVEVO.Omen.Features.Services.Games.Common.ViewModel;
-using IXVEVO.Omen.Features.Services.Gallery.Common.Utility;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Constants;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Cursor;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.View;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModel;
-using IXVEVO.Omen.Logger;
-using IXVEVO.Omen.Logger.InboundLogger;
-using IXVEVO.Omen.Logger.OutboundLogger;
-using IXVEVO.Omen.Logger.WrapperLogger;
-using IXVEVO.Omen.MSStoreInstall;
-using IXVEVO.Omen.OmenUpdate.Common;
-using IXVEVO.Omen.OmenUpdate.Model;
-using IXVEVO.Omen.OmenUpdate.ViewModel;
-using IXVEVO.Omen.ReleaseNotes;
-using IXVEVO.UnifiedLogin.Common;
-using IXVEVO.UnifiedLogin.Common.Service;
-using IXVEVO.UnifiedLogin.Storage;
 using Newtonsoft.Json;
 using Prism.Commands;
 using Prism.Mvvm;
@@ -58,39 +16,26 @@ using Control = System.Windows.Controls.Control;
 using Point = System.Windows.Point;
 using Timer = System.Threading.Timer;
 using Button = System.Windows.Controls.Button;
-using IXVEVO.Omen.Features.Services.Login.Management;
-using IXVEVO.Omen.Features.Services.Supports.Module.ViewModel;
-using IXVEVO.Omen.Features.Services.Supports.Utility;
-using IXVEVO.Omen.Features.Services.Homepage.Prime.Module.ViewModels;
-using IXVEVO.Omen.SharedSettings;
-using IXVEVO.Omen.Core.Utilities.Storage;
-using IXVEVO.Omen.Features.Services.Homepage.Prime.Module.Helper;
-using Packages;
-using IXVEVO.Omen.Core.UI.Common.Constants;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.View.Templates;
-using IXVEVO.Omen.Onboarding;
-using IXVEVO.Omen.SystemOptimizerModule;
-using WegameConfig = IXVEVO.Omen.WeGame.WegameConfig;
-using IXVEVO.Omen.ReleaseNotes.Utility;
 using System.Net.Mail;
 using System.Diagnostics.Eventing.Reader;
-using IXVEVO.Omen.Features.Services.Games.Common;
-using IXVEVO.Omen.Features.Services.Games.Module.ViewModels.MyGames;
 using Prism;
-using IXVEVO.Omen.Features.Services.Games.Module.ViewModels;
-using IXVEVO.Omen.Features.Services.Games.Common.Entities;
-using IXVEVO.Omen.Features.Services.Games.Common.Request;
-using IXVEVO.Omen.Features.Services.Profiles.Module.Views;
-using IXVEVO.Omen.Features.Services.MarketPlace.Module.View;
-using IXVEVO.Omen.Core.Common.Request;
-using IXVEVO.Omen.Core.Common.Constants;
-using IXVEVO.Omen.AnalyticsLibrary.APIs;
-using IXVEVO.Omen.AnalyticsLibrary.Enums;
-using IXVEVO.Omen.LightSyncModule.Enums;
-using Okta.OidcClient.Enums;
-using IXVEVO.Omen.Core.Model.Constants;
-using IXVEVO.Omen.Features.Services.Onboarding.Privacy.Module.Controls;
-using IXVEVO.Omen.LightSyncModule.ViewModels;
+using IXVEVO.Omen.Core;
+using IXVEVO.Omen.Core.Common;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Common.Events;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
+using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.Utilities.RegistryProvider;
+using IXVEVO.Omen.MSStoreInstall;
+using IXVEVO.Omen.SystemOptimizerModule;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Features.Services.Gallery.Common.Utility;
+using IXVEVO.UnifiedLogin.Storage;
+using IXVEVO.Omen.Features.Services.Login.Management;
+using IXVEVO.Omen.Features.Services.Games.Common;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 
@@ -464,7 +409,6 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
     /// </summary>
     private IRegistryService RegistryService { get; }
 
-    private DelegateCommand<string> _privacyButtonCommand;
     /// <summary>
     /// Each command is created on first access and then reused, so bindings always see the same
     /// instance.
@@ -472,27 +416,21 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
     public DelegateCommand<string> PrivacyButtonCommand =>
         _privacyButtonCommand ??= new DelegateCommand<string>(ExecutePrivacyButtonCommand);
 
-    private DelegateCommand<string> _helpClickCommand;
     public DelegateCommand<string> HelpClickCommand =>
         _helpClickCommand ??= new DelegateCommand<string>(ExecuteHelpButtonCommand);
 
-    private DelegateCommand<string> _feedbackClickCommand;
     public DelegateCommand<string> FeedbackClickCommand =>
         _feedbackClickCommand ??= new DelegateCommand<string>(ExecuteFeedbackButtonCommand);
 
-    private DelegateCommand<string> _supportClickCommand;
     public DelegateCommand<string> SupportClickCommand =>
         _supportClickCommand ??= new DelegateCommand<string>(ExecuteSupportButtonCommand);
 
-    private DelegateCommand<string> _secondLevelLeftNavItemClickCommand;
     public DelegateCommand<string> SecondLevelLeftNavItemClickCommand =>
         _secondLevelLeftNavItemClickCommand ??= new DelegateCommand<string>(OnLeftNavMenuItemClick);
 
-    private DelegateCommand<string> _secondLevelTabCommand;
     public DelegateCommand<string> SecondLevelTabCommand =>
         _secondLevelTabCommand ??= new DelegateCommand<string>(OnSecondLevelTabClicked);
 
-    private DelegateCommand<string> _secondLevelItemClickCommand;
     public DelegateCommand<string> SecondLevelItemClickCommand =>
         _secondLevelItemClickCommand ??= new DelegateCommand<string>(OnSecondLevelFeatureMenuItemClick);
 

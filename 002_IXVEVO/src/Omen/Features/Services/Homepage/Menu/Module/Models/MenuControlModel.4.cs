@@ -4,51 +4,36 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
-using System.Management;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
 using CommonServiceLocator;
 using Newtonsoft.Json;
-using IXVEVO.Omen.Core.Analytics.Infrastructure;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Mvvm;
 using Prism.Regions;
-using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Common.Events.FeatureEvents;
-using IXVEVO.Omen.Core.Common.Extensions;
-using IXVEVO.Omen.Core.Logger;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
+using System.Windows.Media.Animation;
 using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common.Converters;
 using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.StyleTemplates.Helper;
-using IXVEVO.Omen.Core.UI.Common.Utilities;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Utilities.Enums;
-using IXVEVO.Omen.Core.Utilities.IO;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Services;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
-using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Stores;
-using IXVEVO.Omen.AnalyticsLibrary.APIs;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics.Infrastructure;
+using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.Features.Services.Supports.Module.Events;
-using IXVEVO.Omen.Core.Common.Events.UIEvents;
-using IXVEVO.Omen.Features.Services.Notifications.Common.Utility.Events;
-using IXVEVO.Omen.Features.Services.Deals.Module.Events;
-using System.Windows.Media.Animation;
-using IXVEVO.Omen.Core.UI.Common.StyleTemplates.Notify;
-using IXVEVO.Omen.Features.Services.Notifications.Common.Utility;
-using IXVEVO.Omen.Core.UI.Common.StyleTemplates.Notify.Types;
 using IXVEVO.Omen.Core.Analytics;
-using static IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Modules.MenuModule;
-using IXVEVO.UnifiedLogin.Services;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
+using IXVEVO.Omen.Core.Common.Events.FeatureEvents;
+using IXVEVO.Omen.Core.Common.Events.UIEvents;
 
 
 #endregion
@@ -644,7 +629,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
         {
             try
             {
-                Process.Start(url);
+                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

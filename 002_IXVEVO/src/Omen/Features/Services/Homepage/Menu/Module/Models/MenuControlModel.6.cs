@@ -4,27 +4,25 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common.Extensions;
-using IXVEVO.Omen.Core.Model.Device.Enums;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.Model.Device.Models.AccessoryEnums;
-using IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.UI.Common.Utilities;
-using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Utilities.Enums;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Prism.Commands;
 using Prism.Mvvm;
+using IXVEVO.Omen.Core.Model.Device.Enums;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using static IXVEVO.Omen.Core.Model.Device.Models.AccessoryEnums;
+using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Utilities.Enums;
 using ModelDeviceType = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceType;
-using DataStructureDeviceType = IXVEVO.Omen.Core.Model.DataStructure.DeviceType;
 using ModelDeviceFeature = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceFeature;
-using DataStructureDeviceFeature = IXVEVO.Omen.Core.Model.DataStructure.DeviceFeature;
+using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Analytics;
 using ModelFeatureToggle = IXVEVO.Omen.Core.Utilities.FeatureToggle;
+using IXVEVO.Omen.Core.UI.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {
@@ -185,7 +183,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             };
             return new MultilevelMenuItem
             {
-                Feature = FeatureServices.Marketplace,
+                Feature = FeatureServices.MarketPlace,
                 TopLevelMenuItem = marketPlaceFirstLevelMenuItem
             };
         }

@@ -1,10 +1,3 @@
-using IXVEVO.Omen.Core.Common.CloudService;
-using IXVEVO.Omen.Core.Model.Device;
-using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.UI.Common;
-using IXVEVO.Omen.Core.UI.Common.Enums;
-using IXVEVO.Omen.Core.UI.Common.Models;
-using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
 using Prism.Mvvm;
 using System;
@@ -13,6 +6,13 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.Model.Device;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common;
+using IXVEVO.Omen.Core.UI.Common.Enums;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {
@@ -185,7 +185,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                         // From the menu, only install entries are reported, and at most once per
                         // app. The status dictionary records which apps have already been sent.
                         if (IsInstallApp(moduleName) &&
-                            (!_installGASendStatus.TryGetValue(moduleName, out var status) || !status))
+                            (!_installGASendStatus.TryGetValue(PackageIdentity.ParseAppName(moduleName), out var status) || !status))
                         {
                             var appName = PackageIdentity.ParseAppName(moduleName);
                             _installGASendStatus[appName] = true;

@@ -1,7 +1,7 @@
+using Prism.Commands;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using Prism.Commands;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

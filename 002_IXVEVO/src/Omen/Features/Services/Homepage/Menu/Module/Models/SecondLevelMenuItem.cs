@@ -1,6 +1,6 @@
+using Prism.Commands;
 using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.UI.Common.Models;
-using Prism.Commands;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 {

@@ -3,10 +3,10 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using IXVEVO.Omen.Core.Utilities;
-using IXVEVO.Omen.Core.Utilities.Settings;
-using IXVEVO.Omen.Logger.Extensions;
-using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
+using static IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
+using IXVEVO.Omen.Core.Utilities.Settings;
+using IXVEVO.Omen.Core.Common.Utilities;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils
 {

@@ -1,16 +1,16 @@
-using IXVEVO.Omen.Core.Common.DialogAware;
-using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.ViewModels;
-using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
-using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Properties;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Services.Dialogs;
 using System.Windows;
 using Prism.Modularity;
+using IXVEVO.Omen.Core.UI.Common.Enums;
 using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.DialogAware;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Core.UI.Common.ViewModels;
+using IXVEVO.Omen.Core.UI.Common.Consts.AccessoryGA;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
 {
@@ -61,7 +61,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
                 var key = string.Empty;
                 // Only the exact key "LIGHT STUDIO" sets the text and labels. Any other key still
                 // records a screen view, with an empty label.
-                if (parameters.TryGetValue(Constants.DOWNLOAD_DIALOG_PARAMTER_KEY, out key) && key == "LIGHT STUDIO")
+                if (parameters.TryGetValue(Core.Utilities.Constants.DOWNLOAD_DIALOG_PARAMTER_KEY, out key) && key == "LIGHT STUDIO")
                 {
                     DownLoadConfirmationText = Properties.Resources.Text_Download_Prompt_OLS;
                     gaLabel = MenuAnalyticsStatics.InstallLightStudio;

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using IXVEVO.Valvara.Core.Common.Utilities;
-using IXVEVO.Valvara.Core.Model.Device.Models;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.Core.Utilities;
-using IXVEVO.Valvara.Core.Utilities.Enums;
-using IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Models;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Utilities.Enums;
+using IXVEVO.Omen.Core.Common.Utilities;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.Utils;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 
 internal class CurrentControl
 {
@@ -51,8 +51,10 @@ internal class CurrentControl
 		case FeatureServices.DummyControl1:
 			return "DummyControl1";
 		case FeatureServices.GameLauncher:
+		case FeatureServices.AwarenessFeatureService:
 			return "GameLauncherControl";
 		case FeatureServices.Gallery:
+		case FeatureServices.MyPageFeatureService:
 		{
 			FeatureToggle instance3 = FeatureToggle.Instance;
 			bool toggle = true;
@@ -73,18 +75,25 @@ internal class CurrentControl
 			return "ImageGalleryControlV2";
 		}
 		case FeatureServices.LightSync:
+		case FeatureServices.LightingFeatureService:
 			return "LightSyncControl";
 		case FeatureServices.SystemOptimizer:
+		case FeatureServices.BoosterFeatureService:
 			return "OptimizerLauncherControl";
 		case FeatureServices.WeGame:
+		case FeatureServices.WeGameService:
 			return "WeGameView";
 		case FeatureServices.Deals:
+		case FeatureServices.DealsService:
 			return "DealsView";
 		case FeatureServices.GameStore:
+		case FeatureServices.GameStoreService:
 			return "GameStoreControl";
 		case FeatureServices.VirtualCamera:
+		case FeatureServices.BroadcastFeatureService:
 			return "VirtualCameraControl";
 		case FeatureServices.MarketPlace:
+		case FeatureServices.MarketPlaceService:
 			return "MarketPlaceView";
 		default:
 			return string.Empty;
@@ -147,7 +156,7 @@ internal class CurrentControl
 			}
 			catch (Exception)
 			{
-				VALVARAEventSource.Log.Error("Error in ActionIfCurrentModuleMatchesMultilevelMenuItemHelper for " + moduleNameToMatch.ToString());
+				OMENEventSource.Log.Error("Error in ActionIfCurrentModuleMatchesMultilevelMenuItemHelper for " + moduleNameToMatch.ToString());
 			}
 			return true;
 		}

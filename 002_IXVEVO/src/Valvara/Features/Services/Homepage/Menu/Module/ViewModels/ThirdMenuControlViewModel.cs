@@ -1,12 +1,12 @@
 using System.Collections.ObjectModel;
 using System.Windows;
-using IXVEVO.Valvara.Core.Common.Events.Mediator;
-using IXVEVO.Valvara.Core.UI.Common.Events;
-using IXVEVO.Valvara.Core.UI.Common.Models;
 using Prism.Events;
 using Prism.Mvvm;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.UI.Common.Events;
 
-namespace IXVEVO.Valvara.Features.Services.Homepage.Menu.Module.ViewModels;
+namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels;
 
 /// <summary>
 /// Shows the third-level entries and hides itself when no third-level menu is published.
@@ -44,7 +44,7 @@ public class ThirdMenuControlViewModel : BindableBase
 	public ThirdMenuControlViewModel()
 	{
 		// Handled on the UI thread because the handler sets bound properties.
-		EventAggregator.GetEvent<ThirdMenuChange>().Subscribe(HandleThirdMenuChanged, ThreadOption.UIThread);
+		Mediator.EventAggregator.GetEvent<ThirdMenuChange>().Subscribe(HandleThirdMenuChanged, ThreadOption.UIThread);
 	}
 
 	private void HandleThirdMenuChanged(ObservableCollection<IMenuItem> menu)
