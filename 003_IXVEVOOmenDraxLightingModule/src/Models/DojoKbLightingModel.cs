@@ -33,10 +33,10 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             string currentDeviceName = "Dojo";
             switch (ThisDevice)
             {
-                case DeviceType.DojoRanger:
+                case DeviceType.SonicDojo:
                     currentDeviceName = "Dojo";
                     break;
-                case DeviceType.HoyoRanger2:
+                case DeviceType.SonicDojoCe:
                     currentDeviceName = "Vibrance";
                     break;
             }
@@ -57,12 +57,12 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                 var compareString = "mi_02";
                 switch (ThisDevice)
                 {
-                    case DeviceType.DojoRanger:
+                    case DeviceType.SonicDojo:
                         pids.Add(0x54BF);
                         vid = 0x0D62;
                         compareString = "mi_03";
                         break;
-                    case DeviceType.HoyoRanger2:
+                    case DeviceType.SonicDojoCe:
                         pids.Add(0x54BF);
                         vid = 0x0D62;
                         compareString = "mi_03";
@@ -138,8 +138,8 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         {
             switch (ThisDevice)
             {
-                case DeviceType.DojoRanger:
-                case DeviceType.HoyoRanger2:
+                case DeviceType.SonicDojo:
+                case DeviceType.SonicDojoCe:
                     // Zeroes the channels from 175 to 180 on these devices; other devices are left
                     // unchanged.
                     SetNullBytesTo0(175, 180, colorR, colorG, colorB);
@@ -155,8 +155,8 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             var aniEffectArray = base.GetDefaultEffectList();
             switch (ThisDevice)
             {
-                case DeviceType.DojoRanger:
-                case DeviceType.HoyoRanger2:
+                case DeviceType.SonicDojo:
+                case DeviceType.SonicDojoCe:
                     using (Stream animationJsonStream = CommonDataStructureHelper.GetAJsonStreamFromCommonDataStructure("IXVEVO.Omen.Core.Model.DataStructure.Modules.RgbKbLighting.JSON.KbAnimationDefaultSetting_Voco.json"))
                     {
                         aniEffectArray = JsonConvert.DeserializeObject<List<KBLightingAniEffectInfo>>(

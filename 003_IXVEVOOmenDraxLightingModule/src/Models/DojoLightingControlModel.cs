@@ -36,7 +36,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             _defaultLightZoneDataList = GetLightingZoneData();
             // Only Dojo and BelugaV2 devices get the pipe pair; on any other type both pipe fields
             // stay null, and SendLightBarCommand would throw inside its background task.
-            if (DeviceModel.DeviceType == DeviceEnums.DeviceType.Dojo|| DeviceModel.DeviceType == DeviceEnums.DeviceType.BelugaV2)
+            if (DeviceModel.ThisDevice == DeviceEnums.DeviceType.SonicDojo|| DeviceModel.ThisDevice == DeviceEnums.DeviceType.SonicDojoCe)
             {
                 // The session id is appended to both pipe names so that each Windows session talks
                 // to its own background instance.

@@ -27,7 +27,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 		protected override IMenuItem GetEffectComboBox()
 		{
 			ComboBoxMenuItem obj = base.GetEffectComboBox() as ComboBoxMenuItem;
-			if (DeviceModel.ThisDevice == 53)
+			if (DeviceModel.ThisDevice == DeviceEnums.DeviceType.VocoLightingControl)
 			{
 				obj.MenuItemsSource.Add(new MenuItem
 				{
@@ -54,7 +54,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 			// the count matches EffectComboBox including the three added effects. EffectComboBox
 			// must already be built when this runs.
 			List<string> effectDescriptionList = base.GetEffectDescriptionList();
-			if (DeviceModel.ThisDevice == 53)
+			if (DeviceModel.ThisDevice == DeviceEnums.DeviceType.VocoLightingControl)
 			{
 				effectDescriptionList.Clear();
 				for (int i = 0; i < (base.EffectComboBox as ComboBoxMenuItem).MenuItemsSource.Count; i++)

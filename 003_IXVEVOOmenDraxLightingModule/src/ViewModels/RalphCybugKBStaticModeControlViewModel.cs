@@ -16,7 +16,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 		{
 			// Device 53 uses the VocoStaticKbBgImageStyle resource and gets null if that key holds
 			// no Style. Other devices use the base style.
-			if (DeviceModel.ThisDevice == 53)
+			if (DeviceModel.ThisDevice == DeviceEnums.DeviceType.VocoLightingControl)
 			{
 				string key = "VocoStaticKbBgImageStyle";
 				return KbLightingConst.ResourceDictionary[key] as Style;

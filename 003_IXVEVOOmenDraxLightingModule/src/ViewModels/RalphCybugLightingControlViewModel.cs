@@ -30,22 +30,22 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             string deviceName = "RalphPerKeyRGB";
             switch (DeviceModel.ThisDevice)
             {
-                case DeviceEnums.DeviceType.CYBUG_SD_ANSI:
+                case DeviceEnums.DeviceType.CybugPerKeyRGB:
                     deviceName = "CybugPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.RALPH:
+                case DeviceEnums.DeviceType.RalphPerKeyRGB:
                     deviceName = "RalphPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.HENDRICKS:
+                case DeviceEnums.DeviceType.HendricksPerKeyRGB:
                     deviceName = "HendricksPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.BRUNOBEAR:
+                case DeviceEnums.DeviceType.Brunobear:
                     deviceName = "BrunobearPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.QUAKER:
+                case DeviceEnums.DeviceType.QuakerLightingControl:
                     deviceName = "QuakerPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.VOCO:
+                case DeviceEnums.DeviceType.VocoLightingControl:
                     deviceName = "VocoPerKeyRGB";
                     break;
             }

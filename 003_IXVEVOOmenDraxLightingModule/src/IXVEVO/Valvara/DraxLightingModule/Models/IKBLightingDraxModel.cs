@@ -3,11 +3,11 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.Core.UI.Common.ViewModels;
-using IXVEVO.Valvara.DraxLightingModule.Enums;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.UI.Common.ViewModels;
+using IXVEVO.Omen.DraxLightingModule.Enums;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     /// <summary>
     /// Contract for the keyboard backlight screen; the two SetKeyColor overloads differ in whether

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using IXVEVO.Valvara.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     /// <summary>
     /// Value type, so copies share the same list and dictionary instances.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using IXVEVO.Valvara.DraxLightingModule.Enums;
+using IXVEVO.Omen.DraxLightingModule.Enums;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     /// <summary>
     /// Value type; copies share the DefaultModeDataList and ModeDataList instances.

@@ -1,6 +1,6 @@
 using System;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     /// <summary>
     /// Untyped payload; receivers must cast Object themselves.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     /// <summary>
     /// Pairs a WPF key event with its sender for passing on as one value.

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Input;
-using IXVEVO.Valvara.DraxLightingModule.Enums;
+using IXVEVO.Omen.DraxLightingModule.Enums;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     /// <summary>
     /// Type says which mouse event the WPF arguments came from.

@@ -1,10 +1,10 @@
 using Hp.Bridge.Client.SDKs.McuSDK2;
 using Hp.Bridge.Client.SDKs.McuSDK2.General.Enums;
-using IXVEVO.Valvara.Core.Common;
-using IXVEVO.Valvara.Core.Common.Extensions;
-using IXVEVO.Valvara.Core.Model.Device.Models;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.DraxLightingModule.Enums;
+using IXVEVO.Omen.Core.Common;
+using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.DraxLightingModule.Enums;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
-namespace IXVEVO.Valvara.DraxLightingModule.Models
+namespace IXVEVO.Omen.DraxLightingModule.Models
 {
     public class NbPerKeyRgbLightingModel : StarmadeKBLightingModel
     {
@@ -41,7 +41,7 @@ namespace IXVEVO.Valvara.DraxLightingModule.Models
                 // moment.
                 if (lightStudioHelper == null)
                 {
-                    string valvaraConst = GetValvaraDeviceConst();
+                    string valvaraConst = GetOmenDeviceConst();
 
                     lightStudioHelper = new Core.Common.LightStudio.LightStudioHelper(valvaraConst);
                 }
@@ -58,7 +58,7 @@ namespace IXVEVO.Valvara.DraxLightingModule.Models
                 // later reads reuse the same subscription.
                 if (_windowsLightingHelper == null)
                 {
-                    string valvaraConst = GetValvaraDeviceConst();
+                    string valvaraConst = GetOmenDeviceConst();
 
                     _windowsLightingHelper = new Core.Common.WindowsLighting.WindowsLightingHelper(valvaraConst, SharedConfigsChangedHandler);
                 }
@@ -75,7 +75,7 @@ namespace IXVEVO.Valvara.DraxLightingModule.Models
             {
                 // The session ID suffix keeps the pipe name separate for each Windows session
                 // running the background service.
-                pipeclient = new Core.Common.PipeUtility.PipeClientV2("IXVEVO.Valvara.Background.NbPerKeyRgbLightingBg" + System.Diagnostics.Process.GetCurrentProcess().SessionId);
+                pipeclient = new Core.Common.PipeUtility.PipeClientV2("IXVEVO.Omen.Background.NbPerKeyRgbLightingBg" + System.Diagnostics.Process.GetCurrentProcess().SessionId);
                 storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("NbPerKeyRgbLighting_" + DeviceModel.ThisDevice);
             });
         }
@@ -89,7 +89,7 @@ namespace IXVEVO.Valvara.DraxLightingModule.Models
             }
         }
 
-        protected virtual string GetValvaraDeviceConst()
+        protected virtual string GetOmenDeviceConst()
         {
             // Device types outside the switch fall back to the Ralph constant.
             string valvaraConst = "RalphPerKeyRGB";
@@ -187,8 +187,8 @@ namespace IXVEVO.Valvara.DraxLightingModule.Models
             string productName = ThisDevice.ToString();
             // Resource names are built from the enum names, so renaming a DeviceType or
             // KeyboardLang value changes which embedded JSON is found.
-            string resourceName = $"IXVEVO.Valvara.DraxLightingModule.JSON.PerKey.{productName}KBKeys{KeyboardLang.Global}Data.json";
-            string keyboardLangResourceName = $"IXVEVO.Valvara.DraxLightingModule.JSON.PerKey.{productName}KBKeys{keyboardLang}Data.json";
+            string resourceName = $"IXVEVO.Omen.DraxLightingModule.JSON.PerKey.{productName}KBKeys{KeyboardLang.Global}Data.json";
+            string keyboardLangResourceName = $"IXVEVO.Omen.DraxLightingModule.JSON.PerKey.{productName}KBKeys{keyboardLang}Data.json";
             // The language-specific layout is tried first; when no resource exists for that
             // language, the Global layout for the same product is used. If neither is embedded,
             // the StreamReader constructor throws on the null stream.
@@ -278,7 +278,7 @@ namespace IXVEVO.Valvara.DraxLightingModule.Models
             // Voco replaces the whole base default list instead of adding to it.
             if (ThisDevice == DeviceEnums.DeviceType.VocoLightingControl)
             {
-                using (var stream = Core.Model.DataStructure.CommonDataStructureHelper.GetAJsonStreamFromCommonDataStructure("IXVEVO.Valvara.Core.Model.DataStructure.Modules.RgbKbLighting.JSON.KbAnimationDefaultSetting_Voco.json"))
+                using (var stream = Core.Model.DataStructure.CommonDataStructureHelper.GetAJsonStreamFromCommonDataStructure("IXVEVO.Omen.Core.Model.DataStructure.Modules.RgbKbLighting.JSON.KbAnimationDefaultSetting_Voco.json"))
                 {
                     defaultList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<KBLightingAniEffectInfo>>(new StreamReader(stream).ReadToEnd());
                 }

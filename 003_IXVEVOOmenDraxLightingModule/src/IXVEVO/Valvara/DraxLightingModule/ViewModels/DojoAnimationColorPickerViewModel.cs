@@ -1,15 +1,15 @@
-using IXVEVO.Valvara.Core.Analytics;
-using IXVEVO.Valvara.Core.Common;
-using IXVEVO.Valvara.Core.Common.PipeUtility;
-using IXVEVO.Valvara.Core.Common.Utilities;
-using IXVEVO.Valvara.Core.Common.Utilities.Logging;
-using IXVEVO.Valvara.Core.Model.DataStructure.Enums;
-using IXVEVO.Valvara.Core.Model.DataStructure.Structs;
-using IXVEVO.Valvara.Core.UI.Common.Converter;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.Core.UI.Common.Properties;
-using IXVEVO.Valvara.Core.UI.Common.ViewModels;
-using IXVEVO.Valvara.Logger;
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.Common;
+using IXVEVO.Omen.Core.Common.PipeUtility;
+using IXVEVO.Omen.Core.Common.Utilities;
+using IXVEVO.Omen.Core.Common.Utilities.Logging;
+using IXVEVO.Omen.Core.Model.DataStructure.Enums;
+using IXVEVO.Omen.Core.Model.DataStructure.Structs;
+using IXVEVO.Omen.Core.UI.Common.Converter;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.UI.Common.Properties;
+using IXVEVO.Omen.Core.UI.Common.ViewModels;
+using IXVEVO.Omen.Logger;
 using Logger;
 using McuSDK2;
 using Newtonsoft.Json;
@@ -21,7 +21,7 @@ using System.Windows;
 using System.Windows.Media;
 using Prism.Commands;
 
-namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
+namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 {
     /// <summary>
     /// View model for the lighting colour picker that adds a CPU/GPU vitals display, bass/treble
@@ -460,13 +460,13 @@ namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
         #endregion
 
         #region Common Animation Direction Button V2
-        public const string DIRECTION_LEFT_DEFAULT_IMAGE = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/KBLightingDirection/left-default.png";
-        public const string DIRECTION_LEFT_HOVER_IMAGE = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/KBLightingDirection/left-hover.png";
-        public const string DIRECTION_LEFT_ACTIVE_IMAGE = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/KBLightingDirection/left-active.png";
+        public const string DIRECTION_LEFT_DEFAULT_IMAGE = "/IXVEVO.Omen.Core.UI.Common;component/Assets/KBLightingDirection/left-default.png";
+        public const string DIRECTION_LEFT_HOVER_IMAGE = "/IXVEVO.Omen.Core.UI.Common;component/Assets/KBLightingDirection/left-hover.png";
+        public const string DIRECTION_LEFT_ACTIVE_IMAGE = "/IXVEVO.Omen.Core.UI.Common;component/Assets/KBLightingDirection/left-active.png";
 
-        public const string DIRECTION_RIGHT_DEFAULT_IMAGE = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/KBLightingDirection/right-default.png";
-        public const string DIRECTION_RIGHT_HOVER_IMAGE = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/KBLightingDirection/right-hover.png";
-        public const string DIRECTION_RIGHT_ACTIVE_IMAGE = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/KBLightingDirection/right-active.png";
+        public const string DIRECTION_RIGHT_DEFAULT_IMAGE = "/IXVEVO.Omen.Core.UI.Common;component/Assets/KBLightingDirection/right-default.png";
+        public const string DIRECTION_RIGHT_HOVER_IMAGE = "/IXVEVO.Omen.Core.UI.Common;component/Assets/KBLightingDirection/right-hover.png";
+        public const string DIRECTION_RIGHT_ACTIVE_IMAGE = "/IXVEVO.Omen.Core.UI.Common;component/Assets/KBLightingDirection/right-active.png";
 
         /// <summary>
         /// Expects DirectionButtonCollection to hold at least two items, with left at index 0 and
@@ -649,8 +649,8 @@ namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
                             MenuVisibility = i == 1,
                             MenuEnabled = false,
                             MenuGroupName = groupNamePrefix + "AniDelColor",
-                            MenuImage = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/kb-lighting-delete-icon.png",
-                            MenuImage2 = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/kb-lighting-add-color.png"
+                            MenuImage = "/IXVEVO.Omen.Core.UI.Common;component/Assets/kb-lighting-delete-icon.png",
+                            MenuImage2 = "/IXVEVO.Omen.Core.UI.Common;component/Assets/kb-lighting-add-color.png"
                         };
 
                         _addDelColorButtonCollectionV2.Add(kbAddDel);

@@ -1,13 +1,13 @@
-using IXVEVO.Valvara.Core.Analytics;
-using IXVEVO.Valvara.Core.Common.Events;
-using IXVEVO.Valvara.Core.Model.Device.Models;
-using IXVEVO.Valvara.Core.UI.Common.Converter;
-using IXVEVO.Valvara.Core.UI.Common.Events;
-using IXVEVO.Valvara.Core.UI.Common.Models;
-using IXVEVO.Valvara.Core.UI.Common.ViewModels;
-using IXVEVO.Valvara.DraxLightingModule.Enums;
-using IXVEVO.Valvara.DraxLightingModule.Events;
-using IXVEVO.Valvara.DraxLightingModule.Models;
+using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common.Converter;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Core.UI.Common.Models;
+using IXVEVO.Omen.Core.UI.Common.ViewModels;
+using IXVEVO.Omen.DraxLightingModule.Enums;
+using IXVEVO.Omen.DraxLightingModule.Events;
+using IXVEVO.Omen.DraxLightingModule.Models;
 using Prism;
 using Prism.Commands;
 using Prism.Events;
@@ -19,13 +19,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using KeyboardLightingConsts = IXVEVO.Valvara.Core.UI.Common.Models.KeyboardLightingConsts;
-using MenuItem = IXVEVO.Valvara.Core.UI.Common.Models.MenuItem;
+using KeyboardLightingConsts = IXVEVO.Omen.Core.UI.Common.Models.KeyboardLightingConsts;
+using MenuItem = IXVEVO.Omen.Core.UI.Common.Models.MenuItem;
 using Point = System.Windows.Point;
 using Thickness = System.Windows.Thickness;
-using IXVEVO.Valvara.DraxLightingModule.Properties;
+using IXVEVO.Omen.DraxLightingModule.Properties;
 
-namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
+namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 {
     /// <summary>
     /// View model for the static backlight screen. Each key carries its zone in curKeyItem.MenuTag
@@ -371,14 +371,14 @@ namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
 
             BorderHeight = LabelSliderSpaceHeightStaticMode;
             BorderWidth = HueBrightSpaceWidthStaticMode;
-            HueSliderImage = @"/IXVEVO.Valvara.Core.UI.Common;component/Assets/kb-lighting-hue-gradient.png";
-            BrightSliderImage = @"/IXVEVO.Valvara.Core.UI.Common;component/Assets/kb-lighting-gradient.png";
+            HueSliderImage = @"/IXVEVO.Omen.Core.UI.Common;component/Assets/kb-lighting-hue-gradient.png";
+            BrightSliderImage = @"/IXVEVO.Omen.Core.UI.Common;component/Assets/kb-lighting-gradient.png";
             LabelHue = DraxLightingModule.Properties.Resources.Text_Hue;
-            LabelBright = IXVEVO.Valvara.Core.UI.Common.Properties.Resources.Text_Intensity;
-            ValvaraPubSubEventBase<DraxLightingEvents<DraxSwitchViews>, DraxSwitchViews>.Instance.Subscribe(OnLightingModuleNavigateChange);
-            ValvaraPubSubEventBase<KBLightingEvents<KbMouseEventObject>, KbMouseEventObject>.Instance.Subscribe(KeyboardMouseEvent);
-            ValvaraPubSubEventBase<KBLightingEvents<KbKeyEventObject>, KbKeyEventObject>.Instance.Subscribe(KeyboardKeyEvent);
-            ValvaraPubSubEventBase<KBLightingEvents<KBStaticModeData>, KBStaticModeData>.Instance.Subscribe(RefreshLastSetting);
+            LabelBright = IXVEVO.Omen.Core.UI.Common.Properties.Resources.Text_Intensity;
+            OmenPubSubEventBase<DraxLightingEvents<DraxSwitchViews>, DraxSwitchViews>.Instance.Subscribe(OnLightingModuleNavigateChange);
+            OmenPubSubEventBase<KBLightingEvents<KbMouseEventObject>, KbMouseEventObject>.Instance.Subscribe(KeyboardMouseEvent);
+            OmenPubSubEventBase<KBLightingEvents<KbKeyEventObject>, KbKeyEventObject>.Instance.Subscribe(KeyboardKeyEvent);
+            OmenPubSubEventBase<KBLightingEvents<KBStaticModeData>, KBStaticModeData>.Instance.Subscribe(RefreshLastSetting);
         }
         /// <summary>
         /// Replaces the applied data and rebuilds the keys for its keyboard language before the
@@ -448,11 +448,11 @@ namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
             // The mode is switched before the colours are stored and written.
             _lightingModel.SetMode(KeyboardMode.Static);
             SetColorToHW();
-            ValvaraPubSubEventBase<AppRatingConditionMetEvent, AppRatingConditionType>.Instance.Publish(AppRatingConditionType.DraxStaticModeApplyClicked);
+            OmenPubSubEventBase<AppRatingConditionMetEvent, AppRatingConditionType>.Instance.Publish(AppRatingConditionType.DraxStaticModeApplyClicked);
             // EllisFreyjaOssModel devices do not publish the profile-save event.
-            if (DeviceModel.Instance.GetDevice() != IXVEVO.Valvara.Core.Model.Device.Models.DeviceEnums.DeviceType.EllisFreyjaOssModel)
+            if (DeviceModel.Instance.GetDevice() != IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceType.EllisFreyjaOssModel)
             {
-                ValvaraPubSubEventBase<ProfileSettingsSavedEvent>.Instance.Publish();
+                OmenPubSubEventBase<ProfileSettingsSavedEvent>.Instance.Publish();
             }
         }
 
@@ -553,7 +553,7 @@ namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
         {
             // Discard restores nothing locally. It only publishes the request to return to static
             // mode.
-            ValvaraPubSubEventBase<DraxLightingEvents<KeyboardMode>, KeyboardMode>.Instance.Publish(KeyboardMode.Static);
+            OmenPubSubEventBase<DraxLightingEvents<KeyboardMode>, KeyboardMode>.Instance.Publish(KeyboardMode.Static);
         }
 
         public void OnResetDefaultClick(string obj)
@@ -584,9 +584,9 @@ namespace IXVEVO.Valvara.DraxLightingModule.ViewModels
             ApplyButton.MenuEnabled = false;
             DiscardButton.MenuEnabled = false;
             _lightingModel.SetMode(KeyboardMode.Static);
-            if (DeviceModel.Instance.GetDevice() != IXVEVO.Valvara.Core.Model.Device.Models.DeviceEnums.DeviceType.EllisFreyjaOssModel)
+            if (DeviceModel.Instance.GetDevice() != IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums.DeviceType.EllisFreyjaOssModel)
             {
-                ValvaraPubSubEventBase<ProfileSettingsSavedEvent>.Instance.Publish();
+                OmenPubSubEventBase<ProfileSettingsSavedEvent>.Instance.Publish();
             }
         }
 
