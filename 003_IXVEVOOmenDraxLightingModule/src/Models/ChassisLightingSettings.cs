@@ -14,7 +14,6 @@ using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Properties;
 using Newtonsoft.Json;
 using IXVEVO.Omen.Core.Common.Utilities;
-using IXVEVO.Omen.Core.UI.Common.Extensions;
 using IXVEVO.Omen.Core.Common.PipeUtility;
 using IXVEVO.Omen.Core.Common;
 using System.Threading.Tasks;

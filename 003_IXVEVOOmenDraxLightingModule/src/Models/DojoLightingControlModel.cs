@@ -15,8 +15,6 @@ using System.Windows.Media;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Features.Services.Profiles.Common;
 using IXVEVO.Omen.Features.Services.Profiles.Common.Storage;
-using static IXVEVO.Omen.Core.Common.PipeUtility.PipeServer;
-using static IXVEVO.Omen.Core.Common.PipeUtility.PipeClient;
 using DeviceEnums = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
 
 namespace IXVEVO.Omen.DraxLightingModule.Models

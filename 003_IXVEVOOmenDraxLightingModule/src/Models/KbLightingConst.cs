@@ -1,6 +1,4 @@
 using IXVEVO.Omen.Core.Model.DataStructure.Enums;
-using IXVEVO.Omen.Core.Model.DataStructure.Modules.KbLighting.Enums;
-using IXVEVO.Omen.Core.Model.DataStructure.Modules.MonitorLighting.Enums;
 using System;
 using System.Windows;
 using System.Windows.Media;

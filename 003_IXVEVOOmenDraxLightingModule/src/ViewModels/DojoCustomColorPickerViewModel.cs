@@ -1,5 +1,4 @@
 using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Model.DataStructure.AccessoryMonitor.Enums;
 using IXVEVO.Omen.Core.Model.DataStructure.Enums;
 using IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Enums;
 using IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Structs;

@@ -5,15 +5,13 @@ using System.Windows.Input;
 using System.Windows.Media;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.UI.Common.Helpers;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.UI.Common.ViewModels;
 using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Events;
-using IXVEVO.Omen.DraxLightingModule.Helpers;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;
-using KeyboardLightingConsts = IXVEVO.Omen.DraxLightingModule.Models.KeyboardLightingConsts;
+using KeyboardLightingConsts = IXVEVO.Omen.Core.UI.Common.Models.KeyboardLightingConsts;
 using MenuItem = IXVEVO.Omen.Core.UI.Common.Models.MenuItem;
 
 namespace IXVEVO.Omen.DraxLightingModule.ViewModels

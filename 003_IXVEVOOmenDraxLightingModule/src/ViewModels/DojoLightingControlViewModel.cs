@@ -1,7 +1,6 @@
 #region
 
 using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Common;

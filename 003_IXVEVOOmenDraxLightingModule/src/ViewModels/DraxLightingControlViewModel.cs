@@ -8,7 +8,6 @@ using System.Windows;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.Common.Structs;
 using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
@@ -91,8 +90,8 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
     public bool IsSupportLightStudio =>
         DeviceModel.ThisDevice switch
         {
-            OmenDevice.Saint => false,
-            OmenDevice.BetaMonster or OmenDevice.AlphaMonster => false,
+            DeviceEnums.DeviceType.Saint => false,
+            DeviceEnums.DeviceType.BetaMonster or DeviceEnums.DeviceType.AlphaMonster => false,
             _ => true
         };
 

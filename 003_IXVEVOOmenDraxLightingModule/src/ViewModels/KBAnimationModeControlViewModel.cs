@@ -10,6 +10,7 @@ using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Events;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;
+using Prism;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;

@@ -1,4 +1,3 @@
-using IXVEVO.Omen.Core.Analytics.AnalyticsApi;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Model.Device.Models;

@@ -1,8 +1,6 @@
-using IXVEVO.Omen.Core.Common.Consts;
 using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using IXVEVO.Omen.Core.Model.Device.Models;
-using IXVEVO.Omen.Core.Logger;
 using Prism.Regions;
 using IXVEVO.Omen.Features.Services.Profiles.Common;
 using Newtonsoft.Json.Linq;

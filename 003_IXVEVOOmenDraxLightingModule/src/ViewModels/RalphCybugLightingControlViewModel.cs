@@ -1,9 +1,6 @@
 using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common.Consts;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using Prism.Commands;
-using IXVEVO.Omen.Core.Logger;
-using IXVEVO.Omen.Core.Common.SystemInfo;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.Model.DataStructure;
 using IXVEVO.Omen.Core.UI.Common.ViewModels;

@@ -1,5 +1,4 @@
 using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.UI.Common.DataEntitys;
 using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using Prism.Regions;

@@ -2,7 +2,6 @@ using System.Windows;
 using Size = System.Windows.Size;
 
 using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common.SystemInfo;
 using IXVEVO.Omen.Core.UI.Common.ViewModels;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Model.Device.Models;
@@ -12,8 +11,6 @@ using IXVEVO.Omen.Features.Services.Profiles.Common;
 using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;
-using IXVEVO.Omen.DraxLightingModule.Utilities;
-using Utils;
 
 namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 {

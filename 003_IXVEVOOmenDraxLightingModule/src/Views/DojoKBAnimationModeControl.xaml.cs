@@ -1,5 +1,4 @@
 using IXVEVO.Omen.DraxLightingModule.ViewModels;
-using IXVEVO.Omen.DraxLightingModule.ViewModels.DojoKB.Mode;
 using System.Windows.Controls;
 
 namespace IXVEVO.Omen.DraxLightingModule.Views

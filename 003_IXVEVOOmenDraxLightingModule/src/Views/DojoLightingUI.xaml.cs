@@ -1,6 +1,4 @@
-using IXVEVO.Omen.DraxLightingModule.Extensions;
 using IXVEVO.Omen.DraxLightingModule.ViewModels;
-using IXVEVO.Omen.DraxLightingModule.ViewModels.DojoKB.Mode;
 using System.Windows.Controls;
 
 namespace IXVEVO.Omen.DraxLightingModule.Views

@@ -1,4 +1,3 @@
-using IXVEVO.Omen.DraxLightingModule.Extensions;
 using IXVEVO.Omen.DraxLightingModule.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

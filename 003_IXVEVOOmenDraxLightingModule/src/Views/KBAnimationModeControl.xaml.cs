@@ -1,5 +1,4 @@
 using IXVEVO.Omen.DraxLightingModule.ViewModels;
-using IXVEVO.Omen.DraxLightingModule.ViewModels.KeyboardMode;
 using System.Windows;
 using System.Windows.Controls;
 

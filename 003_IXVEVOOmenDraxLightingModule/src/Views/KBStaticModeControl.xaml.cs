@@ -1,6 +1,4 @@
 using IXVEVO.Omen.DraxLightingModule.ViewModels;
-using IXVEVO.Omen.DraxLightingModule.ViewModels.KeyboardMode;
-using IXVEVO.Omen.DraxLightingModule.ViewModels.Models;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.Common.Events
+{
+    public static class EventSubscribeHelper
+    {
+    }
+}

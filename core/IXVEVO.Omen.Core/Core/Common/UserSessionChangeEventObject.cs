@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.Common
+{
+    public class UserSessionChangeEventObject
+    {
+    }
+}

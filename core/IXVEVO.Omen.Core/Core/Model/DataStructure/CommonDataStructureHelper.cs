@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.Model.DataStructure
+{
+    public static class CommonDataStructureHelper
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace IXVEVO.Omen.Core.Model.DataStructure.Enums
+{
+    public enum LedDirections
+    {
+        Unknown = 0,
+        None,
+        Left,
+        Right,
+        LeftToRight,
+        RightToLeft,
+    }
+}

@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Enums
+{
+    public enum LightingZone
+    {
+    }
+}

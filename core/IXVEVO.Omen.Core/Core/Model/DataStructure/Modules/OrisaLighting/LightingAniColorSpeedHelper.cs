@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.OrisaLighting
+{
+    public static class LightingAniColorSpeedHelper
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.Model.DataStructure.Structs
+{
+    public class LightingAnimationData
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.UI.Common.Models
+{
+    public class MiniColorPickerMenuItem
+    {
+    }
+}

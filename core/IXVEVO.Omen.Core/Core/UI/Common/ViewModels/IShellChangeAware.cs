@@ -1,0 +1,6 @@
+namespace IXVEVO.Omen.Core.UI.Common.ViewModels
+{
+    public interface IShellChangeAware
+    {
+    }
+}

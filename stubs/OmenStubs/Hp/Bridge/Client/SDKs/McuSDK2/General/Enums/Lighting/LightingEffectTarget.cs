@@ -1,0 +1,7 @@
+// Stand-in for McuSDK2 lighting target.
+namespace Hp.Bridge.Client.SDKs.McuSDK2.General.Enums.Lighting
+{
+    public enum LightingEffectTarget
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the Starmade keyboard detection.
+namespace IXVEVO.Omen.Core.Model.Device.Models
+{
+    public static class StarmadeKeyboardHelper
+    {
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for the lighting constants shared by the hub and the keyboard SDK data (KBLightingAniMcuData carries these enums).
+using System;
+using System.Globalization;
+
+namespace IXVEVO.Omen.Core.UI.Common.Models
+{
+    public class KeyboardLightingConsts
+    {
+        public static readonly IFormatProvider Numberformat = CultureInfo.InvariantCulture;
+
+        public enum AssigningColors : byte { NoChange = 0, Assign = 1 }
+
+        public enum ColorNumbers : byte { Single = 0, Two, Three, Four, Themes = 0xFF }
+
+        public enum ColorPicker
+        {
+            Basic,
+            Advanced,
+            ColorPickerBasic = Basic,
+            ColorPickerAdvanced = Advanced,
+            picker1 = Basic,
+            picker2 = Advanced,
+        }
+
+        public enum CommonButtonActions { Apply, Discard, Reset }
+
+        public enum Directions : byte
+        {
+            left = 0,
+            right,
+            up,
+            down,
+            inwards,
+            outwards,
+            INCREASING = left,
+            DECREASING = right,
+        }
+
+        public enum KbColorScheme
+        {
+            theme,
+            custom,
+            Colors,
+            CustomColors,
+            Chromatic,
+            Dynamic,
+            THEME = theme,
+            MULTI_COLOR = custom,
+            Custom = custom,
+        }
+
+        public enum KbEffects { Static = 0, Beat = 8 }
+
+        public enum KbThemes : byte { OFF = 0, galaxy, volcano, jungle, ocean, Rainbow, Channel, Custom, CustomStatic }
+
+        public enum KeyboardLightingAniEffect : byte { Static = 0, Breathing, ColorCycle, Wave, AudioPulse = 8 }
+
+        public enum LedRunSpeed : byte
+        {
+            Slow = 0,
+            Medium,
+            Fast,
+            SLOW = Slow,
+            MEDIUM = Medium,
+            FAST = Fast,
+        }
+
+        public enum StarmadeLightingFunction { AudioPulse = 1, StopProcess, Quit }
+    }
+}
