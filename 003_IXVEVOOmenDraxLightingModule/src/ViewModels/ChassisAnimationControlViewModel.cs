@@ -11,6 +11,7 @@ using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.UI.Common.ViewModels;
 using IXVEVO.Omen.DraxLightingModule.Enums;
+using SystemVitals = IXVEVO.Omen.DraxLightingModule.Enums.SystemVitals;
 using IXVEVO.Omen.DraxLightingModule.Events;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;

@@ -10,7 +10,6 @@ using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Events;
 using IXVEVO.Omen.DraxLightingModule.Models;
-using IXVEVO.Omen.DraxLightingModule.Views;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;
 

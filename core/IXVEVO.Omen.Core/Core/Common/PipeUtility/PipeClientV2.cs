@@ -28,8 +28,6 @@ namespace IXVEVO.Omen.Core.Common.PipeUtility
             _waitForReply = waitForReply;
         }
 
-        public string PipeName => _pipeName;
-
         /// <summary>True when the server end can be reached now.</summary>
         public bool IsServerExist()
         {

@@ -61,11 +61,5 @@ namespace IXVEVO.Omen.Core.Common.PipeUtility
                 }
             });
         }
-
-        public void StopServer()
-        {
-            _cancellation?.Cancel();
-            _cancellation = null;
-        }
     }
 }

@@ -1,6 +1,8 @@
+using IXVEVO.Omen.Core.Common.Events;
+
 namespace IXVEVO.Omen.Core.UI.Common.Events
 {
-    public class AppRatingConditionMetEvent
+    public class AppRatingConditionMetEvent : OmenPubSubEventBase<AppRatingConditionMetEvent, AppRatingConditionType>
     {
     }
 }

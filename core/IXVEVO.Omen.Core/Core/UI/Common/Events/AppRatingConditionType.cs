@@ -2,5 +2,9 @@ namespace IXVEVO.Omen.Core.UI.Common.Events
 {
     public enum AppRatingConditionType
     {
+        LightingChanged,
+        LightingOff,
+        LightingSettingApplied,
+        DraxStaticModeApplyClicked,
     }
 }

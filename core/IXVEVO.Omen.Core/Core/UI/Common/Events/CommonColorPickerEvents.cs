@@ -1,6 +1,8 @@
+using IXVEVO.Omen.Core.Common.Events;
+
 namespace IXVEVO.Omen.Core.UI.Common.Events
 {
-    public class CommonColorPickerEvents<T>
+    public class CommonColorPickerEvents<T> : OmenPubSubEventBase<CommonColorPickerEvents<T>, T>
     {
     }
 }
