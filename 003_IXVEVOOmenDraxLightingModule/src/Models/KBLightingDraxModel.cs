@@ -117,7 +117,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                 int mode = (int)rootKey?.GetValue(KeyKeyboardModeName, -1);
                 if (mode == -1)
                 {
-                    mode = DeviceModel.IsNvStudio ? (int)KeyboardMode.On : (int)KeyboardMode.Off;
+                    mode = DeviceModel.IsNvStudio ? (int)KeyboardMode.Static : (int)KeyboardMode.Off;
                     WriteModeReg(mode);
                     rootKey?.SetValue(KeyAniMode, AnimationMode, RegistryValueKind.DWord);
                 }

@@ -439,7 +439,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                 return;
             }
 
-            if (colorData.Mode == (int)KbStaticMode.Custom)
+            if (colorData.Mode == (int)KbStaticMode.Multizone)
             {
                 foreach (var zone in colorData.MultiZones)
                 {
@@ -537,7 +537,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                             KbStaticMode curMode = (KbStaticMode)Enum.Parse(typeof(KbStaticMode), name);
                             modeData.Mode = (int)curMode;
 
-                            if (curMode == KbStaticMode.Custom)
+                            if (curMode == KbStaticMode.Multizone)
                             {
                                 modeData.MultiZones = new List<MultiZoneData>();
                                 Dictionary<string, object> keyValuePairs = null;

@@ -489,7 +489,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// </summary>
         protected virtual void OnLightingModuleNavigateChange(DraxSwitchViews switchViews)
         {
-            if (switchViews == DraxSwitchViews.EFFECT_ANIMATION)
+            if (switchViews == DraxSwitchViews.ModuleNavigateTo)
             {
                 // Load local json setting
                 if (aniModeData.DefaultEffectList == null)

@@ -24,7 +24,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 			if (switchViews == DraxSwitchViews.ModuleNavigateTo)
 			{
 				KBAnimationModeData kBAnimationModeData = _lightingModel.InitializeEffect();
-				if (_lightingModel.KeyboardMode == KeyboardMode.Perkey || isfirstNavigate)
+				if (_lightingModel.KeyboardMode == KeyboardMode.Static || isfirstNavigate)
 				{
 					RefreshLastSetting(kBAnimationModeData);
 					isfirstNavigate = false;

@@ -8,15 +8,15 @@ namespace IXVEVO.Omen.Core.Common.Extensions
     /// </summary>
     public static class LoggerExtensions
     {
-        public static void LogInfo(this object source, string message) => Write(source, "Info", message);
+        public static void LogInfo(this object source, string message, string methodName = null) => Write(source, "Info", message, methodName);
 
-        public static void LogWarn(this object source, string message) => Write(source, "Warn", message);
+        public static void LogWarn(this object source, string message, string methodName = null) => Write(source, "Warn", message, methodName);
 
-        public static void LogError(this object source, string message) => Write(source, "Error", message);
+        public static void LogError(this object source, string message, string methodName = null) => Write(source, "Error", message, methodName);
 
-        private static void Write(object source, string level, string message)
+        private static void Write(object source, string level, string message, string methodName)
         {
-            Trace.WriteLine($"{DateTime.Now:O} [{level}] {source?.GetType().Name}: {message}");
+            Trace.WriteLine($"{DateTime.Now:O} [{level}] {source?.GetType().Name}{(methodName == null ? "" : "." + methodName)}: {message}");
         }
     }
 }

@@ -227,7 +227,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
 
                 var result = await McuGeneralHelper.GetKeyboardLanguage(handleIndex);
 
-                return result.Item2;
+                return ConvertFromSDKEnumToUIMainEnum(result.Item2);
             }
             catch (Exception ex)
             {
@@ -238,6 +238,19 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
 
             // Any exception, or a device query that throws, falls back to the Global layout.
             return KeyboardLang.Global;
+        }
+
+        protected static KeyboardLang ConvertFromSDKEnumToUIMainEnum(KeyboardLanguage keyboardLanguage)
+        {
+            switch (keyboardLanguage)
+            {
+                case KeyboardLanguage.Japanese:
+                    return KeyboardLang.JP;
+                case KeyboardLanguage.English2:
+                    return KeyboardLang.UK_English;
+                default:
+                    return KeyboardLang.Global;
+            }
         }
 
         public override void SetNullBytes(byte[] colorR, byte[] colorG, byte[] colorB)

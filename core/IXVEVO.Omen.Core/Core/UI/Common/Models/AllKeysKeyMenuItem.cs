@@ -1,6 +1,9 @@
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
-    public class AllKeysKeyMenuItem
+    /// <summary>
+    /// The entry that stands for all keys of the keyboard picture.
+    /// </summary>
+    public class AllKeysKeyMenuItem : KBLightingMenuItem
     {
     }
 }

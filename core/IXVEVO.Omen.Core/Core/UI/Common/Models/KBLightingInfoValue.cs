@@ -1,6 +1,12 @@
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
+    /// <summary>
+    /// A key of the keyboard picture, or a colour button, as the views bind it.
+    /// </summary>
     public class KBLightingInfoValue
     {
+        public KBLightingMenuItem curKeyItem { get; set; }
+
+        public SelectedZoneMenuItem curcolor { get; set; }
     }
 }

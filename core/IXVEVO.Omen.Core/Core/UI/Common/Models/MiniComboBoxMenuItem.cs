@@ -1,6 +1,38 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Media;
+using Prism.Commands;
+using Prism.Mvvm;
+
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
-    public class MiniComboBoxMenuItem
+    /// <summary>
+    /// A combo box with a second style and width for the mini view.
+    /// </summary>
+    public class MiniComboBoxMenuItem : ComboBoxMenuItem
     {
+        private Style _menu2ndStyle;
+
+        public Style Menu2ndStyle
+        {
+            get { return _menu2ndStyle; }
+            set { SetProperty(ref _menu2ndStyle, value); }
+        }
+
+        private double _menu2ndWidth;
+
+        public double Menu2ndWidth
+        {
+            get { return _menu2ndWidth; }
+            set { SetProperty(ref _menu2ndWidth, value); }
+        }
+
+        private Style _menuItem2ndContainerStyle;
+
+        public Style MenuItem2ndContainerStyle
+        {
+            get { return _menuItem2ndContainerStyle; }
+            set { SetProperty(ref _menuItem2ndContainerStyle, value); }
+        }
     }
 }

@@ -1,6 +1,30 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Media;
+using Prism.Commands;
+using Prism.Mvvm;
+
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
-    public class MiniMenuItem
+    /// <summary>
+    /// A menu entry with a second group and style for the mini view.
+    /// </summary>
+    public class MiniMenuItem : MenuItem
     {
+        private string _menu2ndGroupName;
+
+        public string Menu2ndGroupName
+        {
+            get { return _menu2ndGroupName; }
+            set { SetProperty(ref _menu2ndGroupName, value); }
+        }
+
+        private Style _menu2ndStyle;
+
+        public Style Menu2ndStyle
+        {
+            get { return _menu2ndStyle; }
+            set { SetProperty(ref _menu2ndStyle, value); }
+        }
     }
 }

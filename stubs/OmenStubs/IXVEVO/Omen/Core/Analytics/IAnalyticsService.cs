@@ -1,7 +1,10 @@
-// Stand-in for the analytics service: records what it is given and sends nothing.
+// Stand-in for the analytics service.
 namespace IXVEVO.Omen.Core.Analytics
 {
     public interface IAnalyticsService
     {
+        void SetCustomDimension(string trackingId, int index, string value);
+
+        void TrackView(string trackingId, string path);
     }
 }

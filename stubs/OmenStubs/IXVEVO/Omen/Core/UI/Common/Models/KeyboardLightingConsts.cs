@@ -8,9 +8,9 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     {
         public static readonly IFormatProvider Numberformat = CultureInfo.InvariantCulture;
 
-        public enum AssigningColors : byte { NoChange = 0, Assign = 1 }
+        public enum AssigningColors { NoChange = 0, Assign = 1 }
 
-        public enum ColorNumbers : byte { Single = 0, Two, Three, Four, Themes = 0xFF }
+        public enum ColorNumbers { Single = 0, Two, Three, Four, Themes = 0xFF }
 
         public enum ColorPicker
         {
@@ -24,7 +24,7 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
 
         public enum CommonButtonActions { Apply, Discard, Reset }
 
-        public enum Directions : byte
+        public enum Directions
         {
             left = 0,
             right,
@@ -51,11 +51,11 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
 
         public enum KbEffects { Static = 0, Beat = 8 }
 
-        public enum KbThemes : byte { OFF = 0, galaxy, volcano, jungle, ocean, Rainbow, Channel, Custom, CustomStatic }
+        public enum KbThemes { OFF = 0, galaxy, volcano, jungle, ocean, Rainbow, Channel, Custom, CustomStatic }
 
-        public enum KeyboardLightingAniEffect : byte { Static = 0, Breathing, ColorCycle, Wave, AudioPulse = 8 }
+        public enum KeyboardLightingAniEffect { Static = 0, Breathing, ColorCycle, Wave, AudioPulse = 8 }
 
-        public enum LedRunSpeed : byte
+        public enum LedRunSpeed
         {
             Slow = 0,
             Medium,

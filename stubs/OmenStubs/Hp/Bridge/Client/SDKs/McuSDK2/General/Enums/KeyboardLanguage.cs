@@ -3,5 +3,8 @@ namespace Hp.Bridge.Client.SDKs.McuSDK2.General.Enums
 {
     public enum KeyboardLanguage
     {
+        English = 0,
+        Japanese,
+        English2,
     }
 }

@@ -3,5 +3,7 @@ namespace Hp.Bridge.Client.SDKs.McuSDK2.General.Enums.Lighting
 {
     public enum LightingEffectTarget
     {
+        Normal = 0,
+        keyboard,
     }
 }
