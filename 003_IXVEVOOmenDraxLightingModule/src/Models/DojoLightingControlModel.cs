@@ -59,7 +59,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// <summary>
         /// Defines the _storage.
         /// </summary>
-        private readonly IStorage _storage = ProfileService.ProfileFactory.CreateProfileStorage("DojoLighting");
+        private readonly IStorage _storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("DojoLighting");
 
         /// <summary>
         /// Defines the _globalStorage.

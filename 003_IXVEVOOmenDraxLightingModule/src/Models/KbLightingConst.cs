@@ -13,7 +13,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// <summary>
         /// Black stands for "no color" in keyboard hardware values.
         /// </summary>
-        public static readonly Brush NoColorHWBrush = Brushes.Black;
+        public static readonly SolidColorBrush NoColorHWBrush = Brushes.Black;
 
         /// <summary>
         /// Defines the _resourceDictionary.

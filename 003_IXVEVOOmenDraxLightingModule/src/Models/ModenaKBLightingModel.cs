@@ -68,7 +68,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// session.
         /// </summary>
         private readonly PipeClientV2 pipeclient = new PipeClientV2(string.Concat("IXVEVO.Omen.Background.ModenaLightingBg", Process.GetCurrentProcess().SessionId.ToString()), null, false);
-        private readonly IStorage storage = ProfileService.ProfileFactory.CreateProfileStorage("NbPerKeyRgbLighting_Modena", null);
+        private readonly IStorage storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("NbPerKeyRgbLighting_Modena", null);
 
         /// <summary>
         /// Keys painted with this brush are treated as unlit when colours are sent to the device.

@@ -99,7 +99,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             // The pipe name carries the session id, so each Windows session talks to its own
             // background lighting process.
             pipeclient = new PipeClientV2("IXVEVO.Omen.Background.StarmadeLightingBg" + Process.GetCurrentProcess().SessionId, null);
-            storage = ProfileService.ProfileFactory.CreateProfileStorage("StarmadeRgbLighting");
+            storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("StarmadeRgbLighting");
 
             // Opens the device off the UI thread; the handleIndex getter retries if this has not
             // finished.

@@ -2,5 +2,6 @@ namespace IXVEVO.Omen.Core.Common
 {
     public class PowerEventObject
     {
+        public WindowMessage Payload { get; set; }
     }
 }

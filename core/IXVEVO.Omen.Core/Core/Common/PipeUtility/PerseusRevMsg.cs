@@ -7,6 +7,6 @@ namespace IXVEVO.Omen.Core.Common.PipeUtility
     {
         public int FuncType { get; set; }
 
-        public string SendParameter { get; set; }
+        public object SendParameter { get; set; }
     }
 }

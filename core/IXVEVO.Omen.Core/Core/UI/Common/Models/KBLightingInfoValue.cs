@@ -5,7 +5,7 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     /// </summary>
     public class KBLightingInfoValue
     {
-        public KBLightingMenuItem curKeyItem { get; set; }
+        public AllKeysKeyMenuItem curKeyItem { get; set; }
 
         public SelectedZoneMenuItem curcolor { get; set; }
     }

@@ -2,5 +2,6 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Enums
 {
     public enum LightingZone
     {
+        LightBar = 0,
     }
 }

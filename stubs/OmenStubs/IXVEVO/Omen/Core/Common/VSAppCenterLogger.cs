@@ -1,7 +1,7 @@
 // Stand-in for the telemetry logger: records events, sends nothing.
 using System.Collections.Generic;
 
-namespace IXVEVO.Omen.Core.Analytics
+namespace IXVEVO.Omen.Core.Common
 {
     public class VSAppCenterLogger
     {
