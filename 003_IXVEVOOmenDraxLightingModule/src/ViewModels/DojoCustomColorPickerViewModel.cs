@@ -67,17 +67,17 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// LightingAnimationData.Effect. The ids run 4 to 12 with no gaps, in the same order as
         /// _defaultAnimationDatas and the effect combo box, so list index = id - 4.
         /// </summary>
-        private Dictionary<LightBarAnimationEffect, int> _effectMappingTable = new Dictionary<LightBarAnimationEffect, int>()
+        private Dictionary<LightBarLightingMode, int> _effectMappingTable = new Dictionary<LightBarLightingMode, int>()
         {
-            { LightBarAnimationEffect.EffectColorCycle, 4 },
-            { LightBarAnimationEffect.EffectStarlight, 5 },
-            { LightBarAnimationEffect.EffectBreathing, 6 },
-            { LightBarAnimationEffect.EffectWave, 7 },
-            { LightBarAnimationEffect.EffectRaindrop, 8 },
-            { LightBarAnimationEffect.EffectAudioPulse, 9 },
-            { LightBarAnimationEffect.EffectConfetti, 10 },
-            { LightBarAnimationEffect.EffectSun, 11 },
-            { LightBarAnimationEffect.EffectSwipe, 12 },
+            { LightBarLightingMode.EffectColorCycle, 4 },
+            { LightBarLightingMode.EffectStarlight, 5 },
+            { LightBarLightingMode.EffectBreathing, 6 },
+            { LightBarLightingMode.EffectWave, 7 },
+            { LightBarLightingMode.EffectRaindrop, 8 },
+            { LightBarLightingMode.EffectAudioPulse, 9 },
+            { LightBarLightingMode.EffectConfetti, 10 },
+            { LightBarLightingMode.EffectSun, 11 },
+            { LightBarLightingMode.EffectSwipe, 12 },
         };
         public DojoCustomColorPickerViewModel()
         {

@@ -436,7 +436,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                         // not throw.
                         data.Theme = this.ConvertScheme(aniEffect).Value;
                         data.Direction = this.ConvertKbDirection(aniEffect.Direction);
-                        data.Speed = aniEffect.Speed;
+                        data.Speed = (Core.Model.DataStructure.Enums.LedRunSpeed)aniEffect.Speed;
                         data.SchemeTheme = this.ConvertScheme(aniEffect);
                         data.CustomColors = this.ConvertColors(aniEffect.ColorArray);
                         break;

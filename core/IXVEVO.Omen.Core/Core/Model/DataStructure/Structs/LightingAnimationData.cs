@@ -13,7 +13,7 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Structs
 
         public CommonAnimationTheme Theme { get; set; }
 
-        public CommonAnimationTheme SchemeTheme { get; set; }
+        public CommonAnimationTheme? SchemeTheme { get; set; }
 
         public LedDirections Direction { get; set; }
 

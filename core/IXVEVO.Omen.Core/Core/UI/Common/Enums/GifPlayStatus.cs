@@ -2,5 +2,7 @@ namespace IXVEVO.Omen.Core.UI.Common.Enums
 {
     public enum GifPlayStatus
     {
+        Play = 0,
+        Pause,
     }
 }

@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Media;
+using Prism.Commands;
 
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
@@ -17,5 +21,17 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
             "#FFFF00FF",
             "#FFFFFFFF",
         };
+
+        /// <summary>One swatch button per colour of <see cref="ColorList2019"/>; the command gets the colour.</summary>
+        public static ObservableCollection<IMenuItem> CreateColorButtons(string groupName, DelegateCommand<string> command)
+        {
+            return new ObservableCollection<IMenuItem>(ColorList2019.Select(color => (IMenuItem)new ColorPickerMenuItem
+            {
+                MenuColor = (SolidColorBrush)new BrushConverter().ConvertFromString(color),
+                MenuData = color,
+                MenuGroupName = groupName,
+                MenuCommand = command
+            }));
+        }
     }
 }

@@ -1,15 +1,16 @@
 namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Enums
 {
+    /// <summary>The light bar's animation effects by their effect number.</summary>
     public enum LightBarAnimationEffect
     {
-        EffectBreathing = 0,
-        EffectColorCycle,
+        EffectColorCycle = 4,
+        EffectStarlight,
+        EffectBreathing,
         EffectWave,
         EffectRaindrop,
-        EffectStarlight,
+        EffectAudioPulse,
         EffectConfetti,
         EffectSun,
         EffectSwipe,
-        EffectAudioPulse,
     }
 }

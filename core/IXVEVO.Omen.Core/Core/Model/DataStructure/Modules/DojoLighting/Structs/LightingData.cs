@@ -14,11 +14,11 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Structs
 
         public Color Color { get; set; }
 
-        public List<SolidColorBrush> CustomColors { get; set; } = new List<SolidColorBrush>();
+        public List<Color> CustomColors { get; set; } = new List<Color>();
 
         public CommonAnimationTheme Theme { get; set; }
 
-        public CommonAnimationTheme SchemeTheme { get; set; }
+        public CommonAnimationTheme? SchemeTheme { get; set; }
 
         public LedDirections Direction { get; set; }
 

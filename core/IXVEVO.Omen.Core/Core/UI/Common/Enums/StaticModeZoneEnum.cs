@@ -1,6 +1,0 @@
-namespace IXVEVO.Omen.Core.UI.Common.Enums
-{
-    public enum StaticModeZoneEnum
-    {
-    }
-}
