@@ -10,6 +10,7 @@ using IXVEVO.Omen.Core.UI.Common.Events;
 using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Events;
 using IXVEVO.Omen.DraxLightingModule.Models;
+using IXVEVO.Omen.DraxLightingModule.Views;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;
 

@@ -25,7 +25,7 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
         protected int _currentEffectIndex;
         protected int selectedZoneItemIndex;
         protected List<string> effectDescriptionList = new List<string>();
-        protected List<string> effectGifList = new List<string>();
+        protected List<ImageSource> effectGifList = new List<ImageSource>();
         protected KBLightingMenuItem _applyButton;
         private KeyboardLightingConsts.LedRunSpeed _speed;
         private int _size;
@@ -124,9 +124,9 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             set { SetProperty(ref _effectDescription, value); }
         }
 
-        private string _effectGif;
+        private ImageSource _effectGif;
 
-        public string EffectGif
+        public ImageSource EffectGif
         {
             get { return _effectGif; }
             set { SetProperty(ref _effectGif, value); }
