@@ -354,7 +354,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             _lightingModel = lightingModel;
 
             KbBackgroundImageStyle = GetKbBackgroundImageStyle();
-            TemplateMenuLabel = DraxLightingModule.Properties.Resources.Text_Template;
+            TemplateMenuLabel = Properties.Resources.Text_Template;
             TemplateComboBox = GetTemplateComboBox();
             ApplyButton = GetApplyButton();
             DiscardButton = GetDiscardButton();
@@ -366,14 +366,14 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             DeleteAllZonesMenuItem = GetDeleteAllZonesMenuItem();
             ColorPickerBasicBtn = GetColorPickerBasicBtn("DraxKbStaticBasicAdv");
             ColorPickerAdvancedBtn = GetColorPickerAdvBtn("DraxKbStaticBasicAdv");
-            ColorPickerBasicColorLabel = DraxLightingModule.Properties.Resources.Text_Color;
+            ColorPickerBasicColorLabel = Properties.Resources.Text_Color;
             ColorButtonCollection = GetColorButtonCollection("DraxStaticKBColorBtn");
 
             BorderHeight = LabelSliderSpaceHeightStaticMode;
             BorderWidth = HueBrightSpaceWidthStaticMode;
             HueSliderImage = @"/IXVEVO.Omen.Core.UI.Common;component/Assets/kb-lighting-hue-gradient.png";
             BrightSliderImage = @"/IXVEVO.Omen.Core.UI.Common;component/Assets/kb-lighting-gradient.png";
-            LabelHue = DraxLightingModule.Properties.Resources.Text_Hue;
+            LabelHue = Properties.Resources.Text_Hue;
             LabelBright = IXVEVO.Omen.Core.UI.Common.Properties.Resources.Text_Intensity;
             OmenPubSubEventBase<DraxLightingEvents<DraxSwitchViews>, DraxSwitchViews>.Instance.Subscribe(OnLightingModuleNavigateChange);
             OmenPubSubEventBase<KBLightingEvents<KbMouseEventObject>, KbMouseEventObject>.Instance.Subscribe(KeyboardMouseEvent);
@@ -1341,7 +1341,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             return new MenuItem
             {
-                MenuName = DraxLightingModule.Properties.Resources.Text_Basic,
+                MenuName = Properties.Resources.Text_Basic,
                 MenuCommand = ColorPickerClickCommand,
                 MenuData = KeyboardLightingConsts.ColorPicker.ColorPickerBasic.ToString(),
                 MenuChecked = true,
@@ -1354,7 +1354,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             return new MenuItem
             {
-                MenuName = DraxLightingModule.Properties.Resources.Text_Advanced,
+                MenuName = Properties.Resources.Text_Advanced,
                 MenuCommand = ColorPickerClickCommand,
                 MenuData = KeyboardLightingConsts.ColorPicker.ColorPickerAdvanced.ToString(),
                 MenuChecked = false,
