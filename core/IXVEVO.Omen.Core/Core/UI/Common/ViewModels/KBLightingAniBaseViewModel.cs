@@ -124,12 +124,12 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             set { SetProperty(ref _effectDescription, value); }
         }
 
-        private ImageSource _effectGif;
+        private ImageSource _previewGif;
 
-        public ImageSource EffectGif
+        public ImageSource PreviewGif
         {
-            get { return _effectGif; }
-            set { SetProperty(ref _effectGif, value); }
+            get { return _previewGif; }
+            set { SetProperty(ref _previewGif, value); }
         }
 
         private IMenuItem _effectComboBox;
@@ -326,7 +326,7 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             if (index >= 0)
             {
                 EffectDescription = index < effectDescriptionList.Count ? effectDescriptionList[index] : null;
-                EffectGif = index < effectGifList.Count ? effectGifList[index] : null;
+                PreviewGif = index < effectGifList.Count ? effectGifList[index] : null;
             }
         }
 
