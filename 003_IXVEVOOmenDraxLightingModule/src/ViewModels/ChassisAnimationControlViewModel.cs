@@ -1446,6 +1446,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 AnimationBreathing.Completed -= BreathingComplete;
             }
             _sysVitalCancelTokenSource?.Cancel();
+            SystemVitalsInfoUtility.Instance.DismissPerformanceMonitorCallback(PERFMONITORID);
         }
 
         CancellationTokenSource _sysVitalCancelTokenSource;
@@ -1458,8 +1459,8 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             _sysVitalCancelTokenSource?.Cancel();
 
-            // Registered under a fixed id so that DismissPerformanceMonitorCallback below can
-            // remove the same entry.
+            // Registered under a fixed id so that DismissPerformanceMonitorCallback in
+            // StopOnScreenAnimation can remove the same entry.
             SystemVitalsInfoUtility.Instance.AddPerformanceMonitorCallback(PERFMONITORID, ReceiveMsg_PerformanceMonitor);
 
             // Works on a clone so that edits made to _animationData while the loop runs do not
@@ -1497,11 +1498,6 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     await Task.Delay(TimeSpan.FromSeconds(1));
                 } while (!_sysVitalCancelToken.IsCancellationRequested);
             }, _sysVitalCancelToken);
-
-            // This runs as soon as Task.Run has been scheduled, so the performance callback is
-            // dismissed right after being added and the loop goes on reading whatever values the
-            // static fields already hold.
-            SystemVitalsInfoUtility.Instance.DismissPerformanceMonitorCallback(PERFMONITORID);
         }
 
         /// <summary>

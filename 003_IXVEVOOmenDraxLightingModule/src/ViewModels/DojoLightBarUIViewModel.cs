@@ -1313,10 +1313,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
                 if (_lightingData.Direction == Core.Model.DataStructure.Enums.LedDirections.RightToLeft)
                 {
-                    // For right-to-left, stop 0 uses ca3 and ca4 is not applied; left-to-right
-                    // applies ca4 to stop 3. The four storyboards begun below have their own
-                    // targets set as well.
-                    LEDColor5.GradientStops[0].BeginAnimation(GradientStop.ColorProperty, ca3);
+                    // Right-to-left applies ca4 to stop 0, left-to-right to stop 3. The four
+                    // storyboards begun below have their own targets set as well.
+                    LEDColor5.GradientStops[0].BeginAnimation(GradientStop.ColorProperty, ca4);
                     LEDColor5.GradientStops[1].BeginAnimation(GradientStop.ColorProperty, ca1);
                     LEDColor5.GradientStops[2].BeginAnimation(GradientStop.ColorProperty, ca2);
                     LEDColor5.GradientStops[3].BeginAnimation(GradientStop.ColorProperty, ca3);

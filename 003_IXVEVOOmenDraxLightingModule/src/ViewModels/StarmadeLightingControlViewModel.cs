@@ -134,7 +134,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 				MenuData = "KBLightingControl",
 				MenuStyle = Application.Current.Resources["TopNavMenuButtonStyle"] as Style
 			});
-			return null;
+			return val;
 		}
 	}
 }
