@@ -3,9 +3,9 @@ namespace IXVEVO.Omen.DraxLightingModule
     using IXVEVO.Omen.Core.Analytics;
     using IXVEVO.Omen.Core.Common;
     using IXVEVO.Omen.Core.Common.Extensions;
+    using IXVEVO.Omen.Core.Common.Utilities;
     using IXVEVO.Omen.Core.Model.Device.Models;
     using IXVEVO.Omen.Core.UI.Common;
-    using IXVEVO.Omen.Core.UI.Common.Models;
     using IXVEVO.Omen.Core.UI.Common.Views;
     using IXVEVO.Omen.DraxLightingModule.Models;
     using IXVEVO.Omen.DraxLightingModule.ViewModels;

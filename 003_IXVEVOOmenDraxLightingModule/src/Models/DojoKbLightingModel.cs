@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Hp.Bridge.Client.SDKs.McuSDK2;
 using Hp.Bridge.Client.SDKs.McuSDK2.General.Enums;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.Model.DataStructure;
 using IXVEVO.Omen.Core.UI.Common.Models;

@@ -1,7 +1,7 @@
 #region
 
 using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Common;

@@ -8,7 +8,7 @@ using System.Windows;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Events;
-using IXVEVO.Omen.Core.Common.Events.Mediator;
+using static IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.Common.Structs;
 using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;

@@ -1,23 +1,21 @@
-using System;
 using Prism.Events;
 
 namespace IXVEVO.Omen.Core.Common.Events
 {
     /// <summary>
-    /// One process-wide instance per event type: publishers and subscribers meet on
-    /// <c>TEvent.Instance</c> without an event aggregator being passed around.
+    /// The hub's single instance of an event, from the shared event aggregator.
     /// </summary>
-    public class OmenPubSubEventBase<TEvent> : PubSubEvent where TEvent : OmenPubSubEventBase<TEvent>, new()
+    public class OmenPubSubEventBase<TEvent> where TEvent : EventBase, new()
     {
-        private static readonly Lazy<TEvent> _instance = new Lazy<TEvent>(() => new TEvent());
-
-        public static TEvent Instance => _instance.Value;
+        public static TEvent Instance => Mediator.EventAggregator.GetEvent<TEvent>();
     }
 
+    /// <summary>
+    /// An event with a payload whose one instance, from the shared event aggregator, is
+    /// <c>TEvent.Instance</c>.
+    /// </summary>
     public class OmenPubSubEventBase<TEvent, TPayload> : PubSubEvent<TPayload> where TEvent : OmenPubSubEventBase<TEvent, TPayload>, new()
     {
-        private static readonly Lazy<TEvent> _instance = new Lazy<TEvent>(() => new TEvent());
-
-        public static TEvent Instance => _instance.Value;
+        public static TEvent Instance => Mediator.EventAggregator.GetEvent<TEvent>();
     }
 }

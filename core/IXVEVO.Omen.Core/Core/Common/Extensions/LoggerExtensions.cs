@@ -1,22 +1,32 @@
 using System;
-using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using IXVEVO.Omen.Core.Common.Utilities;
 
 namespace IXVEVO.Omen.Core.Common.Extensions
 {
     /// <summary>
-    /// Log lines of the hub, written to the trace listeners with the writer's type name.
+    /// Writes to the hub's log, prefixed with the writer's type and the place it writes from.
     /// </summary>
     public static class LoggerExtensions
     {
-        public static void LogInfo(this object source, string message, string methodName = null) => Write(source, "Info", message, methodName);
-
-        public static void LogWarn(this object source, string message, string methodName = null) => Write(source, "Warn", message, methodName);
-
-        public static void LogError(this object source, string message, string methodName = null) => Write(source, "Error", message, methodName);
-
-        private static void Write(object source, string level, string message, string methodName)
+        public static void LogInfo(this object source, string message, [CallerMemberName] string where = "")
         {
-            Trace.WriteLine($"{DateTime.Now:O} [{level}] {source?.GetType().Name}{(methodName == null ? "" : "." + methodName)}: {message}");
+            OMENEventSource.Log.Info($"{source?.GetType().Name}.{where}: {message}");
+        }
+
+        public static void LogWarn(this object source, string message, [CallerMemberName] string where = "")
+        {
+            OMENEventSource.Log.Warn($"{source?.GetType().Name}.{where}: {message}");
+        }
+
+        public static void LogError(this object source, string message, [CallerMemberName] string where = "")
+        {
+            OMENEventSource.Log.Error($"{source?.GetType().Name}.{where}: {message}");
+        }
+
+        public static void LogException(this object source, Exception exception, string message = "", [CallerMemberName] string where = "")
+        {
+            OMENEventSource.Log.Error($"{source?.GetType().Name}.{where}: {message} {exception}");
         }
     }
 }

@@ -2,6 +2,7 @@ using Hp.Bridge.Client.SDKs.McuSDK2;
 using Hp.Bridge.Client.SDKs.McuSDK2.General.Enums;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.DraxLightingModule.Enums;

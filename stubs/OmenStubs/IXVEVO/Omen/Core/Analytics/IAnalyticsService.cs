@@ -1,10 +1,7 @@
-// Stand-in for the analytics service.
+// Stand-in for the analytics library: the analytics service as the container hands it to the modules.
 namespace IXVEVO.Omen.Core.Analytics
 {
     public interface IAnalyticsService
     {
-        void SetCustomDimension(string trackingId, int index, string value);
-
-        void TrackView(string trackingId, string path);
     }
 }

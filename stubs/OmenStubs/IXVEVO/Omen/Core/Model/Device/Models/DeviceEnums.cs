@@ -27,7 +27,7 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
             Saint,
             BetaMonster,
             AlphaMonster,
-            VocoLightingControl = 53,
+            VocoLightingControl,
         }
     }
 }

@@ -6,7 +6,7 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
     public class DeviceModel
     {
         // The setting that picks the device type this machine reports; parsed by name.
-        public const string DeviceTypeSetting = "IXVEVO_DEVICE_TYPE";
+        public const string DeviceTypeVariable = "IXVEVO_DEVICE_TYPE";
 
         public static DeviceModel Instance { get; } = new DeviceModel();
 
@@ -14,7 +14,7 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
         {
             get
             {
-                string name = Environment.GetEnvironmentVariable(DeviceTypeSetting);
+                string name = Environment.GetEnvironmentVariable(DeviceTypeVariable);
                 return Enum.TryParse(name, true, out DeviceEnums.DeviceType type) ? type : DeviceEnums.DeviceType.Starmade;
             }
         }

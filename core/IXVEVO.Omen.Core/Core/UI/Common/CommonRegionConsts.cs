@@ -1,0 +1,11 @@
+namespace IXVEVO.Omen.Core.UI.Common
+{
+    /// <summary>
+    /// Names of the shell's regions and of the views shown in them.
+    /// </summary>
+    public static class CommonRegionConsts
+    {
+        public const string FeatureRegion = "FeatureRegion";
+        public const string MiniFeatureRegion = "MiniFeatureRegion";
+    }
+}
