@@ -13,10 +13,6 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     {
         private SolidColorBrush _menuColor;
 
-        public SolidColorBrush MenuColor
-        {
-            get { return _menuColor; }
-            set { SetProperty(ref _menuColor, value); }
-        }
+        public SolidColorBrush MenuColor { get => _menuColor; set => SetProperty(ref _menuColor, value); }
     }
 }

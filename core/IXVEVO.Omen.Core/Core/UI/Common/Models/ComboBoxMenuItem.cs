@@ -12,35 +12,13 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     public class ComboBoxMenuItem : MenuItem
     {
         private Style _menuItemContainerStyle;
-
-        public Style MenuItemContainerStyle
-        {
-            get { return _menuItemContainerStyle; }
-            set { SetProperty(ref _menuItemContainerStyle, value); }
-        }
-
         private ObservableCollection<IMenuItem> _menuItemsSource;
-
-        public ObservableCollection<IMenuItem> MenuItemsSource
-        {
-            get { return _menuItemsSource; }
-            set { SetProperty(ref _menuItemsSource, value); }
-        }
-
         private int _menuSelectedIndex;
-
-        public int MenuSelectedIndex
-        {
-            get { return _menuSelectedIndex; }
-            set { SetProperty(ref _menuSelectedIndex, value); }
-        }
-
         private DelegateCommand<ComboBoxMenuItem> _menuSelectionChangedCommand;
 
-        public DelegateCommand<ComboBoxMenuItem> MenuSelectionChangedCommand
-        {
-            get { return _menuSelectionChangedCommand; }
-            set { SetProperty(ref _menuSelectionChangedCommand, value); }
-        }
+        public Style MenuItemContainerStyle { get => _menuItemContainerStyle; set => SetProperty(ref _menuItemContainerStyle, value); }
+        public ObservableCollection<IMenuItem> MenuItemsSource { get => _menuItemsSource; set => SetProperty(ref _menuItemsSource, value); }
+        public int MenuSelectedIndex { get => _menuSelectedIndex; set => SetProperty(ref _menuSelectedIndex, value); }
+        public DelegateCommand<ComboBoxMenuItem> MenuSelectionChangedCommand { get => _menuSelectionChangedCommand; set => SetProperty(ref _menuSelectionChangedCommand, value); }
     }
 }

@@ -1,18 +1,14 @@
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
     /// <summary>
-    /// A button, tab or entry of one of the hub's menus.
+    /// One entry of the hub's menus, as the menu views bind it.
     /// </summary>
     public interface IMenuItem
     {
-        bool MenuChecked { get; set; }
-
-        string MenuData { get; set; }
-
-        bool MenuEnabled { get; set; }
-
         string MenuName { get; set; }
-
+        string MenuData { get; set; }
+        bool MenuEnabled { get; set; }
+        bool MenuChecked { get; set; }
         bool MenuVisibility { get; set; }
     }
 }

@@ -12,43 +12,15 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     public class KBLightingAniMenuItem : SelectedZoneMenuItem
     {
         private DelegateCommand<string> _menuAddCommand;
-
-        public DelegateCommand<string> MenuAddCommand
-        {
-            get { return _menuAddCommand; }
-            set { SetProperty(ref _menuAddCommand, value); }
-        }
-
         private bool _menuAniAddDelButtonVisibility;
-
-        public bool MenuAniAddDelButtonVisibility
-        {
-            get { return _menuAniAddDelButtonVisibility; }
-            set { SetProperty(ref _menuAniAddDelButtonVisibility, value); }
-        }
-
         private DelegateCommand<string> _menuDeleteCommand;
-
-        public DelegateCommand<string> MenuDeleteCommand
-        {
-            get { return _menuDeleteCommand; }
-            set { SetProperty(ref _menuDeleteCommand, value); }
-        }
-
         private bool _menuDeleteBtnVisibility;
-
-        public bool MenuDeleteBtnVisibility
-        {
-            get { return _menuDeleteBtnVisibility; }
-            set { SetProperty(ref _menuDeleteBtnVisibility, value); }
-        }
-
         private string _menuImage2;
 
-        public string MenuImage2
-        {
-            get { return _menuImage2; }
-            set { SetProperty(ref _menuImage2, value); }
-        }
+        public DelegateCommand<string> MenuAddCommand { get => _menuAddCommand; set => SetProperty(ref _menuAddCommand, value); }
+        public bool MenuAniAddDelButtonVisibility { get => _menuAniAddDelButtonVisibility; set => SetProperty(ref _menuAniAddDelButtonVisibility, value); }
+        public DelegateCommand<string> MenuDeleteCommand { get => _menuDeleteCommand; set => SetProperty(ref _menuDeleteCommand, value); }
+        public bool MenuDeleteBtnVisibility { get => _menuDeleteBtnVisibility; set => SetProperty(ref _menuDeleteBtnVisibility, value); }
+        public string MenuImage2 { get => _menuImage2; set => SetProperty(ref _menuImage2, value); }
     }
 }

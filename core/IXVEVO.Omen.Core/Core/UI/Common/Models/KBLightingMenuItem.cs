@@ -12,35 +12,13 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     public class KBLightingMenuItem : SelectedZoneMenuItem
     {
         private double _menuHeight;
-
-        public double MenuHeight
-        {
-            get { return _menuHeight; }
-            set { SetProperty(ref _menuHeight, value); }
-        }
-
         private string _menuImageOver;
-
-        public string MenuImageOver
-        {
-            get { return _menuImageOver; }
-            set { SetProperty(ref _menuImageOver, value); }
-        }
-
         private double _menuLeft;
-
-        public double MenuLeft
-        {
-            get { return _menuLeft; }
-            set { SetProperty(ref _menuLeft, value); }
-        }
-
         private double _menuTop;
 
-        public double MenuTop
-        {
-            get { return _menuTop; }
-            set { SetProperty(ref _menuTop, value); }
-        }
+        public double MenuHeight { get => _menuHeight; set => SetProperty(ref _menuHeight, value); }
+        public string MenuImageOver { get => _menuImageOver; set => SetProperty(ref _menuImageOver, value); }
+        public double MenuLeft { get => _menuLeft; set => SetProperty(ref _menuLeft, value); }
+        public double MenuTop { get => _menuTop; set => SetProperty(ref _menuTop, value); }
     }
 }

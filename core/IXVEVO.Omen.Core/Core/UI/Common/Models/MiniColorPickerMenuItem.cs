@@ -12,19 +12,9 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     public class MiniColorPickerMenuItem : ColorPickerMenuItem
     {
         private string _menu2ndGroupName;
-
-        public string Menu2ndGroupName
-        {
-            get { return _menu2ndGroupName; }
-            set { SetProperty(ref _menu2ndGroupName, value); }
-        }
-
         private Style _menu2ndStyle;
 
-        public Style Menu2ndStyle
-        {
-            get { return _menu2ndStyle; }
-            set { SetProperty(ref _menu2ndStyle, value); }
-        }
+        public string Menu2ndGroupName { get => _menu2ndGroupName; set => SetProperty(ref _menu2ndGroupName, value); }
+        public Style Menu2ndStyle { get => _menu2ndStyle; set => SetProperty(ref _menu2ndStyle, value); }
     }
 }

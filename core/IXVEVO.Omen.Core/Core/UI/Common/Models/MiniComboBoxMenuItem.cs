@@ -12,27 +12,11 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     public class MiniComboBoxMenuItem : ComboBoxMenuItem
     {
         private Style _menu2ndStyle;
-
-        public Style Menu2ndStyle
-        {
-            get { return _menu2ndStyle; }
-            set { SetProperty(ref _menu2ndStyle, value); }
-        }
-
         private double _menu2ndWidth;
-
-        public double Menu2ndWidth
-        {
-            get { return _menu2ndWidth; }
-            set { SetProperty(ref _menu2ndWidth, value); }
-        }
-
         private Style _menuItem2ndContainerStyle;
 
-        public Style MenuItem2ndContainerStyle
-        {
-            get { return _menuItem2ndContainerStyle; }
-            set { SetProperty(ref _menuItem2ndContainerStyle, value); }
-        }
+        public Style Menu2ndStyle { get => _menu2ndStyle; set => SetProperty(ref _menu2ndStyle, value); }
+        public double Menu2ndWidth { get => _menu2ndWidth; set => SetProperty(ref _menu2ndWidth, value); }
+        public Style MenuItem2ndContainerStyle { get => _menuItem2ndContainerStyle; set => SetProperty(ref _menuItem2ndContainerStyle, value); }
     }
 }

@@ -13,10 +13,6 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     {
         private string _menu2ndGroupName;
 
-        public string Menu2ndGroupName
-        {
-            get { return _menu2ndGroupName; }
-            set { SetProperty(ref _menu2ndGroupName, value); }
-        }
+        public string Menu2ndGroupName { get => _menu2ndGroupName; set => SetProperty(ref _menu2ndGroupName, value); }
     }
 }

@@ -12,35 +12,13 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
     public class SelectedZoneMenuItem : MenuItem
     {
         private SolidColorBrush _menuBackgroundBrush;
-
-        public SolidColorBrush MenuBackgroundBrush
-        {
-            get { return _menuBackgroundBrush; }
-            set { SetProperty(ref _menuBackgroundBrush, value); }
-        }
-
         private DelegateCommand<MenuItem> _menuItemCommand;
-
-        public DelegateCommand<MenuItem> MenuItemCommand
-        {
-            get { return _menuItemCommand; }
-            set { SetProperty(ref _menuItemCommand, value); }
-        }
-
         private DelegateCommand<object> _menuLightingCommand;
-
-        public DelegateCommand<object> MenuLightingCommand
-        {
-            get { return _menuLightingCommand; }
-            set { SetProperty(ref _menuLightingCommand, value); }
-        }
-
         private int _menuTag;
 
-        public int MenuTag
-        {
-            get { return _menuTag; }
-            set { SetProperty(ref _menuTag, value); }
-        }
+        public SolidColorBrush MenuBackgroundBrush { get => _menuBackgroundBrush; set => SetProperty(ref _menuBackgroundBrush, value); }
+        public DelegateCommand<MenuItem> MenuItemCommand { get => _menuItemCommand; set => SetProperty(ref _menuItemCommand, value); }
+        public DelegateCommand<object> MenuLightingCommand { get => _menuLightingCommand; set => SetProperty(ref _menuLightingCommand, value); }
+        public int MenuTag { get => _menuTag; set => SetProperty(ref _menuTag, value); }
     }
 }
