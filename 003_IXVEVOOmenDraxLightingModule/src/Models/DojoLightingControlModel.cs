@@ -15,8 +15,6 @@ using System.Windows.Media;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Features.Services.Profiles.Common;
 using IXVEVO.Omen.Features.Services.Profiles.Common.Storage;
-using static IXVEVO.Omen.Core.Common.PipeUtility.PipeServer;
-using static IXVEVO.Omen.Core.Common.PipeUtility.PipeClient;
 using DeviceEnums = IXVEVO.Omen.Core.Model.Device.Models.DeviceEnums;
 
 namespace IXVEVO.Omen.DraxLightingModule.Models
@@ -36,7 +34,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             _defaultLightZoneDataList = GetLightingZoneData();
             // Only Dojo and BelugaV2 devices get the pipe pair; on any other type both pipe fields
             // stay null, and SendLightBarCommand would throw inside its background task.
-            if (DeviceModel.DeviceType == DeviceEnums.DeviceType.Dojo|| DeviceModel.DeviceType == DeviceEnums.DeviceType.BelugaV2)
+            if (DeviceModel.ThisDevice == DeviceEnums.DeviceType.SonicDojo|| DeviceModel.ThisDevice == DeviceEnums.DeviceType.SonicDojoCe)
             {
                 // The session id is appended to both pipe names so that each Windows session talks
                 // to its own background instance.
@@ -61,7 +59,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// <summary>
         /// Defines the _storage.
         /// </summary>
-        private readonly IStorage _storage = ProfileService.ProfileFactory.CreateProfileStorage("DojoLighting");
+        private readonly IStorage _storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("DojoLighting");
 
         /// <summary>
         /// Defines the _globalStorage.

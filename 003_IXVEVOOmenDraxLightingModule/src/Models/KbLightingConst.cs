@@ -1,6 +1,4 @@
 using IXVEVO.Omen.Core.Model.DataStructure.Enums;
-using IXVEVO.Omen.Core.Model.DataStructure.Modules.KbLighting.Enums;
-using IXVEVO.Omen.Core.Model.DataStructure.Modules.MonitorLighting.Enums;
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -15,7 +13,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// <summary>
         /// Black stands for "no color" in keyboard hardware values.
         /// </summary>
-        public static readonly Brush NoColorHWBrush = Brushes.Black;
+        public static readonly SolidColorBrush NoColorHWBrush = Brushes.Black;
 
         /// <summary>
         /// Defines the _resourceDictionary.

@@ -12,6 +12,7 @@ using System.Windows.Media;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Common.LightStudio;
 using IXVEVO.Omen.Core.Common.PipeUtility;
 using IXVEVO.Omen.Core.Common.Storage;
@@ -68,7 +69,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// session.
         /// </summary>
         private readonly PipeClientV2 pipeclient = new PipeClientV2(string.Concat("IXVEVO.Omen.Background.ModenaLightingBg", Process.GetCurrentProcess().SessionId.ToString()), null, false);
-        private readonly IStorage storage = ProfileService.ProfileFactory.CreateProfileStorage("NbPerKeyRgbLighting_Modena", null);
+        private readonly IStorage storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("NbPerKeyRgbLighting_Modena", null);
 
         /// <summary>
         /// Keys painted with this brush are treated as unlit when colours are sent to the device.
@@ -439,7 +440,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                 return;
             }
 
-            if (colorData.Mode == (int)KbStaticMode.Custom)
+            if (colorData.Mode == (int)KbStaticMode.Multizone)
             {
                 foreach (var zone in colorData.MultiZones)
                 {
@@ -537,7 +538,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                             KbStaticMode curMode = (KbStaticMode)Enum.Parse(typeof(KbStaticMode), name);
                             modeData.Mode = (int)curMode;
 
-                            if (curMode == KbStaticMode.Custom)
+                            if (curMode == KbStaticMode.Multizone)
                             {
                                 modeData.MultiZones = new List<MultiZoneData>();
                                 Dictionary<string, object> keyValuePairs = null;

@@ -9,5 +9,6 @@ namespace IXVEVO.Omen.Core.UI.Common
         public const string HomeControl = "HomeControl";
         public const string KeyboardRemapControl = "KeyboardRemapControl";
         public const string MarketPlaceView = "MarketPlaceView";
+        public const string MiniFeatureRegion = "MiniFeatureRegion";
     }
 }

@@ -6,7 +6,7 @@ namespace IXVEVO.Omen.Core.Analytics
     /// <summary>
     /// Keeps the events, screen views and exceptions reported, and the modules known and loaded.
     /// </summary>
-    public class AnalyticsService
+    public class AnalyticsService : IAnalyticsService
     {
         private readonly Dictionary<string, Dictionary<int, string>> _pendingDimensions = new Dictionary<string, Dictionary<int, string>>();
 
@@ -47,5 +47,7 @@ namespace IXVEVO.Omen.Core.Analytics
             }
             SentEvents.Add(analyticsEvent);
         }
+
+        public void TrackView(string trackId, string view) => ScreenViews.Add(new KeyValuePair<string, string>(trackId, view));
     }
 }

@@ -454,7 +454,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 case ModelDeviceType.RokuB:
                     gameImage = "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/Roku_Opihr.png";
                     break;
-                case ModelDeviceType.BrunoBear:
+                case ModelDeviceType.Brunobear:
                     gameImage = "/IXVEVO.Omen.Core.UI.Common;component/Assets/HomeAssets/BrunoBear.png";
                     break;
                 case ModelDeviceType.Roaree:

@@ -1,0 +1,8 @@
+namespace IXVEVO.Omen.Core.UI.Common.Enums
+{
+    public enum GifPlayStatus
+    {
+        Play = 0,
+        Pause,
+    }
+}

@@ -1,0 +1,12 @@
+namespace IXVEVO.Omen.Core.UI.Common.Models
+{
+    public class SharedLightingConsts
+    {
+        public enum HSL
+        {
+            Hue,
+            Saturation,
+            Brightness,
+        }
+    }
+}
