@@ -131,7 +131,7 @@ namespace Prism.Regions
                 _active.Add(view);
                 SetActive(view, true);
             }
-            _contentHosts.ForEach(h => h.Content = view);
+            _contentHosts.ForEach(Show);
         }
 
         /// <summary>Shows this region in a host: a ContentControl shows the active view, an ItemsControl all views.</summary>
@@ -141,12 +141,32 @@ namespace Prism.Regions
             {
                 case ContentControl contentControl:
                     _contentHosts.Add(contentControl);
-                    contentControl.Content = _active.FirstOrDefault();
+                    contentControl.IsVisibleChanged += (sender, e) => Show(contentControl);
+                    Show(contentControl);
                     break;
                 case ItemsControl itemsControl:
                     itemsControl.ItemsSource = Views;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Shows the active view in a content host. A view shows in one place at a time (one view may
+        /// be added to two regions): a visible host takes it from the host that holds it, a hidden one
+        /// leaves it there.
+        /// </summary>
+        private void Show(ContentControl host)
+        {
+            var view = _active.FirstOrDefault();
+            if ((view as FrameworkElement)?.Parent is ContentControl holder && holder != host)
+            {
+                if (!host.IsVisible)
+                {
+                    return;
+                }
+                holder.Content = null;
+            }
+            host.Content = view;
         }
 
         private static void SetActive(object view, bool active)
@@ -250,6 +270,13 @@ namespace Prism.Regions
         {
             if (string.IsNullOrEmpty(source))
             {
+                return;
+            }
+            // Views and their hosts belong to the UI thread; a request from another thread runs there.
+            var dispatcher = Application.Current?.Dispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                dispatcher.Invoke(() => RequestNavigate(regionName, source, navigationParameters));
                 return;
             }
             var region = GetRegion(regionName);

@@ -136,8 +136,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             {
                 var lightsOn = storage.GetValue("LightsOn");
                 var lightsOnB = false;
-                // Only a string value is parsed, so a LightsOn stored as a bool reads as lights
-                // off.
+                // LightsOn is written as a bool, which the storage keeps as its text.
                 if (lightsOn is string)
                 {
                     lightsOnB = Convert.ToBoolean(lightsOn as string);

@@ -390,6 +390,20 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
         private void OnWindowStateChange(WindowState state)
         {
+            // Like the keyboard and chassis animation pages: while this page is shown, the preview
+            // stops when the window is minimized and starts again when it is restored.
+            if (!IsActive)
+            {
+                return;
+            }
+            if (state == WindowState.Minimized)
+            {
+                StopPreview();
+            }
+            else
+            {
+                StartLightingPreview();
+            }
         }
 
         /// <summary>

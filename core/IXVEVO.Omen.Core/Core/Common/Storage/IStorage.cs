@@ -9,6 +9,10 @@ namespace IXVEVO.Omen.Core.Common.Storage
 
         object GetValue(string subKey, string name);
 
+        /// <summary>
+        /// Keeps a value as the registry does: an int, long, string, string[] or byte[] as it is, any
+        /// other value as its text (a bool reads back as the string "True" or "False").
+        /// </summary>
         void SetValue(string name, object value);
 
         void SetValue(string subKey, string name, object value);
