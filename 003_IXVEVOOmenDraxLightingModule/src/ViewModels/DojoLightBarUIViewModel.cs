@@ -348,9 +348,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                // OnNavigatedTo is called here with a null context, so its Parameters.Add throws.
+                // The context only carries the reloaded data to the colour picker, as in OnResetToDefault.
                 OnNavigatedFrom(null);
-                OnNavigatedTo(null);
+                OnNavigatedTo(new Prism.Regions.NavigationContext(null, null));
             }));
         }
 
