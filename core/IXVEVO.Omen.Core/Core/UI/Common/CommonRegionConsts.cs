@@ -9,5 +9,8 @@ namespace IXVEVO.Omen.Core.UI.Common
         public const string HomeControl = "HomeControl";
         public const string KeyboardRemapControl = "KeyboardRemapControl";
         public const string MarketPlaceView = "MarketPlaceView";
+        public const string MenuRegion = "MenuRegion";
+        public const string SubMenuRegion = "SubMenuRegion";
+        public const string ThirdMenuRegion = "ThirdMenuRegion";
     }
 }

@@ -8,6 +8,7 @@ using Prism.Regions;
 using IXVEVO.Omen.Core.Common.Events;
 using static IXVEVO.Omen.Core.Common.Events.Mediator;
 using IXVEVO.Omen.Core.Analytics;
+using IXVEVO.Omen.Core.UI.Common;
 
 namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
 {
@@ -31,8 +32,15 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
             containerRegistry.RegisterDialog<DownloadPromptDialog, DownloadPromptViewModel>("DownloadPromptDialog");
         }
 
+        /// <summary>
+        /// The left menu, the sub-menu bar and the third-level bar go into the shell's menu regions.
+        /// </summary>
         public void OnInitialized(IContainerProvider containerProvider)
         {
+            var regionManager = containerProvider.Resolve<IRegionManager>();
+            regionManager.RegisterViewWithRegion(CommonRegionConsts.MenuRegion, typeof(MenuControlV4));
+            regionManager.RegisterViewWithRegion(CommonRegionConsts.SubMenuRegion, typeof(SubMenuControl));
+            regionManager.RegisterViewWithRegion(CommonRegionConsts.ThirdMenuRegion, typeof(ThirdMenuControl));
         }
     }
 }
