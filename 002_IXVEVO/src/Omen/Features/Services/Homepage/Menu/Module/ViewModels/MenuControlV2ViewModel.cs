@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
@@ -36,6 +37,9 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
             FeatureCollection = menuControlModel.GetFeatureCollection();
             GearCollection = menuControlModel.GetGearCollection();
             UpdateCollection = menuControlModel.GetUpdateCollection();
+            MarketPlaceCollection = menuControlModel.GetMarketPlaceCollection();
+            OverlaysCollection = menuControlModel.GetOverlaysCollection();
+            HelperCollection = new ObservableCollection<IMenuItem>(menuControlModel.GetHelperDictionary().Values) { menuControlModel.HelpMenuItem };
 
             eventAggregator.GetEvent<GearListChanged>().Subscribe(gear => GearCollection = gear, ThreadOption.UIThread);
             eventAggregator.GetEvent<ServiceListChanged>().Subscribe(services => FeatureCollection = services, ThreadOption.UIThread);
@@ -65,5 +69,13 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.ViewModels
             get => _updateCollection;
             set => SetProperty(ref _updateCollection, value);
         }
+
+        /// <summary>Filled later by the model when the marketplace is on.</summary>
+        public ObservableCollection<MultilevelMenuItem> MarketPlaceCollection { get; }
+
+        public ObservableCollection<MultilevelMenuItem> OverlaysCollection { get; }
+
+        /// <summary>Support, feedback, privacy (when analytics are on) and help.</summary>
+        public ObservableCollection<IMenuItem> HelperCollection { get; }
     }
 }
