@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Windows;
 using Hp.Omen.SDKs;
+using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Events;
 using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Utilities;
 
@@ -28,6 +30,9 @@ namespace IXVEVO.Example
             ProfilesToolbar.SortListBy = "CREATED";
             ProfilesToolbar.ProfileProvider = _provider;
             ProfilesToolbar.UserId = UserId;
+
+            // The menu tells the shell when an app install fails.
+            Mediator.EventAggregator.GetEvent<InstallFailed>().Subscribe(app => ShowStatus("Install failed: " + app));
         }
 
         private void OnProfileSelectedFromUi(object sender, ProfileMetadataEventArgs e)

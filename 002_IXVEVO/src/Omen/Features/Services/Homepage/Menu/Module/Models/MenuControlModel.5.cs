@@ -676,6 +676,13 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 
         private void AddDummyMenuItem(ObservableCollection<MultilevelMenuItem> newCollection)
         {
+            // Dummy
+            var feature = FeatureServices.Dummy;
+            if (IsFeatureServiceEnabled(feature))
+            {
+                var item = GetFeatureServiceMenuItem(feature);
+                newCollection.Add(item);
+            }
         }
 
          /// <summary>
