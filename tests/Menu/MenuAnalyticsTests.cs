@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using IXVEVO.Omen.Core.Analytics;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module;
 using Xunit;
@@ -94,6 +95,30 @@ namespace IXVEVO.Tests.Menu
 
             Assert.Equal("Menu", Sent.CustomDimensions[MenuAnalyticsStatics.ModuleAvailabilityTagCustomDimension]);
             Assert.Equal("Menu", Sent.CustomDimensions[MenuAnalyticsStatics.ModuleLoadedTagCustomDimension]);
+        }
+
+        [Fact]
+        public void HelperEntriesAreLabelledWithTheViewTheyWereOpenedFrom()
+        {
+            _service.CurrentView = "LaunchView";
+
+            MenuAnalytics.PrivacyClick();
+            MenuAnalytics.HelpClick();
+            MenuAnalytics.FeedbackClick();
+            MenuAnalytics.HelpNResourceClick();
+
+            Assert.Equal(
+                new[] { ("Privacy", "LaunchView"), ("Help", "LaunchView"), ("Feedback", "LaunchView"), ("Support", "NA") },
+                _service.SentEvents.Select(e => (e.Category, e.Label)));
+        }
+
+        [Fact]
+        public async Task BasicDimensionsNameThePlatformAndMarkMissingSettingsUnknown()
+        {
+            await MenuAnalytics.TrackOnBasicDimensionsEvent();
+
+            Assert.Equal("IXVEVO OMEN", Sent.CustomDimensions[14]);
+            Assert.Equal(("Unknown", "Unknown"), (Sent.CustomDimensions[11], Sent.CustomDimensions[13]));
         }
     }
 }
