@@ -436,7 +436,9 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
 
     private bool IsNavigateToLoadingModule(string data)
     {
-        foreach (var item in GetFeatureCollection())
+        // The entries that load a module are the accessories' pages in My Gear, so every list is
+        // searched.
+        foreach (var item in GetFullButtonCollection())
         {
             // Features without a submenu are skipped, not treated as errors.
             if (item.SecondLevelMenuCollection != null)
