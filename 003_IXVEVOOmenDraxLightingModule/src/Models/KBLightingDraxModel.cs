@@ -1,6 +1,7 @@
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Common.PipeUtility;
 using IXVEVO.Omen.Core.Model.DataStructure;
 using IXVEVO.Omen.Core.Model.Device.Models;
@@ -23,6 +24,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.Win32;
 using Newtonsoft.Json;
+using DeviceInfo = Hp.Bridge.Client.SDKs.McuSDK.DeviceInfo;
 
 namespace IXVEVO.Omen.DraxLightingModule.Models
 {
@@ -117,7 +119,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                 int mode = (int)rootKey?.GetValue(KeyKeyboardModeName, -1);
                 if (mode == -1)
                 {
-                    mode = DeviceModel.IsNvStudio ? (int)KeyboardMode.On : (int)KeyboardMode.Off;
+                    mode = DeviceModel.IsNvStudio ? (int)KeyboardMode.Static : (int)KeyboardMode.Off;
                     WriteModeReg(mode);
                     rootKey?.SetValue(KeyAniMode, AnimationMode, RegistryValueKind.DWord);
                 }

@@ -1,6 +1,7 @@
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.Events;
 using IXVEVO.Omen.Core.Common.Extensions;
+using IXVEVO.Omen.Core.Common.Utilities;
 using IXVEVO.Omen.Core.Common.LightStudio;
 using IXVEVO.Omen.Core.Common.PipeUtility;
 using IXVEVO.Omen.Core.Common.Storage;
@@ -99,7 +100,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             // The pipe name carries the session id, so each Windows session talks to its own
             // background lighting process.
             pipeclient = new PipeClientV2("IXVEVO.Omen.Background.StarmadeLightingBg" + Process.GetCurrentProcess().SessionId, null);
-            storage = ProfileService.ProfileFactory.CreateProfileStorage("StarmadeRgbLighting");
+            storage = Features.Services.Profiles.Common.ProfileService.ProfileFactory.CreateProfileStorage("StarmadeRgbLighting");
 
             // Opens the device off the UI thread; the handleIndex getter retries if this has not
             // finished.

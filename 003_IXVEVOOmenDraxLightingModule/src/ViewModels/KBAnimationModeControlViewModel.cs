@@ -10,6 +10,7 @@ using IXVEVO.Omen.DraxLightingModule.Enums;
 using IXVEVO.Omen.DraxLightingModule.Events;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using IXVEVO.Omen.DraxLightingModule.Properties;
+using Prism;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
@@ -488,7 +489,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// </summary>
         protected virtual void OnLightingModuleNavigateChange(DraxSwitchViews switchViews)
         {
-            if (switchViews == DraxSwitchViews.EFFECT_ANIMATION)
+            if (switchViews == DraxSwitchViews.ModuleNavigateTo)
             {
                 // Load local json setting
                 if (aniModeData.DefaultEffectList == null)

@@ -1,9 +1,6 @@
 using IXVEVO.Omen.Core.Analytics;
-using IXVEVO.Omen.Core.Common.Consts;
 using IXVEVO.Omen.DraxLightingModule.Models;
 using Prism.Commands;
-using IXVEVO.Omen.Core.Logger;
-using IXVEVO.Omen.Core.Common.SystemInfo;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.Model.DataStructure;
 using IXVEVO.Omen.Core.UI.Common.ViewModels;
@@ -30,22 +27,22 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             string deviceName = "RalphPerKeyRGB";
             switch (DeviceModel.ThisDevice)
             {
-                case DeviceEnums.DeviceType.CYBUG_SD_ANSI:
+                case DeviceEnums.DeviceType.CybugPerKeyRGB:
                     deviceName = "CybugPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.RALPH:
+                case DeviceEnums.DeviceType.RalphPerKeyRGB:
                     deviceName = "RalphPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.HENDRICKS:
+                case DeviceEnums.DeviceType.HendricksPerKeyRGB:
                     deviceName = "HendricksPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.BRUNOBEAR:
+                case DeviceEnums.DeviceType.Brunobear:
                     deviceName = "BrunobearPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.QUAKER:
+                case DeviceEnums.DeviceType.QuakerLightingControl:
                     deviceName = "QuakerPerKeyRGB";
                     break;
-                case DeviceEnums.DeviceType.VOCO:
+                case DeviceEnums.DeviceType.VocoLightingControl:
                     deviceName = "VocoPerKeyRGB";
                     break;
             }

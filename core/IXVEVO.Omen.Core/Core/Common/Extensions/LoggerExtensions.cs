@@ -14,6 +14,11 @@ namespace IXVEVO.Omen.Core.Common.Extensions
             OMENEventSource.Log.Info($"{source?.GetType().Name}.{where}: {message}");
         }
 
+        public static void LogWarn(this object source, string message, [CallerMemberName] string where = "")
+        {
+            OMENEventSource.Log.Warn($"{source?.GetType().Name}.{where}: {message}");
+        }
+
         public static void LogError(this object source, string message, [CallerMemberName] string where = "")
         {
             OMENEventSource.Log.Error($"{source?.GetType().Name}.{where}: {message}");

@@ -12,5 +12,6 @@ namespace IXVEVO.Omen.Core.UI.Common
         public const string MenuRegion = "MenuRegion";
         public const string SubMenuRegion = "SubMenuRegion";
         public const string ThirdMenuRegion = "ThirdMenuRegion";
+        public const string MiniFeatureRegion = "MiniFeatureRegion";
     }
 }

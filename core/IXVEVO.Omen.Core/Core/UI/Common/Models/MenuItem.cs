@@ -35,7 +35,9 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
         private string _newUpdatesCount;
         private bool _newUpdatesCountVisibility;
         private bool _menuVisibility = true;
-        private double _menuWidth;
+        private double _menuWidth = double.NaN;
+        private string _menuGroupName;
+        private string _automationPropertyName;
 
         public string MenuAutomationId { get => _menuAutomationId; set => SetProperty(ref _menuAutomationId, value); }
         public string MenuName { get => _menuName; set => SetProperty(ref _menuName, value); }
@@ -63,5 +65,7 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
         public bool NewUpdatesCountVisibility { get => _newUpdatesCountVisibility; set => SetProperty(ref _newUpdatesCountVisibility, value); }
         public bool MenuVisibility { get => _menuVisibility; set => SetProperty(ref _menuVisibility, value); }
         public double MenuWidth { get => _menuWidth; set => SetProperty(ref _menuWidth, value); }
+        public string MenuGroupName { get => _menuGroupName; set => SetProperty(ref _menuGroupName, value); }
+        public string AutomationPropertyName { get => _automationPropertyName; set => SetProperty(ref _automationPropertyName, value); }
     }
 }

@@ -34,6 +34,7 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
         public static bool IsPavilionGaming { get; set; }
         public static bool IsOPP { get; set; }
         public static bool IsDesktop { get; set; }
+        public static bool IsNvStudio { get; set; }
 
         public static string ThisSystemID { get; set; } = string.Empty;
         public static bool ThisPlatformSupportedOC { get; set; }

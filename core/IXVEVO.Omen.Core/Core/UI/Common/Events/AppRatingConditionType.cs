@@ -1,0 +1,10 @@
+namespace IXVEVO.Omen.Core.UI.Common.Events
+{
+    public enum AppRatingConditionType
+    {
+        LightingChanged,
+        LightingOff,
+        LightingSettingApplied,
+        DraxStaticModeApplyClicked,
+    }
+}
