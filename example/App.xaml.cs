@@ -1,10 +1,14 @@
 using System.Windows;
 using CommonServiceLocator;
+using IXVEVO.Omen.Core.Utilities;
+using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.DraxLightingModule;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Regions;
+using Prism.Services.Dialogs;
 
 namespace IXVEVO.Example
 {
@@ -21,12 +25,17 @@ namespace IXVEVO.Example
             var container = new Container();
             container.RegisterSingleton<IEventAggregator, EventAggregator>();
             container.RegisterSingleton<IRegionManager, RegionManager>();
+            container.RegisterSingleton<IDialogService, DialogService>();
+            container.RegisterSingleton<IModuleCatalog, ModuleCatalog>();
+            container.RegisterSingleton<IConfigAccess, ConfigAccess>();
+            container.RegisterSingleton<IRegistryService, RegistryService>();
+            container.RegisterInstance<IFeatureToggle>(FeatureToggle.Instance);
             LightingHost.RegisterServices(container);
             ServiceLocator.SetLocatorProvider(() => new ContainerServiceLocator(container));
             // The region manager must exist before the window names its regions.
             container.Resolve<IRegionManager>();
 
-            IModule[] modules = { new DraxLightingModule() };
+            IModule[] modules = { new MenuModule(), new DraxLightingModule() };
             foreach (var module in modules)
             {
                 module.RegisterTypes(container);
