@@ -54,7 +54,8 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
 
         public DeviceEnums.DeviceType GetDevice() => ThisDevice;
 
-        public string GetDisplayName() => ThisDevice.ToString();
+        /// <summary>The product name; "unknown" for a machine the hub does not know (the menu then shows no card for it).</summary>
+        public string GetDisplayName() => ThisDevice == DeviceEnums.DeviceType.Unknown ? "unknown" : ThisDevice.ToString();
 
         public Collection<DeviceEnums.DeviceFeature> GetDeviceFeatures(DeviceEnums.DeviceType device) =>
             new Collection<DeviceEnums.DeviceFeature>(device == ThisDevice ? DeviceFeatures.ToList() : new List<DeviceEnums.DeviceFeature>());
