@@ -99,8 +99,6 @@ namespace Prism.Events
 
         public void Unsubscribe(Action action) => InternalUnsubscribe(action);
 
-        public bool Contains(Action action) => InternalContains(action);
-
         public void Publish() => InternalPublish();
     }
 

@@ -12,7 +12,6 @@ namespace Prism.Ioc
     {
         object Resolve(Type type);
         object Resolve(Type type, string name);
-        bool IsRegistered(Type type);
     }
 
     public interface IContainerRegistry
@@ -21,7 +20,6 @@ namespace Prism.Ioc
         IContainerRegistry RegisterSingleton(Type from, Type to);
         IContainerRegistry Register(Type from, Type to);
         IContainerRegistry Register(Type from, Type to, string name);
-        bool IsRegistered(Type type);
     }
 
     public interface IContainerExtension : IContainerProvider, IContainerRegistry
@@ -33,8 +31,6 @@ namespace Prism.Ioc
         public static T Resolve<T>(this IContainerProvider provider) => (T)provider.Resolve(typeof(T));
 
         public static T Resolve<T>(this IContainerProvider provider, string name) => (T)provider.Resolve(typeof(T), name);
-
-        public static bool IsRegistered<T>(this IContainerProvider provider) => provider.IsRegistered(typeof(T));
 
         public static IContainerRegistry RegisterInstance<T>(this IContainerRegistry registry, T instance) => registry.RegisterInstance(typeof(T), instance);
 
@@ -97,8 +93,6 @@ namespace Prism.Ioc
             _factories[(from, name)] = () => Create(to);
             return this;
         }
-
-        public bool IsRegistered(Type type) => _factories.ContainsKey((type, null));
 
         public object Resolve(Type type) => Resolve(type, null);
 

@@ -24,17 +24,7 @@ namespace Prism.Regions
     {
         private readonly List<KeyValuePair<string, object>> _entries = new List<KeyValuePair<string, object>>();
 
-        public object this[string key]
-        {
-            get => _entries.FirstOrDefault(e => e.Key == key).Value;
-            set
-            {
-                _entries.RemoveAll(e => e.Key == key);
-                Add(key, value);
-            }
-        }
-
-        public int Count => _entries.Count;
+        public object this[string key] => _entries.FirstOrDefault(e => e.Key == key).Value;
 
         public void Add(string key, object value) => _entries.Add(new KeyValuePair<string, object>(key, value));
 
@@ -184,7 +174,6 @@ namespace Prism.Regions
     public interface IRegionCollection : IEnumerable<IRegion>
     {
         IRegion this[string regionName] { get; }
-        bool ContainsRegionWithName(string regionName);
     }
 
     public interface IRegionManager
@@ -228,8 +217,6 @@ namespace Prism.Regions
         public IRegionCollection Regions => this;
 
         public IRegion this[string regionName] => GetRegion(regionName);
-
-        public bool ContainsRegionWithName(string regionName) => _regions.ContainsKey(regionName);
 
         public IEnumerator<IRegion> GetEnumerator() => _regions.Values.GetEnumerator();
 

@@ -142,14 +142,6 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             set { SetProperty(ref _visibilityBasic, value); }
         }
 
-        private Visibility _visibilityAdvanced = Visibility.Collapsed;
-
-        public Visibility VisibilityAdvanced
-        {
-            get { return _visibilityAdvanced; }
-            set { SetProperty(ref _visibilityAdvanced, value); }
-        }
-
         private double _hueValue;
 
         public double HueValue
@@ -230,7 +222,6 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
                 ColorPickerAdvancedBtn.MenuChecked = !basic;
             }
             VisibilityBasic = basic ? Visibility.Visible : Visibility.Collapsed;
-            VisibilityAdvanced = basic ? Visibility.Collapsed : Visibility.Visible;
         }
 
         /// <summary>Puts the sliders and thumbs on the colour of the selected zone.</summary>

@@ -10,8 +10,6 @@ namespace IXVEVO.Omen.Core.Common.Utilities
 
         public static SystemVitalsInfoUtility Instance { get; } = new SystemVitalsInfoUtility();
 
-        public IReadOnlyDictionary<object, Action<object>> Callbacks => _callbacks;
-
         public void AddPerformanceMonitorCallback(object owner, Action<object> callback)
         {
             lock (_callbacks)
