@@ -2,14 +2,17 @@ namespace IXVEVO.Omen.DraxLightingModule.Enums
 {
     /// <summary>
     /// Navigation and window notices; OmenWindowClose makes the keyboard model tell the background
-    /// lighting process to quit.
+    /// lighting process to quit. StaticPanel and EFFECT_ANIMATION are published just before the
+    /// keyboard region shows the static or animation page, so that page loads its data first.
     /// </summary>
     public enum DraxSwitchViews : int
     {
         ModuleNavigateTo,
         ModuleWasNavigateTo,
         ModuleNavigateFrom,
-        OmenWindowClose
+        OmenWindowClose,
+        StaticPanel,
+        EFFECT_ANIMATION
     }
     public enum ChassisSubModel
     {

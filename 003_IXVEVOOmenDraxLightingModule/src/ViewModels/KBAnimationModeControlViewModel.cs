@@ -489,7 +489,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// </summary>
         protected virtual void OnLightingModuleNavigateChange(DraxSwitchViews switchViews)
         {
-            if (switchViews == DraxSwitchViews.ModuleNavigateTo)
+            if (switchViews == DraxSwitchViews.EFFECT_ANIMATION)
             {
                 // Load local json setting
                 if (aniModeData.DefaultEffectList == null)

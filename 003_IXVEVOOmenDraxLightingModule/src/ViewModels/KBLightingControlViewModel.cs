@@ -151,15 +151,18 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             // KeyboardMode.ToString() always give valid names.
             KeyboardMode mode = (KeyboardMode)Enum.Parse(typeof(KeyboardMode), obj);
             // If a mode is added without a case below, controlName stays empty and the navigation
-            // request gets an empty view name.
+            // request gets an empty view name. The static and animation pages are told before they
+            // are shown, so they load their data before their OnNavigatedTo reads it.
             string controlName = string.Empty;
             switch (mode)
             {
                 case KeyboardMode.Animation:
                     controlName = KBAnimationModeControlName;
+                    DraxLightingEvents<DraxSwitchViews>.Instance.Publish(DraxSwitchViews.EFFECT_ANIMATION);
                     break;
                 case KeyboardMode.Static:
                     controlName = KBStaticModeControlName;
+                    DraxLightingEvents<DraxSwitchViews>.Instance.Publish(DraxSwitchViews.StaticPanel);
                     break;
                 case KeyboardMode.Off:
                     controlName = KBOffModeControlName;

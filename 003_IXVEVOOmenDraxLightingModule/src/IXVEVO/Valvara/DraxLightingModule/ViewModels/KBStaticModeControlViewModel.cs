@@ -696,7 +696,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         protected virtual void OnLightingModuleNavigateChange(DraxSwitchViews switchViews)
         {
             // Static defaults are loaded the first time the static panel is shown.
-            if (switchViews == DraxSwitchViews.ModuleNavigateTo && staticModeData.DefaultModeDataList == null)
+            if (switchViews == DraxSwitchViews.StaticPanel && staticModeData.DefaultModeDataList == null)
             {
                 _lightingModel.InitializeStaticData();
             }
