@@ -67,9 +67,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
             var modeData = GetStaticModeColorData();
             UpdateMultizoneMenuItem(modeData);
-            // Zones are matched by the index stored in the menu tag; if no zone matches, nothing
-            // is written.
-            var zoneData = modeData.MultiZones.Find(x => x.Index == (int)((KBLightingMenuItem)selectedZoneItem).MenuTag);
+            // Zones are matched by the index stored in the zone button's menu tag; if no zone
+            // matches, nothing is written.
+            var zoneData = modeData.MultiZones.Find(x => x.Index == selectedZoneItem.MenuTag);
             if (zoneData == null)
                 return;
 
