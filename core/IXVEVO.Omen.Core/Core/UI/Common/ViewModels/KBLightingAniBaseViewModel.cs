@@ -419,20 +419,24 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             }
             if (index >= 0 && index < AddDelColorButtonCollection.Count)
             {
-                selectedZoneItemIndex = index;
-                selectedZoneItem = AddDelColorButtonCollection[index] as SelectedZoneMenuItem;
-                UpdateDeleteBtnVisibility(selectedZoneItem as KBLightingAniMenuItem, index);
-                UpdateColorPickerValue();
+                UpdateDeleteBtnVisibility(AddDelColorButtonCollection[index] as KBLightingAniMenuItem, index);
             }
         }
 
-        /// <summary>The selected stage may be deleted while the effect keeps more than one colour.</summary>
+        /// <summary>
+        /// Selects the stage <paramref name="item"/> at <paramref name="index"/> for editing, with the
+        /// picker on its colour; the selected stage may be deleted while the effect keeps more than one
+        /// colour.
+        /// </summary>
         protected void UpdateDeleteBtnVisibility(KBLightingAniMenuItem item, int index)
         {
             if (item == null || _currentEffect == null)
             {
                 return;
             }
+            selectedZoneItemIndex = index;
+            selectedZoneItem = item;
+            UpdateColorPickerValue();
             foreach (var other in AddDelColorButtonCollection)
             {
                 if (other is KBLightingAniMenuItem aniItem)
