@@ -269,7 +269,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             // colour is not applied.
             if (!_lightingData.LightingSync)
             {
-                _lightingData = new LightingData() { LightingMode = LightBarLightingMode.Static, Color = color, Broadcaster = Broadcaster.Internal, IsColorPickerData = true, LightingSync = false };
+                _lightingData = new LightingData() { LightingMode = LightBarLightingMode.Dynamic, Color = color, Broadcaster = Broadcaster.Internal, IsColorPickerData = true, LightingSync = false };
             }
 
             OmenPubSubEventBase<DojoLightingDataEvent<LightingData>, LightingData>.Instance.Publish(_lightingData);
@@ -306,7 +306,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             ColorPickerVM.UpdateColorPickerValue(new SolidColorBrush(Color.FromRgb(255, 0, 0)));
             switch (data.LightingMode)
             {
-                case LightBarLightingMode.Static:
+                case LightBarLightingMode.Dynamic:
                     // The menu item is checked before ModeMenuClick runs, so the radio group shows
                     // the same mode that gets published.
                     ModeMenuCollection.First(i => i.MenuData == LightingMode.Static.ToString()).MenuChecked = true;
@@ -462,8 +462,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             {
                 case LightingMode.Static:
                     // Static mode takes the colour currently held by the static picker and keeps
-                    // the sync flag.
-                    _lightingData = new LightingData() { LightingMode = LightBarLightingMode.Static, Color = ColorPickerVM.SelectedColor.Color, LightingSync = _lightingData.LightingSync, Broadcaster = Broadcaster.Internal, IsColorPickerData = true };
+                    // the sync flag. The light bar's one-colour mode is Dynamic (its Static is a
+                    // colour cycle).
+                    _lightingData = new LightingData() { LightingMode = LightBarLightingMode.Dynamic, Color = ColorPickerVM.SelectedColor.Color, LightingSync = _lightingData.LightingSync, Broadcaster = Broadcaster.Internal, IsColorPickerData = true };
                     break;
                 case LightingMode.Animation:
                     // Uses the effect currently selected in the combo box, which indexes the

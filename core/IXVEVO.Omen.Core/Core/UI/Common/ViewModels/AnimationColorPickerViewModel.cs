@@ -245,7 +245,8 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
         private ObservableCollection<IMenuItem> CreateButtons(IEnumerable<string> names, string group, Style style, Action<string> click)
         {
             var command = new DelegateCommand<string>(click);
-            return new ObservableCollection<IMenuItem>(names.Select(name => (IMenuItem)new MenuItem
+            // Key-style items: the Dojo picker restyles its direction buttons with hover images.
+            return new ObservableCollection<IMenuItem>(names.Select(name => (IMenuItem)new KBLightingMenuItem
             {
                 MenuName = name,
                 MenuData = name,

@@ -1,5 +1,10 @@
 namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Enums
 {
+    /// <summary>
+    /// The light bar's modes as it stores, previews and sends them: Dynamic is one static colour and
+    /// Static a colour cycle. Each effect of the colour picker (Effect*) is the light bar's mode of
+    /// that animation.
+    /// </summary>
     public enum LightBarLightingMode
     {
         Off = 0,
@@ -14,14 +19,14 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Modules.DojoLighting.Enums
         Windmill,
         Battlefield,
         HPAnimation,
-        EffectBreathing,
-        EffectColorCycle,
-        EffectWave,
-        EffectRaindrop,
-        EffectStarlight,
-        EffectConfetti,
-        EffectSun,
-        EffectSwipe,
-        EffectAudioPulse,
+        EffectBreathing = Breathing,
+        EffectColorCycle = Static,
+        EffectWave = Wave,
+        EffectRaindrop = Raindrop,
+        EffectStarlight = StarLight,
+        EffectConfetti = Confetti,
+        EffectSun = Battlefield,
+        EffectSwipe = Windmill,
+        EffectAudioPulse = HPAnimation,
     }
 }
