@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using CommonServiceLocator;
 using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.Extensions;
 using IXVEVO.Omen.Core.UI.Common.Events;
 using Prism.Commands;
 using Prism.Regions;
@@ -27,15 +28,39 @@ namespace IXVEVO.Omen.Core.UI.Common
         private CommonUIHelpers()
         {
             NavigateToCommand = new DelegateCommand<string>(data =>
-                ServiceLocator.Current.GetInstance<IRegionManager>().RequestNavigate(CommonRegionConsts.FeatureRegion, GetModuleNameFromData(data)));
+            {
+                if (Uri.IsWellFormedUriString(data, UriKind.Absolute))
+                {
+                    try
+                    {
+                        Process.Start(new ProcessStartInfo(data) { UseShellExecute = true });
+                    }
+                    catch (Exception ex)
+                    {
+                        this.LogInfo("Start " + data + " " + ex.Message);
+                    }
+                    return;
+                }
+                ServiceLocator.Current.GetInstance<IRegionManager>().RequestNavigate(CommonRegionConsts.FeatureRegion, GetModuleNameFromData(data));
+            });
             ExpandMenuCommand = new DelegateCommand<string>(data =>
-                Mediator.EventAggregator.GetEvent<ExpandTopLevelMenuEvent>().Publish(data));
+            {
+                if (!data.EndsWith(CommonUIConsts.NoNavigate))
+                {
+                    NavigateToCommand.Execute(data);
+                }
+                Mediator.EventAggregator.GetEvent<ExpandTopLevelMenuEvent>().Publish(GetModuleNameFromData(data));
+            });
         }
 
-        /// <summary>Shows the view named by the data in the feature region.</summary>
+        /// <summary>Shows the view named by the data in the feature region; a URL opens in the browser.</summary>
         public DelegateCommand<string> NavigateToCommand { get; }
 
-        /// <summary>Opens the menu drawer of the entry with this data.</summary>
+        /// <summary>
+        /// The command of an entry with no sub-menu, run with its data and a suffix (e.g.
+        /// "GameLauncherControl_FromMenu"): shows the view it names unless the suffix is NoNavigate,
+        /// then opens the menu drawer of the entry of that view.
+        /// </summary>
         public DelegateCommand<string> ExpandMenuCommand { get; }
 
         /// <summary>Set by a page that must not be left now (e.g. unsaved changes).</summary>

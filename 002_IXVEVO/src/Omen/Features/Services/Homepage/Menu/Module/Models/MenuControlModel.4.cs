@@ -313,15 +313,16 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
         }
 
         /// <summary>
-        /// Items with submenus match on a child's MenuData; items without submenus match on their
-        /// own MenuData or on the current marketplace check. Returns null when nothing matches.
+        /// Items with submenus match on a child's MenuData; items without submenus (none or an
+        /// empty one, like a GetApp-only service) match on their own MenuData or on the current
+        /// marketplace check. Returns null when nothing matches.
         /// </summary>
         private FirstLevelMenuItem GetFirstLevelMenuItem(ObservableCollection<MultilevelMenuItem> collection, string moduleName, string menuData = "")
         {
             FirstLevelMenuItem firstLevelMenuItem = null;
             foreach (var tempMultilevelMenuItem in collection)
             {
-                if (tempMultilevelMenuItem.SecondLevelMenuCollection != null)
+                if (tempMultilevelMenuItem.SecondLevelMenuCollection?.Count > 0)
                 {
                     foreach (var tempMenuItem in tempMultilevelMenuItem.SecondLevelMenuCollection)
                     {

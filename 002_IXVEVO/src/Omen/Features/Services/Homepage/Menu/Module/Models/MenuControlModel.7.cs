@@ -515,7 +515,11 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             // changes made while the chevron is handled.
             var tempList = new ObservableCollection<MultilevelMenuItem>(GetFullButtonCollection());
             FirstLevelMenuItem topLevelItem = GetFirstLevelMenuItem(tempList, moduleName);
-            HandleChevronClickedCore(true, topLevelItem);
+            // An entry with no chevron (My Games, WeGame, Deals) has no drawer to open.
+            if (topLevelItem?.ChevronImage != null)
+            {
+                HandleChevronClickedCore(true, topLevelItem);
+            }
         }
 
         private SecondLevelMenuItem CreateSecondLevelMenuItem(string automationId, string menuName, string menuImage, string menuData, Style menuStyle, bool requestLoadingModule)
