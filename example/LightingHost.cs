@@ -54,7 +54,22 @@ namespace IXVEVO.Example
             };
             window.Closing += (sender, e) =>
                 e.Cancel = WindowEventAwarePages(regionManager).Select(page => page.IsBlockWindowClose(new OmenWindowCloseArgs())).ToList().Contains(true);
-            window.Closed += (sender, e) => miniWindow.Close();
+            // Closing the mini window hides it, so the next minimize can show it again; it closes
+            // with the main window.
+            bool mainWindowClosed = false;
+            miniWindow.Closing += (sender, e) =>
+            {
+                if (!mainWindowClosed)
+                {
+                    e.Cancel = true;
+                    miniWindow.Hide();
+                }
+            };
+            window.Closed += (sender, e) =>
+            {
+                mainWindowClosed = true;
+                miniWindow.Close();
+            };
             window.StateChanged += (sender, e) =>
             {
                 WindowEventAwarePages(regionManager).ToList().ForEach(page => page.WindowStateChange(window.WindowState));
