@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Windows;
 using Hp.Omen.SDKs;
 using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Features.Services.Profiles.Common.ProfileService;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Events;
 using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Utilities;
@@ -37,13 +38,15 @@ namespace IXVEVO.Example
 
         private void OnProfileSelectedFromUi(object sender, ProfileMetadataEventArgs e)
         {
-            _provider.SetActiveProfile(e.ProfileMetadata.Id);
+            UseProfile(e.ProfileMetadata.Id);
             ShowStatus("Selected profile " + e.ProfileMetadata.Name);
         }
 
         private void OnCreateNewProfileButtonClick(object sender, EventArgs e)
         {
             var profile = _provider.AddProfile(UserId, "Game profile " + DateTime.Now.ToString("HH:mm:ss"));
+            // The toolbar selects the new profile from the modified list; the provider and the hub take it too.
+            UseProfile(profile.Id);
             ProfileBarEvents.Instance.PublishProfileListModified(profile.Id);
             ShowStatus("Created " + profile.Name);
         }
@@ -57,6 +60,16 @@ namespace IXVEVO.Example
         {
             Dispatcher.Invoke(() => ProfilesToolbar.SelectedProfile = _provider.GetActiveProfile());
             ShowStatus("Active profile requested after login");
+        }
+
+        /// <summary>
+        /// The chosen profile becomes the provider's active profile and the hub's current profile,
+        /// on which the lighting module reloads its settings.
+        /// </summary>
+        private void UseProfile(string profileId)
+        {
+            _provider.SetActiveProfile(profileId);
+            ProfileManager.Instance.CurrentProfile = profileId;
         }
 
         private void ShowStatus(string text)
