@@ -4,15 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Prism.Events
 {
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 
     public class SubscriptionToken
@@ -21,19 +19,17 @@ namespace Prism.Events
 
     public abstract class EventBase
     {
-        private readonly List<(SubscriptionToken Token, Delegate Action, ThreadOption Option, Delegate Filter)> _subscriptions =
-            new List<(SubscriptionToken, Delegate, ThreadOption, Delegate)>();
+        private readonly List<(Delegate Action, ThreadOption Option)> _subscriptions = new List<(Delegate, ThreadOption)>();
 
         public SynchronizationContext SynchronizationContext { get; set; }
 
-        protected SubscriptionToken InternalSubscribe(Delegate action, ThreadOption option, Delegate filter)
+        protected SubscriptionToken InternalSubscribe(Delegate action, ThreadOption option)
         {
-            var token = new SubscriptionToken();
             lock (_subscriptions)
             {
-                _subscriptions.Add((token, action, option, filter));
+                _subscriptions.Add((action, option));
             }
-            return token;
+            return new SubscriptionToken();
         }
 
         protected void InternalUnsubscribe(Delegate action)
@@ -41,14 +37,6 @@ namespace Prism.Events
             lock (_subscriptions)
             {
                 _subscriptions.RemoveAll(s => Equals(s.Action, action));
-            }
-        }
-
-        public void Unsubscribe(SubscriptionToken token)
-        {
-            lock (_subscriptions)
-            {
-                _subscriptions.RemoveAll(s => s.Token == token);
             }
         }
 
@@ -62,25 +50,18 @@ namespace Prism.Events
 
         protected void InternalPublish(params object[] arguments)
         {
-            List<(SubscriptionToken Token, Delegate Action, ThreadOption Option, Delegate Filter)> subscriptions;
+            List<(Delegate Action, ThreadOption Option)> subscriptions;
             lock (_subscriptions)
             {
                 subscriptions = _subscriptions.ToList();
             }
             foreach (var subscription in subscriptions)
             {
-                if (subscription.Filter != null && !(bool)subscription.Filter.DynamicInvoke(arguments))
-                {
-                    continue;
-                }
                 Action deliver = () => subscription.Action.DynamicInvoke(arguments);
                 switch (subscription.Option)
                 {
                     case ThreadOption.UIThread when SynchronizationContext != null && SynchronizationContext.Current != SynchronizationContext:
                         SynchronizationContext.Post(_ => deliver(), null);
-                        break;
-                    case ThreadOption.BackgroundThread:
-                        Task.Run(deliver);
                         break;
                     default:
                         deliver();
@@ -94,10 +75,8 @@ namespace Prism.Events
     {
         public SubscriptionToken Subscribe(Action action, ThreadOption threadOption = ThreadOption.PublisherThread, bool keepSubscriberReferenceAlive = false)
         {
-            return InternalSubscribe(action, threadOption, null);
+            return InternalSubscribe(action, threadOption);
         }
-
-        public void Unsubscribe(Action action) => InternalUnsubscribe(action);
 
         public void Publish() => InternalPublish();
     }
@@ -108,11 +87,9 @@ namespace Prism.Events
 
         public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption) => Subscribe(action, threadOption, false);
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive) => Subscribe(action, ThreadOption.PublisherThread, keepSubscriberReferenceAlive);
-
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive, Predicate<TPayload> filter = null)
+        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
         {
-            return InternalSubscribe(action, threadOption, filter);
+            return InternalSubscribe(action, threadOption);
         }
 
         public void Unsubscribe(Action<TPayload> action) => InternalUnsubscribe(action);

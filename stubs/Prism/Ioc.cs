@@ -18,7 +18,6 @@ namespace Prism.Ioc
     {
         IContainerRegistry RegisterInstance(Type type, object instance);
         IContainerRegistry RegisterSingleton(Type from, Type to);
-        IContainerRegistry Register(Type from, Type to);
         IContainerRegistry Register(Type from, Type to, string name);
     }
 
@@ -30,21 +29,9 @@ namespace Prism.Ioc
     {
         public static T Resolve<T>(this IContainerProvider provider) => (T)provider.Resolve(typeof(T));
 
-        public static T Resolve<T>(this IContainerProvider provider, string name) => (T)provider.Resolve(typeof(T), name);
-
         public static IContainerRegistry RegisterInstance<T>(this IContainerRegistry registry, T instance) => registry.RegisterInstance(typeof(T), instance);
 
         public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom => registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
-
-        public static IContainerRegistry RegisterSingleton<T>(this IContainerRegistry registry) => registry.RegisterSingleton(typeof(T), typeof(T));
-
-        public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom => registry.Register(typeof(TFrom), typeof(TTo));
-
-        public static IContainerRegistry Register<T>(this IContainerRegistry registry) => registry.Register(typeof(T), typeof(T));
-
-        /// <summary>Registers a view for region navigation under its type name or the given name.</summary>
-        public static IContainerRegistry RegisterForNavigation<TView>(this IContainerRegistry registry, string name = null) =>
-            registry.Register(typeof(object), typeof(TView), name ?? typeof(TView).Name);
 
         /// <summary>Registers a dialog view and its view model under the given name.</summary>
         public static IContainerRegistry RegisterDialog<TView, TViewModel>(this IContainerRegistry registry, string name = null)
@@ -85,8 +72,6 @@ namespace Prism.Ioc
             };
             return this;
         }
-
-        public IContainerRegistry Register(Type from, Type to) => Register(from, to, null);
 
         public IContainerRegistry Register(Type from, Type to, string name)
         {

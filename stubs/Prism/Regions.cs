@@ -1,5 +1,5 @@
-// Stand-in for Prism's regions: named places in the shell (RegionManager.RegionName on a ContentControl
-// or ItemsControl) that hold views; views are added, registered by type or reached by navigation, and
+// Stand-in for Prism's regions: named places in the shell (RegionManager.RegionName on a ContentControl)
+// that hold views; views are added, registered by type or reached by navigation, and
 // those that are INavigationAware / IActiveAware (or whose view models are) are told so.
 using System;
 using System.Collections;
@@ -48,8 +48,6 @@ namespace Prism.Regions
     public class NavigationService
     {
         public NavigationJournal Journal { get; } = new NavigationJournal();
-
-        public IRegion Region { get; internal set; }
     }
 
     public class NavigationContext
@@ -74,7 +72,6 @@ namespace Prism.Regions
         ObservableCollection<object> Views { get; }
         IEnumerable<object> ActiveViews { get; }
         NavigationService NavigationService { get; }
-        void Add(object view);
         void Activate(object view);
     }
 
@@ -86,7 +83,7 @@ namespace Prism.Regions
         public Region(string name)
         {
             Name = name;
-            NavigationService = new NavigationService { Region = this };
+            NavigationService = new NavigationService();
         }
 
         public string Name { get; }
@@ -124,19 +121,14 @@ namespace Prism.Regions
             _contentHosts.ForEach(Show);
         }
 
-        /// <summary>Shows this region in a host: a ContentControl shows the active view, an ItemsControl all views.</summary>
+        /// <summary>Shows this region in a host: a ContentControl shows the active view.</summary>
         public void AttachHost(DependencyObject host)
         {
-            switch (host)
+            if (host is ContentControl contentControl)
             {
-                case ContentControl contentControl:
-                    _contentHosts.Add(contentControl);
-                    contentControl.IsVisibleChanged += (sender, e) => Show(contentControl);
-                    Show(contentControl);
-                    break;
-                case ItemsControl itemsControl:
-                    itemsControl.ItemsSource = Views;
-                    break;
+                _contentHosts.Add(contentControl);
+                contentControl.IsVisibleChanged += (sender, e) => Show(contentControl);
+                Show(contentControl);
             }
         }
 
@@ -171,7 +163,7 @@ namespace Prism.Regions
         }
     }
 
-    public interface IRegionCollection : IEnumerable<IRegion>
+    public interface IRegionCollection
     {
         IRegion this[string regionName] { get; }
     }
@@ -217,10 +209,6 @@ namespace Prism.Regions
         public IRegionCollection Regions => this;
 
         public IRegion this[string regionName] => GetRegion(regionName);
-
-        public IEnumerator<IRegion> GetEnumerator() => _regions.Values.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
         private Region GetRegion(string name)
         {
@@ -282,7 +270,8 @@ namespace Prism.Regions
                 ViewModelLocationProvider.AutoWireViewModel(view);
                 region.Views.Add(view);
             }
-            foreach (var old in region.ActiveViews.Where(v => v != view).ToList())
+            // Each active view is told it is left, the target too when it is shown already.
+            foreach (var old in region.ActiveViews.ToList())
             {
                 ForEachAware(old, a => a.OnNavigatedFrom(context));
             }
