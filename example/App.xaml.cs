@@ -1,9 +1,13 @@
+using System;
+using System.IO.Abstractions;
 using System.Windows;
 using CommonServiceLocator;
+using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.DraxLightingModule;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -40,6 +44,13 @@ namespace IXVEVO.Example
             {
                 module.RegisterTypes(container);
                 module.OnInitialized(container);
+            }
+
+            // The cloud's optional apps and offers, here read from the file IXVEVO_CLOUD_SERVICES_FILE names.
+            var servicesFile = Environment.GetEnvironmentVariable("IXVEVO_CLOUD_SERVICES_FILE");
+            if (!string.IsNullOrEmpty(servicesFile))
+            {
+                container.Resolve<IMenuControlModel>().UpdateFeatureCollectionWithOptionalServices(new HomeServicesCache(new FileSystem()).LoadResponse(servicesFile));
             }
 
             MainWindow = new MainWindow();

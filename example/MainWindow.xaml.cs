@@ -3,6 +3,10 @@ using System.Diagnostics;
 using System.Windows;
 using Hp.Omen.SDKs;
 using IXVEVO.Omen.Core.Common.Events;
+using IXVEVO.Omen.Core.Common.Events.FeatureEvents;
+using IXVEVO.Omen.Core.Common.Events.UIEvents;
+using IXVEVO.Omen.Core.UI.Common.Events;
+using IXVEVO.Omen.Features.Services.Supports.Module.Events;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Events;
 using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Events;
 using IXVEVO.Omen.SDKs.OmenProfilesToolbar.Utilities;
@@ -33,6 +37,13 @@ namespace IXVEVO.Example
 
             // The menu tells the shell when an app install fails.
             Mediator.EventAggregator.GetEvent<InstallFailed>().Subscribe(app => ShowStatus("Install failed: " + app));
+            // The menu's events to the rest of the hub.
+            Mediator.EventAggregator.GetEvent<SupportClickEvent>().Subscribe(() => ShowStatus("Support clicked"));
+            Mediator.EventAggregator.GetEvent<FeedbackClickEvent>().Subscribe(() => ShowStatus("Feedback clicked"));
+            Mediator.EventAggregator.GetEvent<PrivacySelectedEvent>().Subscribe(() => ShowStatus("Privacy selected"));
+            Mediator.EventAggregator.GetEvent<OverlaysLaunchEvent>().Subscribe(() => ShowStatus("Overlays launch requested"));
+            Mediator.EventAggregator.GetEvent<TutorialButtonToggleEvent>().Subscribe(tutorial => ShowStatus("Tutorial toggled: " + tutorial));
+            Mediator.EventAggregator.GetEvent<ShowBlurMaskEvent>().Subscribe(mask => ShowStatus("Blur mask: " + mask));
         }
 
         private void OnProfileSelectedFromUi(object sender, ProfileMetadataEventArgs e)

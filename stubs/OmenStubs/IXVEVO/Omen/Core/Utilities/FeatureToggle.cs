@@ -1,4 +1,5 @@
-// Stand-in for the cloud feature toggles: every toggle is off unless a caller sets it in Toggles; the country is the one the operating system reports.
+// Stand-in for the cloud feature toggles: the toggles on are those named in the environment variable IXVEVO_FEATURE_TOGGLES (comma-separated method names, e.g. ShouldEnableMarketPlaceFeature), unless a caller sets one in Toggles; the others are off; the country is the one the operating system reports.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.CompilerServices;
@@ -8,9 +9,11 @@ namespace IXVEVO.Omen.Core.Utilities
 {
     public class FeatureToggle : IFeatureToggle
     {
+        public const string TogglesVariable = "IXVEVO_FEATURE_TOGGLES";
+
         public static FeatureToggle Instance { get; } = new FeatureToggle();
 
-        /// <summary>Toggles by method name (e.g. "ShouldEnablePrime"); a missing name is off.</summary>
+        /// <summary>Toggles by method name (e.g. "ShouldEnablePrime"); a missing name is on when IXVEVO_FEATURE_TOGGLES names it.</summary>
         public Dictionary<string, bool> Toggles { get; } = new Dictionary<string, bool>();
 
         public int TestReleaseVersion { get; set; }
@@ -19,7 +22,8 @@ namespace IXVEVO.Omen.Core.Utilities
 
         public int GetTestReleaseVersion() => TestReleaseVersion;
 
-        private bool Get([CallerMemberName] string name = null) => Toggles.TryGetValue(name, out var on) && on;
+        private bool Get([CallerMemberName] string name = null) => Toggles.TryGetValue(name, out var on) ? on :
+            Array.IndexOf((Environment.GetEnvironmentVariable(TogglesVariable) ?? string.Empty).Split(',', StringSplitOptions.TrimEntries), name) >= 0;
 
         public bool ShouldEnableDealsFeature() => Get();
         public bool ShouldEnableGalleryUserUploads() => Get();

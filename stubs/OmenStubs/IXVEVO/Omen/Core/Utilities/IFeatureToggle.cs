@@ -1,4 +1,4 @@
-// Stand-in for the cloud feature toggles: every toggle is off unless a caller sets it in Toggles; the country is the one the operating system reports.
+// Stand-in for the cloud feature toggles: the toggles on are those named in the environment variable IXVEVO_FEATURE_TOGGLES (comma-separated method names, e.g. ShouldEnableMarketPlaceFeature), unless a caller sets one in Toggles; the others are off; the country is the one the operating system reports.
 using System.Threading.Tasks;
 
 namespace IXVEVO.Omen.Core.Utilities

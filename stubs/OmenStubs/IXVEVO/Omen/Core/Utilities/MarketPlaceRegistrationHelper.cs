@@ -1,4 +1,4 @@
-// Stand-in for the cloud's marketplace registration: the marketplace configuration is empty unless a caller sets MarketPlaceConfig, so no marketplace is added.
+// Stand-in for the cloud's marketplace registration: the marketplace configuration lists the marketplaces named in the environment variable IXVEVO_MARKETPLACES (comma-separated "Title=Url" entries, for every country and SKU); unset, it is empty and no marketplace is added.
 using System;
 using System.Linq;
 using IXVEVO.Omen.Core.Utilities.RegistryProvider;
@@ -16,7 +16,17 @@ namespace IXVEVO.Omen.Core.Utilities
 
         private readonly IRegistryService _registryService;
 
-        public static JObject MarketPlaceConfig { get; set; } = new JObject();
+        public const string MarketPlacesVariable = "IXVEVO_MARKETPLACES";
+
+        public static JObject MarketPlaceConfig
+        {
+            get
+            {
+                var entries = (Environment.GetEnvironmentVariable(MarketPlacesVariable) ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                    .Select(entry => entry.Split('=', 2)).Select(entry => new JObject { ["TITLE"] = entry[0], ["URL"] = entry.ElementAtOrDefault(1) }).ToList();
+                return entries.Count == 0 ? new JObject() : new JObject { ["MARKETPLACES"] = new JArray(entries) };
+            }
+        }
 
         public MarketPlaceRegistrationHelper(IRegistryService registryService)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the device library's detection of this machine and its accessories. The device type comes from the environment variable IXVEVO_DEVICE_TYPE (a DeviceEnums.DeviceType name; Unknown when unset or not a name). Everything else is plain: an Omen machine with no accessories, no optional devices, no features and no third-party devices, until a caller sets them through the settable members below.
+// Stand-in for the device library's detection of this machine and its accessories. The device type comes from the environment variable IXVEVO_DEVICE_TYPE (a DeviceEnums.DeviceType name; Unknown when unset or not a name), the machine's features from IXVEVO_DEVICE_FEATURES (comma-separated DeviceEnums.DeviceFeature names), the attached accessories and their features from IXVEVO_ACCESSORIES (comma-separated "AccessoryType:Feature+Feature" entries); names that are not in the enumerations are skipped. Everything else is plain: an Omen machine with no optional devices and no third-party devices, until a caller sets them through the settable members below.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -13,6 +13,8 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
     public class DeviceModel
     {
         public const string DeviceTypeVariable = "IXVEVO_DEVICE_TYPE";
+        public const string DeviceFeaturesVariable = "IXVEVO_DEVICE_FEATURES";
+        public const string AccessoriesVariable = "IXVEVO_ACCESSORIES";
 
         public static DeviceModel Instance { get; } = new DeviceModel();
 
@@ -42,15 +44,19 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
         public static PlatformInfo OmenPlatform { get; set; } = new PlatformInfo();
         public static List<string> AttachedThirdPartyDevices { get; set; } = new List<string>();
 
-        /// <summary>Accessories reported as attached.</summary>
-        public static HashSet<AccessoryEnums.AccessoryType> AttachedAccessories { get; } = new HashSet<AccessoryEnums.AccessoryType>();
+        /// <summary>Features of this machine, named by IXVEVO_DEVICE_FEATURES, read on each call.</summary>
+        public static Collection<DeviceEnums.DeviceFeature> DeviceFeatures => Features(Environment.GetEnvironmentVariable(DeviceFeaturesVariable), ',');
 
-        /// <summary>Features of this machine, of each accessory and of each optional Omen device present.</summary>
-        public static Collection<DeviceEnums.DeviceFeature> DeviceFeatures { get; } = new Collection<DeviceEnums.DeviceFeature>();
-        public static Dictionary<AccessoryEnums.AccessoryType, Collection<DeviceEnums.DeviceFeature>> AccessoryFeatures { get; } = new Dictionary<AccessoryEnums.AccessoryType, Collection<DeviceEnums.DeviceFeature>>();
+        /// <summary>The attached accessories and the features of each, named by IXVEVO_ACCESSORIES, read on each call.</summary>
+        public static Dictionary<AccessoryEnums.AccessoryType, Collection<DeviceEnums.DeviceFeature>> AccessoryFeatures =>
+            Names(Environment.GetEnvironmentVariable(AccessoriesVariable), ',').Select(entry => entry.Split(':', 2))
+                .Where(entry => Enum.TryParse(entry[0], true, out AccessoryEnums.AccessoryType _))
+                .ToDictionary(entry => Enum.Parse<AccessoryEnums.AccessoryType>(entry[0], true), entry => Features(entry.ElementAtOrDefault(1), '+'));
+
+        /// <summary>Features of each optional Omen device present.</summary>
         public static Dictionary<OmenOptionalDeviceEnum, Collection<DeviceEnums.DeviceFeature>> OmenOptionalDevices { get; } = new Dictionary<OmenOptionalDeviceEnum, Collection<DeviceEnums.DeviceFeature>>();
 
-        public bool IsAccessoryAttached(AccessoryEnums.AccessoryType accessory) => AttachedAccessories.Contains(accessory);
+        public bool IsAccessoryAttached(AccessoryEnums.AccessoryType accessory) => AccessoryFeatures.ContainsKey(accessory);
 
         public DeviceEnums.DeviceType GetDevice() => ThisDevice;
 
@@ -67,6 +73,13 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
 
         public Collection<DeviceEnums.DeviceFeature> GetOmenOptionalFeatures(OmenOptionalDeviceEnum device) =>
             new Collection<DeviceEnums.DeviceFeature>(OmenOptionalDevices.TryGetValue(device, out var features) ? features.ToList() : new List<DeviceEnums.DeviceFeature>());
+
+        private static string[] Names(string list, char separator) =>
+            (list ?? string.Empty).Split(separator, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+
+        private static Collection<DeviceEnums.DeviceFeature> Features(string list, char separator) =>
+            new Collection<DeviceEnums.DeviceFeature>(Names(list, separator).Where(name => Enum.TryParse(name, true, out DeviceEnums.DeviceFeature _))
+                .Select(name => Enum.Parse<DeviceEnums.DeviceFeature>(name, true)).ToList());
 
         /// <summary>Orders the features as the enumeration lists them.</summary>
         public Collection<DeviceEnums.DeviceFeature> SortDeviceFeatures(Collection<DeviceEnums.DeviceFeature> features) =>
