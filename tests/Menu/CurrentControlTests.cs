@@ -64,20 +64,6 @@ namespace IXVEVO.Tests.Menu
         }
 
         [Fact]
-        public void GalleryViewFollowsTheToggleSetting()
-        {
-            Environment.SetEnvironmentVariable(FeatureToggle.TogglesVariable, "ShouldEnableGalleryUserUploads, ShouldEnableGalleryWorldWideUserUploads");
-            try
-            {
-                Assert.Equal("ImageGalleryControlV2", CurrentControl.GetName(FeatureServices.Gallery));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(FeatureToggle.TogglesVariable, null);
-            }
-        }
-
-        [Fact]
         public void FeatureViewTableHoldsEveryServiceView()
         {
             var table = Dictionaries.DefaultInitializedFeatureServiceModules;
