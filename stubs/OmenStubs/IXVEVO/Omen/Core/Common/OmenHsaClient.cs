@@ -1,6 +1,8 @@
 // Stand-in for the client of the hub's hardware service (BIOS WMI): keeps the last LED animation written;
-// automatic overclocking and the light bar unsupported unless a caller sets them.
+// automatic overclocking unsupported unless a caller sets it; the light bar present on the Dojo device types
+// (IXVEVO_DEVICE_TYPE SonicDojo or SonicDojoCe).
 using System.Threading.Tasks;
+using IXVEVO.Omen.Core.Model.Device.Models;
 
 namespace IXVEVO.Omen.Core.Common
 {
@@ -8,8 +10,9 @@ namespace IXVEVO.Omen.Core.Common
     {
         public static byte[] LastLedAnimation { get; private set; }
 
-        /// <summary>Whether the BIOS drives a light bar; none unless set.</summary>
-        public static bool LightBarSupported { get; set; }
+        /// <summary>Whether the BIOS drives a light bar: it does on the Dojo machines.</summary>
+        public static bool LightBarSupported =>
+            DeviceModel.ThisDevice == DeviceEnums.DeviceType.SonicDojo || DeviceModel.ThisDevice == DeviceEnums.DeviceType.SonicDojoCe;
 
         public static bool AutoOCSupported { get; set; }
 

@@ -1,9 +1,12 @@
-// Stand-in for the lighting constants shared by the hub and the keyboard SDK data (KBLightingAniMcuData carries these enums).
 using System;
 using System.Globalization;
 
 namespace IXVEVO.Omen.Core.UI.Common.Models
 {
+    /// <summary>
+    /// The keyboard lighting constants of the UI, shared with the keyboard SDK data (KBLightingAniMcuData carries
+    /// these enums). Effect numbers are the UI's (KeyboardAdvEffectIndex): the audio effect is 9.
+    /// </summary>
     public class KeyboardLightingConsts
     {
         public static readonly IFormatProvider Numberformat = CultureInfo.InvariantCulture;
@@ -43,17 +46,17 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
             Colors,
             CustomColors,
             Chromatic,
-            Dynamic,
+            Dynamic = custom,
             THEME = theme,
             MULTI_COLOR = custom,
             Custom = custom,
         }
 
-        public enum KbEffects { Static = 0, Beat = 8 }
+        public enum KbEffects { Static = 0, Beat = 9 }
 
         public enum KbThemes { OFF = 0, galaxy, volcano, jungle, ocean, Rainbow, Channel, Custom, CustomStatic }
 
-        public enum KeyboardLightingAniEffect { Static = 0, Breathing, ColorCycle, Wave, AudioPulse = 8 }
+        public enum KeyboardLightingAniEffect { Static = 0, Breathing, ColorCycle, Wave, AudioPulse = 9 }
 
         public enum LedRunSpeed
         {
