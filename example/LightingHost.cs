@@ -46,6 +46,8 @@ namespace IXVEVO.Example
             // The menu opens a feature page by navigating to it; here the lighting page opens at start,
             // before the window first lays out its pages.
             regionManager.RequestNavigate(CommonRegionConsts.FeatureRegion, lightingPage.GetType().Name);
+            // The shell tells the pages its first appearance, the main window (the chassis static page then shows its regular view).
+            ShellAppearanceChangedEvent.Instance.Publish(ShellAppearanceEnum.Main);
             window.SourceInitialized += (sender, e) =>
             {
                 var handle = new WindowInteropHelper(window).Handle;
