@@ -19,7 +19,7 @@ namespace IXVEVO.Omen.Core.Common.Utilities
 
         private readonly Dictionary<object, Action<object>> _callbacks = new Dictionary<object, Action<object>>();
         private Timer _timer;
-        private TimeSpan _lastCpuTime;
+        private Dictionary<int, TimeSpan> _lastCpuTimes = new Dictionary<int, TimeSpan>();
         private DateTime _lastSample;
 
         public static SystemVitalsInfoUtility Instance { get; } = new SystemVitalsInfoUtility();
@@ -38,6 +38,11 @@ namespace IXVEVO.Omen.Core.Common.Utilities
             lock (_callbacks)
             {
                 _callbacks.Remove(owner);
+                if (_callbacks.Count == 0)
+                {
+                    _timer?.Dispose();
+                    _timer = null;
+                }
             }
         }
 
@@ -77,16 +82,18 @@ namespace IXVEVO.Omen.Core.Common.Utilities
         /// <summary>The share of all processors' time that this machine's processes used since the last reading, 0-100.</summary>
         private int MeasureCpuUsage()
         {
-            var cpuTime = TimeSpan.Zero;
+            var cpuTimes = new Dictionary<int, TimeSpan>();
             foreach (var process in Process.GetProcesses())
             {
                 // Processes of other users may not be read; they are left out.
-                try { cpuTime += process.TotalProcessorTime; } catch (Exception) { }
+                try { cpuTimes[process.Id] = process.TotalProcessorTime; } catch (Exception) { }
                 process.Dispose();
             }
             var now = DateTime.UtcNow;
-            double share = _lastSample == default ? 0 : (cpuTime - _lastCpuTime).TotalMilliseconds / ((now - _lastSample).TotalMilliseconds * Environment.ProcessorCount);
-            _lastCpuTime = cpuTime;
+            // Only processes seen at both readings count, so one that ended does not take its time away.
+            double used = cpuTimes.Where(p => _lastCpuTimes.ContainsKey(p.Key)).Sum(p => (p.Value - _lastCpuTimes[p.Key]).TotalMilliseconds);
+            double share = _lastSample == default ? 0 : used / ((now - _lastSample).TotalMilliseconds * Environment.ProcessorCount);
+            _lastCpuTimes = cpuTimes;
             _lastSample = now;
             return (int)Math.Clamp(share * 100, 0, 100);
         }
