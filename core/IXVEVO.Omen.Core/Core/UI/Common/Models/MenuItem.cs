@@ -28,7 +28,8 @@ namespace IXVEVO.Omen.Core.UI.Common.Models
         private string _chevronImage;
         private DelegateCommand<IMenuItem> _chevronClick;
         private Visibility _isChevronEnabled = Visibility.Collapsed;
-        private Visibility _isSubMenuEnabled = Visibility.Collapsed;
+        // Visible unless set: the menu collapses each drawer it builds, and an optional app's Install entry shows.
+        private Visibility _isSubMenuEnabled;
         private bool _newVisibility;
         private bool _isPrime;
         private string _menuDescription;
