@@ -9,7 +9,7 @@ namespace IXVEVO.Tests.Lighting
     /// <summary>
     /// The light bar's colour picker publishes each effect number as the mode of the same name; the light
     /// bar stores, previews and sends only its own modes, and the animation picker shows an effect's
-    /// controls by its number.
+    /// controls by its number; the picker's default themes are the custom colours the light bar previews.
     /// </summary>
     public class LightBarModesTests
     {
@@ -31,5 +31,9 @@ namespace IXVEVO.Tests.Lighting
             Assert.Equal((int)LightBarAnimationEffect.EffectAudioPulse, (int)LightingAniMode.Sound);
             Assert.Equal((int)LightBarAnimationEffect.EffectSwipe, (int)LightingAniMode.WavingFlag);
         }
+
+        [Fact]
+        public void PickerDefaultThemes_AreTheLightBarsCustomColors() =>
+            Assert.All(new[] { CommonAnimationTheme.Custom, CommonAnimationTheme.Fusion, CommonAnimationTheme.Faction }, theme => Assert.Equal(CommonAnimationTheme.CustomColors, theme));
     }
 }

@@ -4,7 +4,6 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Enums
     {
         Custom,
         Custom4,
-        CustomColors,
         Scheme,
         Theme1,
         Theme2,
@@ -15,8 +14,11 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Enums
         Neon,
         Ocean,
         Origin,
-        Faction,
-        Fusion,
         Unicorn,
+        // The effect's own custom colours: the light bar reads CustomColors, the Dojo picker's
+        // defaults name Custom, Fusion (wave) and Faction (audio pulse, swipe) and carry the colours.
+        CustomColors = Custom,
+        Fusion = Custom,
+        Faction = Custom,
     }
 }
