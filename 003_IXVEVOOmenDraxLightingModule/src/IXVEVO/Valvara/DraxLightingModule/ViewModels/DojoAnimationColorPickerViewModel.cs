@@ -125,11 +125,11 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         }
 
         /// <summary>
-        /// This overload keeps the release callback but never fills the vitals format strings or
-        /// the vitals list and does not subscribe to ColorChangedEvent.
+        /// This overload keeps the release callback; like the one below, it fills the vitals
+        /// format strings and the vitals list and subscribes to ColorChangedEvent.
         /// </summary>
         public DojoAnimationColorPickerViewModel(System.Action sliderChangedCompletedAction, string groupNamePrefix, System.Windows.Controls.Orientation orientation = System.Windows.Controls.Orientation.Vertical)
-            : base(groupNamePrefix, orientation)
+            : this(groupNamePrefix, orientation)
         {
             _sliderChangedCompletedAction = sliderChangedCompletedAction;
         }
