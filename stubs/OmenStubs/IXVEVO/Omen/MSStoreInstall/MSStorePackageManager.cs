@@ -14,7 +14,7 @@ namespace IXVEVO.Omen.MSStoreInstall
     /// </summary>
     public class MSStorePackageManager
     {
-        public static readonly TimeSpan InstallTime = TimeSpan.FromSeconds(2);
+        private static readonly TimeSpan InstallTime = TimeSpan.FromSeconds(2);
 
         // Package family name -> installed (false while installing).
         private static readonly ConcurrentDictionary<string, bool> _packages = new ConcurrentDictionary<string, bool>();

@@ -9,7 +9,7 @@ namespace IXVEVO.Omen.Core.Utilities
 {
     public class FeatureToggle : IFeatureToggle
     {
-        public const string TogglesVariable = "IXVEVO_FEATURE_TOGGLES";
+        private const string TogglesVariable = "IXVEVO_FEATURE_TOGGLES";
 
         public static FeatureToggle Instance { get; } = new FeatureToggle();
 

@@ -15,7 +15,7 @@ namespace IXVEVO.Omen.Core.Common.Utilities
 {
     public class SystemVitalsInfoUtility
     {
-        public const string VitalsVariable = "IXVEVO_SYSTEM_VITALS";
+        private const string VitalsVariable = "IXVEVO_SYSTEM_VITALS";
 
         private readonly Dictionary<object, Action<object>> _callbacks = new Dictionary<object, Action<object>>();
         private Timer _timer;

@@ -13,8 +13,8 @@ namespace IXVEVO.Omen.Core.Model.Device.Models
     public class DeviceModel
     {
         public const string DeviceTypeVariable = "IXVEVO_DEVICE_TYPE";
-        public const string DeviceFeaturesVariable = "IXVEVO_DEVICE_FEATURES";
-        public const string AccessoriesVariable = "IXVEVO_ACCESSORIES";
+        private const string DeviceFeaturesVariable = "IXVEVO_DEVICE_FEATURES";
+        private const string AccessoriesVariable = "IXVEVO_ACCESSORIES";
 
         public static DeviceModel Instance { get; } = new DeviceModel();
 
