@@ -1,8 +1,10 @@
 using System;
 using System.IO.Abstractions;
 using System.Windows;
+using System.Windows.Controls;
 using CommonServiceLocator;
 using IXVEVO.Omen.Core.Common.CloudService;
+using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.Utilities;
 using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.DraxLightingModule;
@@ -36,8 +38,9 @@ namespace IXVEVO.Example
             container.RegisterInstance<IFeatureToggle>(FeatureToggle.Instance);
             LightingHost.RegisterServices(container);
             ServiceLocator.SetLocatorProvider(() => new ContainerServiceLocator(container));
-            // The region manager must exist before the window names its regions.
-            container.Resolve<IRegionManager>();
+            // The region manager must exist before the window names its regions. The feature region shows
+            // the shell's (blank) start page until a page is navigated to.
+            container.Resolve<IRegionManager>().AddToRegion(CommonRegionConsts.FeatureRegion, new ContentControl());
 
             IModule[] modules = { new MenuModule(), new DraxLightingModule() };
             foreach (var module in modules)

@@ -43,9 +43,9 @@ namespace IXVEVO.Example
             var miniWindow = new Window { Title = "Lighting (mini)", Width = 480, Height = 560, Content = miniHost };
             RegionManager.SetRegionName(miniHost, CommonRegionConsts.MiniFeatureRegion);
 
-            // The menu opens a feature page by navigating to it; here the lighting page opens at start,
-            // before the window first lays out its pages.
-            regionManager.RequestNavigate(CommonRegionConsts.FeatureRegion, lightingPage.GetType().Name);
+            // The menu opens a feature page by navigating to it, once the window has loaded; here the
+            // lighting page opens then.
+            window.Loaded += (sender, e) => regionManager.RequestNavigate(CommonRegionConsts.FeatureRegion, lightingPage.GetType().Name);
             // The shell tells the pages its first appearance, the main window (the chassis static page then shows its regular view).
             ShellAppearanceChangedEvent.Instance.Publish(ShellAppearanceEnum.Main);
             window.SourceInitialized += (sender, e) =>

@@ -1,5 +1,6 @@
 // Stand-in for Prism's event aggregator (PubSubEvent, PubSubEvent<T>, ThreadOption): only the members
-// this hub calls, delivering to subscribers on the publisher's thread or the UI thread.
+// this hub calls, delivering to subscribers on the publisher's thread or the UI thread, as Prism does from the
+// last subscriber to the first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,7 +54,7 @@ namespace Prism.Events
             List<(Delegate Action, ThreadOption Option)> subscriptions;
             lock (_subscriptions)
             {
-                subscriptions = _subscriptions.ToList();
+                subscriptions = Enumerable.Reverse(_subscriptions).ToList();
             }
             foreach (var subscription in subscriptions)
             {

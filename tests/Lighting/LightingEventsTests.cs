@@ -33,6 +33,23 @@ namespace IXVEVO.Tests.Lighting
         }
 
         [Fact]
+        public void NavigationEvent_ReachesTheLastSubscriberFirst()
+        {
+            // The mode pages, subscribed after the keyboard page, reload their data before it shows one.
+            var order = new List<string>();
+            void OnKeyboardPage(DraxSwitchViews view) => order.Add("keyboard");
+            void OnStaticPage(DraxSwitchViews view) => order.Add("static");
+            DraxLightingEvents<DraxSwitchViews>.Instance.Subscribe(OnKeyboardPage);
+            DraxLightingEvents<DraxSwitchViews>.Instance.Subscribe(OnStaticPage);
+
+            DraxLightingEvents<DraxSwitchViews>.Instance.Publish(DraxSwitchViews.ModuleNavigateTo);
+            DraxLightingEvents<DraxSwitchViews>.Instance.Unsubscribe(OnKeyboardPage);
+            DraxLightingEvents<DraxSwitchViews>.Instance.Unsubscribe(OnStaticPage);
+
+            Assert.Equal(new[] { "static", "keyboard" }, order);
+        }
+
+        [Fact]
         public void LightBarSync_ReachesTheKeyboardPage()
         {
             bool? received = null;

@@ -96,6 +96,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             // The mode is set on the model before the base class changes the view, so the new view
             // reads the updated mode.
             _lightingModel.SetMode(modeEnum);
+            // Both pages load their data before either is first shown, so a reset finds it loaded.
+            DraxLightingEvents<DraxSwitchViews>.Instance.Publish(DraxSwitchViews.StaticPanel);
+            DraxLightingEvents<DraxSwitchViews>.Instance.Publish(DraxSwitchViews.EFFECT_ANIMATION);
             base.KBModeMenuClick(obj, refreshToCurrentEdit);
         }
 

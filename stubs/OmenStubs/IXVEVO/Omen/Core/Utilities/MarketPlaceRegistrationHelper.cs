@@ -12,11 +12,11 @@ namespace IXVEVO.Omen.Core.Utilities
     /// </summary>
     public class MarketPlaceRegistrationHelper
     {
-        public const string MarketPlaceRegistryPath = @"SOFTWARE\IXVEVO\MarketPlaces";
+        private const string MarketPlaceRegistryPath = @"SOFTWARE\IXVEVO\MarketPlaces";
 
         private readonly IRegistryService _registryService;
 
-        public const string MarketPlacesVariable = "IXVEVO_MARKETPLACES";
+        private const string MarketPlacesVariable = "IXVEVO_MARKETPLACES";
 
         public static JObject MarketPlaceConfig
         {
