@@ -4,9 +4,9 @@ namespace IXVEVO.Omen.Core.Model.DataStructure.Enums
     {
         Unknown = 0,
         None,
-        Left,
-        Right,
-        LeftToRight,
+        Left = RightToLeft,
+        Right = LeftToRight,
+        LeftToRight = 4,
         RightToLeft,
     }
 }
