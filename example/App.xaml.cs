@@ -10,6 +10,7 @@ using IXVEVO.Omen.Core.Utilities.RegistryProvider;
 using IXVEVO.Omen.DraxLightingModule;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models;
+using IXVEVO.Omen.Features.Services.Profiles.Common.ProfileService;
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -41,6 +42,10 @@ namespace IXVEVO.Example
             // The region manager must exist before the window names its regions. The feature region shows
             // the shell's (blank) start page until a page is navigated to.
             container.Resolve<IRegionManager>().AddToRegion(CommonRegionConsts.FeatureRegion, new ContentControl());
+
+            // The example starts on the profile provider's default profile (the all-zero id), made the hub's
+            // current profile before the modules start, so its saved lighting is found at the next start.
+            ProfileManager.Instance.CurrentProfile = Guid.Empty.ToString();
 
             IModule[] modules = { new MenuModule(), new DraxLightingModule() };
             foreach (var module in modules)

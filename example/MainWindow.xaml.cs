@@ -29,7 +29,9 @@ namespace IXVEVO.Example
             LoggingUtility.LogErrorEvent += (sender, message) => Trace.WriteLine("toolbar error: " + message);
 
             _provider.AddProfile(UserId, "Racing");
-            UseProfile(_provider.AddProfile(UserId, "Shooter").Id);
+            _provider.AddProfile(UserId, "Shooter");
+            // The hub's starting profile; the toolbar selects it once it has listed the profiles.
+            _provider.SetActiveProfile(ProfileManager.Instance.CurrentProfile);
 
             InitializeComponent();
             ProfilesToolbar.SortListBy = "CREATED";

@@ -695,6 +695,36 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             }
         }
 
+        /// <summary>
+        /// Starlight's "+" adds a colour while a slot is free; the slots are then redrawn, as for a
+        /// new effect, with the new colour selected.
+        /// </summary>
+        protected override void OnAddColorClick(string obj)
+        {
+            if (CurrentAniData.CustomColors.Count < AddDelColorButtonCollectionV2.Count)
+            {
+                base.OnAddColorClick(obj);
+                RedrawAddDelColorButtonsV2();
+            }
+        }
+
+        /// <summary>"−" deletes its own slot's colour; the slots are redrawn with the last colour selected.</summary>
+        protected override void OnDeleteColorClick(string obj)
+        {
+            base.OnDeleteColorClick(obj);
+            RedrawAddDelColorButtonsV2();
+        }
+
+        private void RedrawAddDelColorButtonsV2()
+        {
+            foreach (var item in AddDelColorButtonCollectionV2)
+            {
+                item.MenuChecked = false;
+            }
+            UpdateAddDelColorButtonCollectionV2();
+            UpdateSelectedEditColorV2(CurrentAniData.CustomColors.Count - 1);
+        }
+
         private void UpdateAddDelColorButtonCollectionV2()
         {
             InitAddDelColorButtonCollectionV2();

@@ -201,7 +201,7 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             ColorChangedEvent?.Invoke(brush);
         }
 
-        private void OnAddColorClick(string obj)
+        protected virtual void OnAddColorClick(string obj)
         {
             if (CurrentAniData == null)
             {
@@ -211,13 +211,14 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             SendColorDataChangedEvent(CurrentAniData);
         }
 
-        private void OnDeleteColorClick(string obj)
+        /// <summary>The slot's data is the 1-based number of the colour it deletes.</summary>
+        protected virtual void OnDeleteColorClick(string obj)
         {
-            if (CurrentAniData == null || CurrentAniData.CustomColors.Count <= 1 || !int.TryParse(obj, out int index) || index >= CurrentAniData.CustomColors.Count)
+            if (CurrentAniData == null || CurrentAniData.CustomColors.Count <= 1 || !int.TryParse(obj, out int slot) || slot > CurrentAniData.CustomColors.Count)
             {
                 return;
             }
-            CurrentAniData.CustomColors.RemoveAt(index);
+            CurrentAniData.CustomColors.RemoveAt(slot - 1);
             SendColorDataChangedEvent(CurrentAniData);
         }
 

@@ -190,14 +190,14 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
             set { SetProperty(ref _brightValueChanged, value); }
         }
 
-        /// <summary>The hue slider moved: the hue thumb shows the pure hue, the brightness thumb that hue at the current brightness.</summary>
+        /// <summary>The hue slider moved: both thumbs show the new hue at the current brightness, the colour picked.</summary>
         protected virtual void OnHueValueChanged(RoutedPropertyChangedEventArgs<double> obj)
         {
             HueValue = obj.NewValue;
             UpdateThumbColors();
         }
 
-        /// <summary>The brightness slider moved: the brightness thumb shows the hue at the new brightness.</summary>
+        /// <summary>The brightness slider moved: both thumbs show the hue at the new brightness.</summary>
         protected virtual void OnBrightValueChanged(RoutedPropertyChangedEventArgs<double> obj)
         {
             BrightValue = obj.NewValue;
@@ -245,8 +245,7 @@ namespace IXVEVO.Omen.Core.UI.Common.ViewModels
 
         private void UpdateThumbColors()
         {
-            HueThumbColor = new SolidColorBrush(FromHsl(HueValue, 50));
-            BrightThumbColor = new SolidColorBrush(FromHsl(HueValue, BrightValue));
+            HueThumbColor = BrightThumbColor = new SolidColorBrush(FromHsl(HueValue, BrightValue));
         }
 
         /// <summary>The fully saturated colour of a hue (degrees) at a lightness (percent).</summary>
