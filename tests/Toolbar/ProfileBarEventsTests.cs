@@ -58,6 +58,12 @@ namespace IXVEVO.Tests.Toolbar
             events.PublishProfileListModified("p4");
             Thread.Sleep(200);
             Assert.False(received.ContainsKey("listModified"));
+
+            // A null id reaches a one-parameter handler as null.
+            done.Reset(1);
+            events.PublishSelectedProfileChanged(null);
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Null(received["selectedChanged"]);
         }
     }
 }

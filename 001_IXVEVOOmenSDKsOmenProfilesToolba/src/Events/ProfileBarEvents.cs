@@ -195,9 +195,9 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Events
                 Delegate[] handlerList = handlers.GetInvocationList();
                 foreach (var handler in handlerList)
                 {
-                    // A null argument calls with no parameters, so publishing a null id to a
-                    // one-parameter handler makes DynamicInvoke throw on that pool thread.
-                    if (param == null)
+                    // A handler that takes no parameters is called with none; every other handler
+                    // gets the argument, even when it is null.
+                    if (handler.Method.GetParameters().Length == 0)
                     {
                         ThreadPool.QueueUserWorkItem((state) =>
                         {
