@@ -21,7 +21,8 @@ namespace IXVEVO.Tests.Toolbar
                 CreatedTime = 10,
                 IconChangeTimestamp = 20,
                 IsManualSelected = true,
-                LegacyIsPersistent = true
+                LegacyIsPersistent = true,
+                IsDefault = true
             };
 
             var model = new ProfileMetadataModel(src);
@@ -29,6 +30,7 @@ namespace IXVEVO.Tests.Toolbar
             Assert.Equal(("p1", "Racing", "icon.png", 10L, 20L), (model.Id, model.Name, model.IconPath, model.CreatedTime, model.IconChangeTimestamp));
             Assert.Equal(new[] { "game.exe" }, model.AppList);
             Assert.True(model.IsIconCustom && model.IsManualSelected && model.LegacyIsPersistent);
+            Assert.True(model.IsDefault && ((IProfileMetadata)model).IsDefault);
             Assert.Equal("Racing", model.ToString());
 
             src.IconPath = string.Empty;

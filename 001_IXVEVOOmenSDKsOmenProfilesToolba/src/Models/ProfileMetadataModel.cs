@@ -31,6 +31,7 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Models
             IconPath = src.IconPath;
             Id = src.Id;
             IsDefault = src.IsDefault;
+            ((IProfileMetadata)this).IsDefault = src.IsDefault;
             IsIconCustom = src.IsIconCustom;
             IsManualSelected = src.IsManualSelected;
             LegacyIsPersistent = src.LegacyIsPersistent;
@@ -58,8 +59,8 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Models
         public bool IsIconCustom { get; set; }
 
         /// <summary>
-        /// This public getter has no setter and so stays false; the copy constructor's assignment
-        /// goes to the explicit interface property instead.
+        /// This public getter has no setter; only the copy constructor sets it, together with the
+        /// explicit interface property.
         /// </summary>
         public bool IsDefault { get; }
 
@@ -124,8 +125,8 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Models
         }
 
         /// <summary>
-        /// Separate storage from the public IsDefault; reading through the interface and through
-        /// the class can give different values.
+        /// Separate storage from the public IsDefault; the copy constructor gives both the same
+        /// value.
         /// </summary>
         bool IProfileMetadata.IsDefault { get; set; }
 
