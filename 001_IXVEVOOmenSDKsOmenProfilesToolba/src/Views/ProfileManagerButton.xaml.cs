@@ -37,9 +37,15 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
             InitializeComponent();
             ProfileBarEvents.Instance.SubscribeProfileManagerClick(ProfileManagerClick);
 
-            IsEnabledProperty.OverrideMetadata(typeof(ProfileManagerButton),
-                new UIPropertyMetadata(true, IsEnabledPropertyChanged, CoerceIsEnabled));
+            if (!isEnabledMetadataOverridden)
+            {
+                IsEnabledProperty.OverrideMetadata(typeof(ProfileManagerButton),
+                    new UIPropertyMetadata(true, IsEnabledPropertyChanged, CoerceIsEnabled));
+                isEnabledMetadataOverridden = true;
+            }
         }
+
+        private static bool isEnabledMetadataOverridden;
 
         private void IsEnabledPropertyChanged(
             DependencyObject source, DependencyPropertyChangedEventArgs args)
@@ -81,7 +87,7 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
         /// </summary>
         private void ProfileManagerClick()
         {
-            ProfileManagerButtonClick.Invoke(this, EventArgs.Empty);
+            ProfileManagerButtonClick?.Invoke(this, EventArgs.Empty);
         }
     }
 }
