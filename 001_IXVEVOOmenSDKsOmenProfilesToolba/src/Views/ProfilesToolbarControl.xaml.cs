@@ -211,22 +211,22 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
         /// </summary>
         private void OnProfileSelectedFromUi(object sender, ProfileMetadataEventArgs e)
         {
-            ProfileSelectedFromUi.Invoke(this, e);
+            ProfileSelectedFromUi?.Invoke(this, e);
         }
 
         private void OnCreateNewProfileClick(object sender, EventArgs e)
         {
-            CreateNewProfileButtonClick.Invoke(this, EventArgs.Empty);
+            CreateNewProfileButtonClick?.Invoke(this, EventArgs.Empty);
         }
         
         private void OnRequestActiveProfileAfterLogin(object sender, EventArgs e)
         {
-            RequestActiveProfileAfterLogin.Invoke(this, EventArgs.Empty);
+            RequestActiveProfileAfterLogin?.Invoke(this, EventArgs.Empty);
         }
         
         private void OnProfileManagerClick(object sender, EventArgs e)
         {
-            ProfileManagerButtonClick.Invoke(this, EventArgs.Empty);
+            ProfileManagerButtonClick?.Invoke(this, EventArgs.Empty);
         }
     }
 }
