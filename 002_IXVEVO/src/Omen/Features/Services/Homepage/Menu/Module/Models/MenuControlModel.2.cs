@@ -176,7 +176,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             { "JolteonPowerControl", new KeyValuePair<Type, bool>(typeof(AccessoryPowerModule.AccessoryPowerModule), false) },
             { "JolteonLightingControl", new KeyValuePair<Type, bool>(typeof(AccessoryMouseLightingModuleV3.AccessoryMouseLightingModuleV3), false) },
             { "JolteonMacroControl", new KeyValuePair<Type, bool>(typeof(AccessoryMouseMacroModuleV3.AccessoryMouseMacroModuleV3), false) },
-            { "JolteonSettingControl", new KeyValuePair<Type, bool>(typeof(AccessoryMouseSettingModule.AccessoryMouseSettingModule), false) },
+            { "JolteonSettingControl", new KeyValuePair<Type, bool>(typeof(AccessoryMouseSettingModuleV3.AccessoryMouseSettingModuleV3), false) },
             { "RathPictureControl", new KeyValuePair<Type, bool>(typeof(AccessoryMonitorPictureModule.AccessoryMonitorPictureModule), false) },
             { "RathDisplayControl", new KeyValuePair<Type, bool>(typeof(AccessoryMonitorDisplayModule.AccessoryMonitorDisplayModule), false) },
             { "HypnoPictureControl", new KeyValuePair<Type, bool>(typeof(AccessoryMonitorPictureModule.AccessoryMonitorPictureModule), false) },
