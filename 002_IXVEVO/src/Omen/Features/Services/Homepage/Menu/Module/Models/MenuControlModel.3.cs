@@ -518,8 +518,8 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
         var isSupport = isCoreSupport && isOmenContextualSupport &&
                         !isSoftwareErrorState && !isRebootRequired;
 
-        // Dictionary.Add throws when the key already exists. Two gear items sharing a MenuData
-        // value would therefore abort building the mapping.
-        _driverSupportMapping.Add(menuId, isSupport);
+        // Two gear items sharing a MenuData value share one entry; the later result replaces
+        // the earlier one.
+        _driverSupportMapping[menuId] = isSupport;
     }
 }
