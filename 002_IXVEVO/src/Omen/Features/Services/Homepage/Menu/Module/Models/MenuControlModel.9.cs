@@ -108,16 +108,16 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 // have to check for null before they add this entry to the menu.
                 if (features.Contains(DeviceFeature.Overclocking))
                 {
-                    // This default is kept when the chipset vendor is not AMD, so the pane named
-                    // for AMD is the one used on every other vendor.
-                    string overclockingPane = "OverclockingAMDControl";
+                    // This default is kept when the chipset vendor is not AMD, so every other
+                    // vendor gets the generic pane.
+                    string overclockingPane = "OverclockingControl";
 
                     if (DeviceModel.OmenPlatform.ChipsetVendor == ChipsetType.AMD)
                     {
                         // On AMD chipsets ProphetAmd always gets the manual pane, even where auto
                         // overclocking is reported as supported. Other AMD devices get the auto
                         // pane only when OmenHsaClient reports support for it.
-                        overclockingPane = deviceType != DeviceType.ProphetAmd && OmenHsaClient.IsAutoOCSupported() ? "AutoOverclockingControl" : "OverclockingControl";
+                        overclockingPane = deviceType != DeviceType.ProphetAmd && OmenHsaClient.IsAutoOCSupported() ? "AutoOverclockingControl" : "OverclockingAMDControl";
                     }
                     menuItem = CreateMenuItem("OverclockingTab", Resources.Text_Overclocking, overclockingPane);
                 }
