@@ -253,8 +253,8 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         }
 
         /// <summary>
-        /// async void: callers cannot await it and exceptions from device or pipe calls are not
-        /// caught here.
+        /// async void: callers cannot await it; exceptions from device or pipe calls are logged
+        /// here.
         /// </summary>
         public async void SetAnimationEffect(KBLightingAniEffectInfo effectItem, bool saveToRegistry = false, bool isResetToDefault = false)
         {
@@ -284,51 +284,58 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             }
 
 
-            //Beat.
-            if (effectItem.Effect == (int)KeyboardLightingConsts.KbEffects.Beat)
+            try
             {
-                // Beat is driven by the background helper from audio, so its colours go over the
-                // pipe, not to the device.
-                var msg = new PerseusRevMsg();
-                msg.FuncType = (int)LightingBackgroundFunctionType.Beat;
-                msg.SendParameter = JsonConvert.SerializeObject(effectItem.ColorArray);
-                await this.pipeclient.SendMsgAsync(msg);
-            }
-            else
-            {
-                //Stop Audio Pulse for other ani effects.
-                await StopAudioPulse();
-
-                // The keyboard is switched on before the effect command so the effect is visible.
-                if (!await McuGeneralHelper.SetKeyboardLightingOn(this.handleIndex))
+                //Beat.
+                if (effectItem.Effect == (int)KeyboardLightingConsts.KbEffects.Beat)
                 {
-                    this.LogError("ModenaKbLightingModel (SetKeyboardLightingOn): FAIL");
+                    // Beat is driven by the background helper from audio, so its colours go over the
+                    // pipe, not to the device.
+                    var msg = new PerseusRevMsg();
+                    msg.FuncType = (int)LightingBackgroundFunctionType.Beat;
+                    msg.SendParameter = JsonConvert.SerializeObject(effectItem.ColorArray);
+                    await this.pipeclient.SendMsgAsync(msg);
                 }
-
-                List<Color> colors = null;
-                // Only the Custom scheme sends colours; other schemes pass null and let the device
-                // pick them.
-                if ((KeyboardLightingConsts.KbColorScheme)effectItem.Scheme == KeyboardLightingConsts.KbColorScheme.Custom)
+                else
                 {
-                    colors = new List<Color>();
-                    foreach (SolidColorBrush item in effectItem.ColorArray)
+                    //Stop Audio Pulse for other ani effects.
+                    await StopAudioPulse();
+
+                    // The keyboard is switched on before the effect command so the effect is visible.
+                    if (!await McuGeneralHelper.SetKeyboardLightingOn(this.handleIndex))
                     {
-                        colors.Add(item.Color);
+                        this.LogError("ModenaKbLightingModel (SetKeyboardLightingOn): FAIL");
+                    }
+
+                    List<Color> colors = null;
+                    // Only the Custom scheme sends colours; other schemes pass null and let the device
+                    // pick them.
+                    if ((KeyboardLightingConsts.KbColorScheme)effectItem.Scheme == KeyboardLightingConsts.KbColorScheme.Custom)
+                    {
+                        colors = new List<Color>();
+                        foreach (SolidColorBrush item in effectItem.ColorArray)
+                        {
+                            colors.Add(item.Color);
+                        }
+                    }
+
+                    if (!await ModenaKbLightingEffectCommandHelper.SetLightingEffect(this.handleIndex, effectItem.Effect, (int)effectItem.Themes, (int)effectItem.Speed, (int)effectItem.Direction, (int)effectItem.Size, colors))
+                    {
+                        this.LogError("ModenaKbLightingModel (SetAnimationEffect): FAIL");
                     }
                 }
 
-                if (!await ModenaKbLightingEffectCommandHelper.SetLightingEffect(this.handleIndex, effectItem.Effect, (int)effectItem.Themes, (int)effectItem.Speed, (int)effectItem.Direction, (int)effectItem.Size, colors))
+                //Save to MCU flash.
+                if (isResetToDefault | saveToRegistry)
                 {
-                    this.LogError("ModenaKbLightingModel (SetAnimationEffect): FAIL");
+                    // Flash is written only when the change is to persist, so previews do not alter
+                    // the power-on lighting.
+                    await McuGeneralHelper.StoreLightingToFlash(this.handleIndex, LightingEffectTarget.Normal);
                 }
             }
-
-            //Save to MCU flash.
-            if (isResetToDefault | saveToRegistry)
+            catch (Exception ex)
             {
-                // Flash is written only when the change is to persist, so previews do not alter
-                // the power-on lighting.
-                await McuGeneralHelper.StoreLightingToFlash(this.handleIndex, LightingEffectTarget.Normal);
+                this.LogError("ModenaKbLightingModel (SetAnimationEffect): " + ex.Message);
             }
         }
 
@@ -643,7 +650,14 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         {
             if (mode == KeyboardMode.Off)
             {
-                await McuGeneralHelper.StoreLightingToFlash(this.handleIndex, LightingEffectTarget.Normal);
+                try
+                {
+                    await McuGeneralHelper.StoreLightingToFlash(this.handleIndex, LightingEffectTarget.Normal);
+                }
+                catch (Exception ex)
+                {
+                    this.LogError("ModenaKBLightingModel (SetMode): " + ex.Message);
+                }
                 storage.SetValue("LightsOn", false);
             }
             else
