@@ -157,6 +157,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             if (obj == KeyboardLightingConsts.CommonButtonActions.Discard.ToString())
             {
                 _model.ChassisLightingDiscardChanges();
+                SelectedColorBrush = _model.ChassisSubModel[ChassisSubModel.LedPreview].StaticColorBrush;
             }
             else if (obj == KeyboardLightingConsts.CommonButtonActions.Apply.ToString())
             {
