@@ -131,8 +131,8 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
     }
 
     /// <summary>
-    /// Parameter set by IsNavigationTarget and read by OnNavigatedTo; the cast there throws if the
-    /// parameter is missing.
+    /// Parameter set by IsNavigationTarget and read by OnNavigatedTo; a new view, which
+    /// IsNavigationTarget never sees, counts as entered from elsewhere.
     /// </summary>
     private const string KeyIsNavigate = "IsNavigate";
     private bool _isNavigateToModule = default;
@@ -143,7 +143,7 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
 
         // True only when the journal entry was not this module, meaning the module was entered
         // from elsewhere rather than refreshed.
-        if ((bool)navigationContext.Parameters[KeyIsNavigate] == true)
+        if ((navigationContext.Parameters[KeyIsNavigate] as bool? ?? true) == true)
         {
             DraxLightingEvents<DraxSwitchViews>.Instance.Publish(DraxSwitchViews.ModuleNavigateTo);
         }
@@ -152,7 +152,7 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
         EventAggregator.GetEvent<ThirdMenuChange>().Publish(TopNavMenuCollection);
 
         // RegularViewVisibility is false whenever the shell is not in the Main appearance.
-        if (RegularViewVisibility == false)
+        if (RegularViewVisibility == false && TopNavMenuCollection != null)
         {
             // Selects Chassis tab when on 2nd display.
             PreselectsChassisLightingDueToOn2ndDisplay();
@@ -224,7 +224,7 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
             // checked, which avoids a second navigation.
             if((args == ShellAppearanceEnum.Panel) &&
                _isNavigateToModule &&
-               (TopNavMenuCollection[1].MenuChecked == false)) // second display
+               (TopNavMenuCollection?[1].MenuChecked == false)) // second display
             {
                 // Selects Chassis tab when on 2nd display.
                 PreselectsChassisLightingDueToOn2ndDisplay();
