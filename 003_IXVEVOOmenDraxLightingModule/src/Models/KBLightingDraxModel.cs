@@ -741,118 +741,125 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         {
             if (effectItem != null)
             {
-                KBLightingAniMcuData aniData = new KBLightingAniMcuData();
-                aniData.Effect = effectItem.Effect;
-                aniData.Color = KeyboardLightingConsts.AssigningColors.NoChange;
-                // Effect 9 is never sent to the keyboard controller. Its colour list is serialised
-                // to JSON and handed to the background service over the pipe, and the same JSON
-                // string is what gets saved under AudioSetting.
-                if (effectItem.Effect == 9)
+                try
                 {
-                    PerseusRevMsg RevMsg = new PerseusRevMsg();
-                    RevMsg.FuncType = (int)AudioPulseActionType.PlayAudioPulseEffect;
-                    RevMsg.SendParameter = JsonConvert.SerializeObject(effectItem.ColorArray);
-                    await pipeclient.SendMsgAsync(RevMsg);
-                    if (saveToRegistry)
+                    KBLightingAniMcuData aniData = new KBLightingAniMcuData();
+                    aniData.Effect = effectItem.Effect;
+                    aniData.Color = KeyboardLightingConsts.AssigningColors.NoChange;
+                    // Effect 9 is never sent to the keyboard controller. Its colour list is serialised
+                    // to JSON and handed to the background service over the pipe, and the same JSON
+                    // string is what gets saved under AudioSetting.
+                    if (effectItem.Effect == 9)
                     {
-                        // Every effect is stored under a subkey named by its effect number.
-                        // AniEffect is updated only after that subkey has been opened
-                        // successfully.
-                        using (RegistryKey modeKey = rootKey.CreateSubKey(effectItem.Effect.ToString()))
+                        PerseusRevMsg RevMsg = new PerseusRevMsg();
+                        RevMsg.FuncType = (int)AudioPulseActionType.PlayAudioPulseEffect;
+                        RevMsg.SendParameter = JsonConvert.SerializeObject(effectItem.ColorArray);
+                        await pipeclient.SendMsgAsync(RevMsg);
+                        if (saveToRegistry)
                         {
-                            if(modeKey == null)
+                            // Every effect is stored under a subkey named by its effect number.
+                            // AniEffect is updated only after that subkey has been opened
+                            // successfully.
+                            using (RegistryKey modeKey = rootKey.CreateSubKey(effectItem.Effect.ToString()))
                             {
-                                return;
+                                if(modeKey == null)
+                                {
+                                    return;
+                                }
+                                modeKey.SetValue(KeyAudioSetting, RevMsg.SendParameter, RegistryValueKind.String);
+                                rootKey?.SetValue(KeyAniMode, aniData.Effect, RegistryValueKind.DWord);
                             }
-                            modeKey.SetValue(KeyAudioSetting, RevMsg.SendParameter, RegistryValueKind.String);
-                            rootKey?.SetValue(KeyAniMode, aniData.Effect, RegistryValueKind.DWord);
                         }
-                    }
-                    RevMsg = null;
-                }
-                else
-                {
-                    await StopAudioPulse();
-
-                    if (effectItem.Scheme == KeyboardLightingConsts.KbColorScheme.THEME)
-                    {
-                        aniData.Theme = effectItem.Themes;
-                        aniData.ColorNumber = KeyboardLightingConsts.ColorNumbers.Themes;
+                        RevMsg = null;
                     }
                     else
                     {
-                        aniData.Theme = KeyboardLightingConsts.KbThemes.OFF;
-                        // ColorNumber holds the colour count minus one. One colour gives 0 and
-                        // uses the SingleColor fields. Three colours give 2 and fill
-                        // MultiColorR1..B3 by reflection. An empty list would give -1.
-                        aniData.ColorNumber = (KeyboardLightingConsts.ColorNumbers)(effectItem.ColorArray.Count - 1);
-                        if (effectItem.ColorArray.Count == 1)
+                        await StopAudioPulse();
+
+                        if (effectItem.Scheme == KeyboardLightingConsts.KbColorScheme.THEME)
                         {
-                            aniData.SingleColorR = effectItem.ColorArray[0].Color.R;
-                            aniData.SingleColorG = effectItem.ColorArray[0].Color.G;
-                            aniData.SingleColorB = effectItem.ColorArray[0].Color.B;
+                            aniData.Theme = effectItem.Themes;
+                            aniData.ColorNumber = KeyboardLightingConsts.ColorNumbers.Themes;
                         }
                         else
                         {
-                            // The fields are written through an object reference and aniData is
-                            // then reassigned from it. This way the writes reach aniData whether
-                            // the type is a value type or a reference type.
-                            object aniObject = (object)aniData;
-                            Type mcuDataType = typeof(KBLightingAniMcuData);
-                            for (int i = 0; i < effectItem.ColorArray.Count; i++)
+                            aniData.Theme = KeyboardLightingConsts.KbThemes.OFF;
+                            // ColorNumber holds the colour count minus one. One colour gives 0 and
+                            // uses the SingleColor fields. Three colours give 2 and fill
+                            // MultiColorR1..B3 by reflection. An empty list would give -1.
+                            aniData.ColorNumber = (KeyboardLightingConsts.ColorNumbers)(effectItem.ColorArray.Count - 1);
+                            if (effectItem.ColorArray.Count == 1)
                             {
-                                string colorNumber = (i + 1).ToString();
-                                // The field names are built as "MultiColor" + channel + 1-based
-                                // index, for example MultiColorG2. GetField returns null when a
-                                // name does not exist, so the colour count must not go beyond the
-                                // fields the type declares.
-                                FieldInfo colorField_R = mcuDataType.GetField(ColorFieldName + RedFieldName + colorNumber);
-                                FieldInfo colorField_G = mcuDataType.GetField(ColorFieldName + GreenFieldName + colorNumber);
-                                FieldInfo colorField_B = mcuDataType.GetField(ColorFieldName + BlueFieldName + colorNumber);
-
-                                SolidColorBrush effectBrush = effectItem.ColorArray[i];
-                                colorField_R.SetValue(aniObject, effectBrush.Color.R);
-                                colorField_G.SetValue(aniObject, effectBrush.Color.G);
-                                colorField_B.SetValue(aniObject, effectBrush.Color.B);
+                                aniData.SingleColorR = effectItem.ColorArray[0].Color.R;
+                                aniData.SingleColorG = effectItem.ColorArray[0].Color.G;
+                                aniData.SingleColorB = effectItem.ColorArray[0].Color.B;
                             }
-                            aniData = (KBLightingAniMcuData)aniObject;
-                        }
-                    }
-                    aniData.RunSpeed = effectItem.Speed;
-                    aniData.Intensity = effectItem.Size;
-                    aniData.Direction = effectItem.Direction;
-                    byte[] data = aniData.GetBytes();
-                    try
-                    {
-                        await McuKeyboardHelper.SetKeyBoardLightingOn(handleIndex);
-                        await McuKeyboardHelper.SetLightingEffect(handleIndex, data);
-                    }
-                    catch (Exception ex)
-                    {
-                        this.LogError("DraxKbLightingModel (SetEffect): " + ex.Message);
-                        VSAppCenterLogger.Instance.SendEvent("RpcCallEvent", "DraxKbLightingModel (SetEffect): " + ex.Message);
-                    }
+                            else
+                            {
+                                // The fields are written through an object reference and aniData is
+                                // then reassigned from it. This way the writes reach aniData whether
+                                // the type is a value type or a reference type.
+                                object aniObject = (object)aniData;
+                                Type mcuDataType = typeof(KBLightingAniMcuData);
+                                for (int i = 0; i < effectItem.ColorArray.Count; i++)
+                                {
+                                    string colorNumber = (i + 1).ToString();
+                                    // The field names are built as "MultiColor" + channel + 1-based
+                                    // index, for example MultiColorG2. GetField returns null when a
+                                    // name does not exist, so the colour count must not go beyond the
+                                    // fields the type declares.
+                                    FieldInfo colorField_R = mcuDataType.GetField(ColorFieldName + RedFieldName + colorNumber);
+                                    FieldInfo colorField_G = mcuDataType.GetField(ColorFieldName + GreenFieldName + colorNumber);
+                                    FieldInfo colorField_B = mcuDataType.GetField(ColorFieldName + BlueFieldName + colorNumber);
 
-                    if (saveToRegistry)
-                    {
-                        using (RegistryKey modeKey = rootKey.CreateSubKey(effectItem.Effect.ToString()))
+                                    SolidColorBrush effectBrush = effectItem.ColorArray[i];
+                                    colorField_R.SetValue(aniObject, effectBrush.Color.R);
+                                    colorField_G.SetValue(aniObject, effectBrush.Color.G);
+                                    colorField_B.SetValue(aniObject, effectBrush.Color.B);
+                                }
+                                aniData = (KBLightingAniMcuData)aniObject;
+                            }
+                        }
+                        aniData.RunSpeed = effectItem.Speed;
+                        aniData.Intensity = effectItem.Size;
+                        aniData.Direction = effectItem.Direction;
+                        byte[] data = aniData.GetBytes();
+                        try
                         {
-                            if(modeKey == null)
-                            {
-                                return;
-                            }
-                            modeKey.SetValue(KeyCommandName, data, RegistryValueKind.Binary);
-                            rootKey?.SetValue(KeyAniMode, aniData.Effect, RegistryValueKind.DWord);
+                            await McuKeyboardHelper.SetKeyBoardLightingOn(handleIndex);
+                            await McuKeyboardHelper.SetLightingEffect(handleIndex, data);
                         }
-                    }
-                    data = null;
-                }
+                        catch (Exception ex)
+                        {
+                            this.LogError("DraxKbLightingModel (SetEffect): " + ex.Message);
+                            VSAppCenterLogger.Instance.SendEvent("RpcCallEvent", "DraxKbLightingModel (SetEffect): " + ex.Message);
+                        }
 
-                // The reset runs after any save, so when both flags are set, the effect's saved
-                // subkey ends up deleted and the defaults apply on the next load.
-                if (isResetToDefault)
+                        if (saveToRegistry)
+                        {
+                            using (RegistryKey modeKey = rootKey.CreateSubKey(effectItem.Effect.ToString()))
+                            {
+                                if(modeKey == null)
+                                {
+                                    return;
+                                }
+                                modeKey.SetValue(KeyCommandName, data, RegistryValueKind.Binary);
+                                rootKey?.SetValue(KeyAniMode, aniData.Effect, RegistryValueKind.DWord);
+                            }
+                        }
+                        data = null;
+                    }
+
+                    // The reset runs after any save, so when both flags are set, the effect's saved
+                    // subkey ends up deleted and the defaults apply on the next load.
+                    if (isResetToDefault)
+                    {
+                        rootKey?.DeleteSubKey(effectItem.Effect.ToString(),false);
+                    }
+                }
+                catch (Exception ex)
                 {
-                    rootKey?.DeleteSubKey(effectItem.Effect.ToString(),false);
+                    this.LogError("DraxKbLightingModel (SetAnimationEffect): " + ex.Message);
                 }
             }
         }

@@ -472,38 +472,45 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             }
             #endregion
 
-            // Audio pulse runs in the background process, which gets the colours as JSON. All
-            // other effects first stop that process so it does not overwrite the hardware effect.
-            if ((KeyboardLightingConsts.KeyboardLightingAniEffect)(byte)(int)effectItem.Effect == KeyboardLightingConsts.KeyboardLightingAniEffect.AudioPulse)
+            try
             {
-                var message = new PerseusRevMsg()
+                // Audio pulse runs in the background process, which gets the colours as JSON. All
+                // other effects first stop that process so it does not overwrite the hardware effect.
+                if ((KeyboardLightingConsts.KeyboardLightingAniEffect)(byte)(int)effectItem.Effect == KeyboardLightingConsts.KeyboardLightingAniEffect.AudioPulse)
                 {
-                    FuncType = (int)KeyboardLightingConsts.StarmadeLightingFunction.AudioPulse,
-                    SendParameter = JsonConvert.SerializeObject(effectItem.ColorArray)
-                };
-                await this.pipeclient.SendMsgAsync(message);
-            }
-            else
-            {
-                await StopAudioPulse();
-                await McuGeneralHelper.SetKeyboardLightingOn(handleIndex);
-                List<Color> colors = null;
-                // Custom colours are sent only for the Dynamic scheme; otherwise null lets the
-                // theme decide.
-                if ((KeyboardLightingConsts.KbColorScheme)effectItem.Scheme == KeyboardLightingConsts.KbColorScheme.Dynamic)
-                {
-                    colors = new List<Color>();
-                    foreach (var item in effectItem.ColorArray)
+                    var message = new PerseusRevMsg()
                     {
-                        colors.Add(item.Color);
-                    }
+                        FuncType = (int)KeyboardLightingConsts.StarmadeLightingFunction.AudioPulse,
+                        SendParameter = JsonConvert.SerializeObject(effectItem.ColorArray)
+                    };
+                    await this.pipeclient.SendMsgAsync(message);
                 }
-                await StarmadeKbLightingEffectCommandHelper.SetLightingEffect(handleIndex, effectItem.Effect, (int)effectItem.Themes, (int)effectItem.Speed, (int)effectItem.Direction, (int)effectItem.Size, colors);
-            }
+                else
+                {
+                    await StopAudioPulse();
+                    await McuGeneralHelper.SetKeyboardLightingOn(handleIndex);
+                    List<Color> colors = null;
+                    // Custom colours are sent only for the Dynamic scheme; otherwise null lets the
+                    // theme decide.
+                    if ((KeyboardLightingConsts.KbColorScheme)effectItem.Scheme == KeyboardLightingConsts.KbColorScheme.Dynamic)
+                    {
+                        colors = new List<Color>();
+                        foreach (var item in effectItem.ColorArray)
+                        {
+                            colors.Add(item.Color);
+                        }
+                    }
+                    await StarmadeKbLightingEffectCommandHelper.SetLightingEffect(handleIndex, effectItem.Effect, (int)effectItem.Themes, (int)effectItem.Speed, (int)effectItem.Direction, (int)effectItem.Size, colors);
+                }
 
-            if (isResetToDefault | saveToRegistry)
+                if (isResetToDefault | saveToRegistry)
+                {
+                    await McuGeneralHelper.StoreLightingToFlash(handleIndex, LightingEffectTarget.keyboard);
+                }
+            }
+            catch (Exception ex)
             {
-                await McuGeneralHelper.StoreLightingToFlash(handleIndex, LightingEffectTarget.keyboard);
+                this.LogError($"{nameof(StarmadeKBLightingModel)} ({nameof(SetAnimationEffect)}): " + ex.Message, nameof(SetAnimationEffect));
             }
         }
 
@@ -681,7 +688,14 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             // SetKeyOff.
             if (mode == KeyboardMode.Off)
             {
-                await McuGeneralHelper.StoreLightingToFlash(handleIndex, LightingEffectTarget.keyboard);
+                try
+                {
+                    await McuGeneralHelper.StoreLightingToFlash(handleIndex, LightingEffectTarget.keyboard);
+                }
+                catch (Exception ex)
+                {
+                    this.LogError($"{nameof(StarmadeKBLightingModel)} ({nameof(SetMode)}): " + ex.Message, nameof(SetMode));
+                }
                 storage.SetValue("LightsOn", false);
             }
             else
