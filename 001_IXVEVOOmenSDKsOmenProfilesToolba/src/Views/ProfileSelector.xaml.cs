@@ -163,17 +163,17 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
 
         private void ReceiveNewProfileButtonClick()
         {
-            CreateNewProfileButtonClick.Invoke(this, EventArgs.Empty);
+            CreateNewProfileButtonClick?.Invoke(this, EventArgs.Empty);
         }
 
         private void RequestProfileAfterUserIdUpdate()
         {
-            RequestActiveProfileAfterLogin.Invoke(this, EventArgs.Empty);
+            RequestActiveProfileAfterLogin?.Invoke(this, EventArgs.Empty);
         }
 
         private void ProfilesToolbar_OnProfileSelectedFromUi(object sender, ProfileMetadataEventArgs e)
         {
-            ProfileSelectedFromUi.Invoke(this, e);
+            ProfileSelectedFromUi?.Invoke(this, e);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.Views
 
         private void ProfilesToolbar_OnRequestActiveProfileAfterLogin(object sender, EventArgs e)
         {
-            RequestActiveProfileAfterLogin.Invoke(this, e);
+            RequestActiveProfileAfterLogin?.Invoke(this, e);
         }
     }
 }
