@@ -333,7 +333,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                                     multiZone.KeyList = new List<int>();
 
                                     multiZone.Index = modeData.MultiZones.Count();
-                                    allValueName = ReadRgistryKeyValueNames(multizone, subKeyName);
+                                    allValueName = ReadRegistryKeyValueNames(multizone, subKeyName);
                                     foreach (string valueName in allValueName.Keys)
                                     {
                                         if (valueName == KeyKBZoneName)
@@ -358,7 +358,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                             }
                             else
                             {
-                                Dictionary<string, object> allValueName = ReadRgistryKeyValueNames(rootKey, modeName);
+                                Dictionary<string, object> allValueName = ReadRegistryKeyValueNames(rootKey, modeName);
 
                                 foreach (string valueName in allValueName.Keys)
                                 {
@@ -418,7 +418,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// Returns an empty dictionary when the key or subkey is missing. If reading fails partway,
         /// the values read so far are returned.
         /// </summary>
-        private Dictionary<string, object> ReadRgistryKeyValueNames(RegistryKey rKey, string subKeyName)
+        private Dictionary<string, object> ReadRegistryKeyValueNames(RegistryKey rKey, string subKeyName)
         {
             Dictionary<string, object> dataCollection = new Dictionary<string, object>();
             try

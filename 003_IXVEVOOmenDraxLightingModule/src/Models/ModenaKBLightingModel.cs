@@ -142,7 +142,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// <summary>
         /// Any storage failure returns whatever pairs were read so far instead of throwing.
         /// </summary>
-        private Dictionary<string, object> ReadRgistryKeyValueNames(string subKeyName)
+        private Dictionary<string, object> ReadRegistryKeyValueNames(string subKeyName)
         {
             Dictionary<string, object> keyValuePairs = new Dictionary<string, object>();
             try
@@ -556,7 +556,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                                     // Zone indices are renumbered in subkey-enumeration order, not
                                     // taken from the subkey name.
                                     multiZoneData.Index = modeData.MultiZones.Count;
-                                    keyValuePairs = ReadRgistryKeyValueNames(name + @"\" + subKeyName);
+                                    keyValuePairs = ReadRegistryKeyValueNames(name + @"\" + subKeyName);
                                     // Names are matched by exact "zoneName"/"zoneColor" first,
                                     // then any name containing "Key" counts as a key entry.
                                     foreach (var zonekey in keyValuePairs.Keys)
@@ -588,7 +588,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                             }
                             else
                             {
-                                Dictionary<string, object> keyValuePairs = ReadRgistryKeyValueNames(name);
+                                Dictionary<string, object> keyValuePairs = ReadRegistryKeyValueNames(name);
 
                                 foreach (var itemkey in keyValuePairs.Keys)
                                 {

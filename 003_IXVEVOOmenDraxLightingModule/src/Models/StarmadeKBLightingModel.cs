@@ -299,7 +299,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                                     // its subkey name.
                                     multiZoneData.Index = modeData.MultiZones.Count();
 
-                                    keysValues = ReadRgistryKeyValueNames(modeName + @"\" + subKeyName);
+                                    keysValues = ReadRegistryKeyValueNames(modeName + @"\" + subKeyName);
                                     foreach (var key in keysValues.Keys)
                                     {
                                         if (key == "zoneName")
@@ -326,7 +326,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                             }
                             else
                             {
-                                var keysValues = ReadRgistryKeyValueNames(modeName);
+                                var keysValues = ReadRegistryKeyValueNames(modeName);
                                 foreach (var key in keysValues.Keys)
                                 {
                                     if (key == "zone0")
@@ -382,7 +382,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// Read key-value type registry in current registry key path
         /// </summary>
         /// <returns>Dictionary<string,object></returns>
-        private Dictionary<string, object> ReadRgistryKeyValueNames(string subKeyName)
+        private Dictionary<string, object> ReadRegistryKeyValueNames(string subKeyName)
         {
             var keysValues = new Dictionary<string, object>();
             try

@@ -169,12 +169,12 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         }
 
 
-        public DelegateCommand<string> SchemeBtnClickedCmd => _schemeBtnClickedCmd ?? (_schemeBtnClickedCmd = new DelegateCommand<string>(OnShcemeBtnClicked));
+        public DelegateCommand<string> SchemeBtnClickedCmd => _schemeBtnClickedCmd ?? (_schemeBtnClickedCmd = new DelegateCommand<string>(OnSchemeBtnClicked));
         /// <summary>
         /// Choosing Themes always selects Neon, even if another theme was chosen before. Choosing
         /// Custom switches the editor to stage 1.
         /// </summary>
-        private void OnShcemeBtnClicked(string obj)
+        private void OnSchemeBtnClicked(string obj)
         {
             if (obj == KeyboardLightingConsts.KbColorScheme.Colors.ToString())
             {
@@ -898,7 +898,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         #endregion
 
         #region Common Apply / Undo / Reset Buttons
-        private DelegateCommand<string> CommonButtonsClickCommand => _commonButtonsClickCommand ?? (_commonButtonsClickCommand = new DelegateCommand<string>(CommonButtonsClickCommandExcute));
+        private DelegateCommand<string> CommonButtonsClickCommand => _commonButtonsClickCommand ?? (_commonButtonsClickCommand = new DelegateCommand<string>(CommonButtonsClickCommandExecute));
         private ObservableCollection<IMenuItem> GetCommonButtonCollection()
         {
             return new ObservableCollection<IMenuItem>()
@@ -980,7 +980,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// _animationData from the user store. Apply and Discard therefore show what the model
         /// stored, and the defaults returned by Reset are replaced by that reload.
         /// </summary>
-        private void CommonButtonsClickCommandExcute(string obj)
+        private void CommonButtonsClickCommandExecute(string obj)
         {
             if (obj == KeyboardLightingConsts.CommonButtonActions.Discard.ToString())
             {

@@ -36,9 +36,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             }
         }
 
-        private DelegateCommand<string> CommonButtonsClickCommand => _commonButtonsClickCommand ?? (_commonButtonsClickCommand = new DelegateCommand<string>(CommonButtonsClickCommandExcute));
+        private DelegateCommand<string> CommonButtonsClickCommand => _commonButtonsClickCommand ?? (_commonButtonsClickCommand = new DelegateCommand<string>(CommonButtonsClickCommandExecute));
 
-        private void CommonButtonsClickCommandExcute(string obj)
+        private void CommonButtonsClickCommandExecute(string obj)
         {
             // Actions are matched by the enum name stored in MenuData; any other value is ignored.
             if (obj == KeyboardLightingConsts.CommonButtonActions.Discard.ToString())

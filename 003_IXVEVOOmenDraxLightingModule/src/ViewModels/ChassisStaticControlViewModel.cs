@@ -55,7 +55,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         private ShellAppearanceEnum _appearance;
 
         private DelegateCommand<string> CommonButtonsClickCommand => _commonButtonsClickCommand ??
-            (_commonButtonsClickCommand = new DelegateCommand<string>(CommonButtonsClickCommandExcute));
+            (_commonButtonsClickCommand = new DelegateCommand<string>(CommonButtonsClickCommandExecute));
 
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
@@ -152,7 +152,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// The string matches the MenuData set on each button in the constructor; an unknown value
         /// changes nothing but still resyncs the picker and buttons.
         /// </summary>
-        private void CommonButtonsClickCommandExcute(string obj)
+        private void CommonButtonsClickCommandExecute(string obj)
         {
             if (obj == KeyboardLightingConsts.CommonButtonActions.Discard.ToString())
             {

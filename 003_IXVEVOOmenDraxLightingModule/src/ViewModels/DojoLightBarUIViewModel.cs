@@ -714,7 +714,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     _wavePosition = 0;
                     WaveDa_Completed(null, null);
                     var tmpSpeed = Core.Model.DataStructure.Modules.OrisaLighting.LightingAniColorSpeedHelper.GetColorCycleSpeed(_lightingData.Speed);
-                    _previewTimer.Interval = GetWaveDuring(tmpSpeed);
+                    _previewTimer.Interval = GetWaveDuration(tmpSpeed);
                     _previewTimer.Tick += WaveDa_Completed;
                     _previewTimer.Start();
                     break;
@@ -1126,7 +1126,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             return colors;
         }
 
-        private TimeSpan GetWaveDuring(double speed)
+        private TimeSpan GetWaveDuration(double speed)
         {
             if (_lightingData.Theme == Core.Model.DataStructure.Enums.CommonAnimationTheme.Theme1)
             {
@@ -1175,7 +1175,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 }
 
                 var speed = Core.Model.DataStructure.Modules.OrisaLighting.LightingAniColorSpeedHelper.GetColorCycleSpeed(_lightingData.Speed);
-                TimeSpan during = GetWaveDuring(speed);
+                TimeSpan during = GetWaveDuration(speed);
 
                 LEDColor5 = new LinearGradientBrush(_waveStops, new Point(0, 0.5), new Point(1, 0.5));
                 List<Storyboard> sbList = new List<Storyboard>();
@@ -1276,7 +1276,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 }
 
                 var speed = Core.Model.DataStructure.Modules.OrisaLighting.LightingAniColorSpeedHelper.GetColorCycleSpeed(_lightingData.Speed);
-                TimeSpan during = GetWaveDuring(speed);
+                TimeSpan during = GetWaveDuration(speed);
 
                 LEDColor5 = new LinearGradientBrush(_waveStops, new Point(0, 0.5), new Point(1, 0.5));
 

@@ -209,7 +209,7 @@ public class DojoLightingControlViewModel : DraxLightingControlViewModel, IActiv
                 // Item order is relied on: index 1 must stay the sync item, because
                 // OnLightSyncMenuChange sets its check state by index.
                 MenuName = Properties.Resources.Text_Keyboard,
-                MenuCommand = TopNamMenuClickCommand,
+                MenuCommand = TopNavMenuClickCommand,
                 MenuImage = "/IXVEVO.Omen.DraxLightingModule;component/Assets/Dojo/keyboard.png",
                 MenuImagePressed = "/IXVEVO.Omen.DraxLightingModule;component/Assets/Dojo/keyboard-dark.png",
                 MenuChecked = true,
@@ -235,7 +235,7 @@ public class DojoLightingControlViewModel : DraxLightingControlViewModel, IActiv
             new MenuItem
             {
                 MenuName = Properties.Resources.Text_LightBar,
-                MenuCommand = TopNamMenuClickCommand,
+                MenuCommand = TopNavMenuClickCommand,
                 MenuImage = "/IXVEVO.Omen.DraxLightingModule;component/Assets/Dojo/lightbar.png",
                 MenuImagePressed = "/IXVEVO.Omen.DraxLightingModule;component/Assets/Dojo/lightbar-dark.png",
                 MenuEnabled = true,

@@ -253,7 +253,7 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
 
     private DelegateCommand<string> _topNavMenuClickCommand;
 
-    public DelegateCommand<string> TopNamMenuClickCommand => _topNavMenuClickCommand ?? (_topNavMenuClickCommand = new DelegateCommand<string>(TopNavMenuClick));
+    public DelegateCommand<string> TopNavMenuClickCommand => _topNavMenuClickCommand ?? (_topNavMenuClickCommand = new DelegateCommand<string>(TopNavMenuClick));
 
     public virtual ObservableCollection<IMenuItem> GetTopNavMenuCollection()
     {
@@ -262,7 +262,7 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
             new MenuItem
             {
                 MenuName = Resources.Text_Keyboard,
-                MenuCommand = TopNamMenuClickCommand,
+                MenuCommand = TopNavMenuClickCommand,
                 MenuImage = "/IXVEVO.Omen.Core.UI.Common;component/Assets/ThirdMenu/Dragon/keyboard_mode@3x.png" ,
                 MenuImagePressed = "/IXVEVO.Omen.Core.UI.Common;component/Assets/ThirdMenu/Dragon/keyboard_mode_Active@3x.png",
                 MenuChecked = true,
@@ -273,7 +273,7 @@ public class DraxLightingControlViewModel : BindableBase, IViewModelBase, INavig
             new MenuItem
             {
                 MenuName = Resources.Text_Exterior,
-                MenuCommand = TopNamMenuClickCommand,
+                MenuCommand = TopNavMenuClickCommand,
                 MenuImage = "/IXVEVO.Omen.Core.UI.Common;component/Assets/ThirdMenu/Dragon/exterior_mode@3x.png",
                 MenuImagePressed = "/IXVEVO.Omen.Core.UI.Common;component/Assets/ThirdMenu/Dragon/exterior_mode_active@3x.png",
                 MenuGroupName = "DrxLighting",

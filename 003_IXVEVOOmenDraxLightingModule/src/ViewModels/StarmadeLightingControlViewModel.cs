@@ -128,7 +128,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 			val.Add(new MenuItem
 			{
 				MenuName = IXVEVO.Omen.Core.UI.Common.Properties.Resources.Text_KEYBOARD,
-				MenuCommand = base.TopNamMenuClickCommand,
+				MenuCommand = base.TopNavMenuClickCommand,
 				MenuChecked = true,
 				MenuGroupName = "StarmadeLighting",
 				MenuData = "KBLightingControl",

@@ -585,18 +585,18 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
 
         public DelegateCommand<string> JoinNowCommand => _joinNowCommand ?? (_joinNowCommand = new DelegateCommand<string>(ExecuteJoinNowCommand));
 
-        public DelegateCommand<SecondLevelMenuItem> OverflowMenuCommand => _overflowMenuCommand ?? (_overflowMenuCommand = new DelegateCommand<SecondLevelMenuItem>(ExcuteOverflowMenuCommand));
+        public DelegateCommand<SecondLevelMenuItem> OverflowMenuCommand => _overflowMenuCommand ?? (_overflowMenuCommand = new DelegateCommand<SecondLevelMenuItem>(ExecuteOverflowMenuCommand));
 
-        public DelegateCommand<PromotionalMenuItem> RemoveOfferCommand => _removeOfferCommand ?? (_removeOfferCommand = new DelegateCommand<PromotionalMenuItem>(ExcuteRemoveOfferCommand));
+        public DelegateCommand<PromotionalMenuItem> RemoveOfferCommand => _removeOfferCommand ?? (_removeOfferCommand = new DelegateCommand<PromotionalMenuItem>(ExecuteRemoveOfferCommand));
 
-        public DelegateCommand<PromotionalMenuItem> JoinOfferCommand => _joinOfferCommand ?? (_joinOfferCommand = new DelegateCommand<PromotionalMenuItem>(ExcuteJoinOfferCommand));
+        public DelegateCommand<PromotionalMenuItem> JoinOfferCommand => _joinOfferCommand ?? (_joinOfferCommand = new DelegateCommand<PromotionalMenuItem>(ExecuteJoinOfferCommand));
 
         void ExecuteJoinNowCommand(string url)
         {
             LaunchUrl(url);
         }
 
-        void ExcuteRemoveOfferCommand(PromotionalMenuItem item)
+        void ExecuteRemoveOfferCommand(PromotionalMenuItem item)
         {
             // The loop keeps running after RemoveAt, so the element that shifts into index i is
             // skipped; a duplicate codename right after a match stays in the list.
@@ -616,7 +616,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             }
         }
 
-        void ExcuteJoinOfferCommand(PromotionalMenuItem item)
+        void ExecuteJoinOfferCommand(PromotionalMenuItem item)
         {
             MenuAnalytics.TrackJoinNowClicked(item.MenuName);
             LaunchUrl(item.OptionalServiceInfo.ButtonUrl);
@@ -638,7 +638,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
             }
         }
 
-        void ExcuteOverflowMenuCommand(SecondLevelMenuItem item)
+        void ExecuteOverflowMenuCommand(SecondLevelMenuItem item)
         {
             // Throws if the item's data has no first level entry in the feature collection.
             string gager = GetFirstLevelMenuItem(_featureButtonCollection, item.MenuData).MenuGaData;
