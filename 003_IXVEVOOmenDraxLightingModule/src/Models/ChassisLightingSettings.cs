@@ -451,11 +451,11 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// COLOR_BITS is used as the number of bytes per color. Alpha is dropped, so a brush with
         /// color #80102030 yields 0x10, 0x20, 0x30.
         /// </summary>
-        private static byte[] GetColorData(SolidColorBrush[] colorBrushs)
+        private static byte[] GetColorData(SolidColorBrush[] colorBrushes)
         {
-            byte[] ownBuffer = new byte[colorBrushs.Length * COLOR_BITS];
+            byte[] ownBuffer = new byte[colorBrushes.Length * COLOR_BITS];
             int bufferIndex = 0;
-            foreach (SolidColorBrush brush in colorBrushs)
+            foreach (SolidColorBrush brush in colorBrushes)
             {
                 ownBuffer[bufferIndex++] = brush.Color.R;
                 ownBuffer[bufferIndex++] = brush.Color.G;

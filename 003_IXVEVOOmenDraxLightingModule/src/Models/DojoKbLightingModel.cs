@@ -92,14 +92,14 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
 
         public override List<string[]> GetKeyLayout(KeyboardLang keyboardLang)
         {
-            string currentDeivce = ThisDevice.ToString();
+            string currentDevice = ThisDevice.ToString();
 
             //Default is global model;
-            string globalFileName = $"IXVEVO.Omen.DraxLightingModule.JSON.PerKey.{currentDeivce}KBKeys{KeyboardLang.Global}Data.json";
-            string fileNmae = $"IXVEVO.Omen.DraxLightingModule.JSON.PerKey.{currentDeivce}KBKeys{keyboardLang}Data.json";
+            string globalFileName = $"IXVEVO.Omen.DraxLightingModule.JSON.PerKey.{currentDevice}KBKeys{KeyboardLang.Global}Data.json";
+            string fileName = $"IXVEVO.Omen.DraxLightingModule.JSON.PerKey.{currentDevice}KBKeys{keyboardLang}Data.json";
             // Null when no layout exists for this language, in which case the Global layout is
             // used; if that is also missing, the StreamReader throws.
-            var jsonStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(fileNmae);
+            var jsonStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(fileName);
             if (jsonStream == null)
             {
                 jsonStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(globalFileName);

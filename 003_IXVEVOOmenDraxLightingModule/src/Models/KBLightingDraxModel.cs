@@ -500,21 +500,21 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
             else
             {
                 rootKey?.DeleteSubKey(modeKeyName,false);
-                var fixed12zone = rootKey?.CreateSubKey(modeKeyName);
-                if (fixed12zone == null)
+                var twoZoneKey = rootKey?.CreateSubKey(modeKeyName);
+                if (twoZoneKey == null)
                 {
                     return;
                 }
                 // These fixed two-zone modes store both zone brushes as hex strings, which
                 // InitializeStaticData reads back with BrushConverter.
-                fixed12zone.SetValue(KeyKBZone0Name, colorData.BrushZone0.ToString(), RegistryValueKind.String);
-                fixed12zone.SetValue(KeyKBZone1Name, colorData.BrushZone1.ToString(), RegistryValueKind.String);
+                twoZoneKey.SetValue(KeyKBZone0Name, colorData.BrushZone0.ToString(), RegistryValueKind.String);
+                twoZoneKey.SetValue(KeyKBZone1Name, colorData.BrushZone1.ToString(), RegistryValueKind.String);
 
                 foreach (int keyId in colorData.keyCollection.Keys)
                 {
-                    fixed12zone.SetValue(KeyKeyName + keyId.ToString(), keyId, RegistryValueKind.DWord);
+                    twoZoneKey.SetValue(KeyKeyName + keyId.ToString(), keyId, RegistryValueKind.DWord);
                 }
-                fixed12zone.Dispose();
+                twoZoneKey.Dispose();
             }
         }
         /// <summary>

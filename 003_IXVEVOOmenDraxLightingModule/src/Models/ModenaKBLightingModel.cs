@@ -183,10 +183,10 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                 for (int i = 1; i <= kBAnimationModeData.DefaultEffectList.Count; i++)
                 {
                     string subKeyName = i.ToString();
-                    var isExsit = storage.IsExist(subKeyName, string.Empty);
+                    var isExist = storage.IsExist(subKeyName, string.Empty);
                     // Only effects with a saved subkey enter EffectList; unsaved ones exist only
                     // in DefaultEffectList.
-                    if (!isExsit.Equals(false))
+                    if (!isExist.Equals(false))
                     {
                         //If registry exists, start from "DefaultEffectList".
                         KBLightingAniEffectInfo info = new KBLightingAniEffectInfo();
@@ -200,10 +200,10 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                         info.Themes = GetRegistryValue("Theme", info.Themes, subKeyName);
                         info.Speed = GetRegistryValue("Speed", info.Speed, subKeyName);
 
-                        var colorArryString = GetRegistryValue("ColorArray", string.Empty, subKeyName);
-                        if (!string.IsNullOrEmpty(colorArryString))
+                        var colorArrayString = GetRegistryValue("ColorArray", string.Empty, subKeyName);
+                        if (!string.IsNullOrEmpty(colorArrayString))
                         {
-                            info.ColorArray = JsonConvert.DeserializeObject<List<SolidColorBrush>>(colorArryString);
+                            info.ColorArray = JsonConvert.DeserializeObject<List<SolidColorBrush>>(colorArrayString);
                         }
                     }
                 }
@@ -533,7 +533,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                     //Set current mode.
                     data.Mode = (int)template;
                     //Start to get color template data.
-                    var brushConvertert = new BrushConverter();
+                    var brushConverter = new BrushConverter();
                     //Get all mode names.
                     foreach (string name in Enum.GetNames(typeof(KbStaticMode)))
                     {
@@ -568,7 +568,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                                         }
                                         else if (zonekey == "zoneColor")
                                         {
-                                            SolidColorBrush zoneColor = (SolidColorBrush)brushConvertert.ConvertFromString(keyValuePairs[zonekey].ToString());
+                                            SolidColorBrush zoneColor = (SolidColorBrush)brushConverter.ConvertFromString(keyValuePairs[zonekey].ToString());
                                             multiZoneData.Color = zoneColor;
                                             continue;
                                         }
@@ -595,14 +595,14 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                                     //Get zone0 color.
                                     if (itemkey == "zone0")
                                     {
-                                        SolidColorBrush zone0Brush = (SolidColorBrush)brushConvertert.ConvertFromString(keyValuePairs[itemkey].ToString());
+                                        SolidColorBrush zone0Brush = (SolidColorBrush)brushConverter.ConvertFromString(keyValuePairs[itemkey].ToString());
                                         modeData.BrushZone0 = zone0Brush;
                                         continue;
                                     }
                                     //Get zone1 color.
                                     else if (itemkey == "zone1")
                                     {
-                                        SolidColorBrush zone1Brush = (SolidColorBrush)brushConvertert.ConvertFromString(keyValuePairs[itemkey].ToString());
+                                        SolidColorBrush zone1Brush = (SolidColorBrush)brushConverter.ConvertFromString(keyValuePairs[itemkey].ToString());
                                         modeData.BrushZone1 = zone1Brush;
                                         continue;
                                     }

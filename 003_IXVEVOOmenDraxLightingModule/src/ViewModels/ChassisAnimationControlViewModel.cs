@@ -346,9 +346,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             // MenuData holds an enum name, so Enum.Parse turns it straight back into the theme; an
             // unknown name throws.
-            CommonAnimationTheme targeTheme = (CommonAnimationTheme)Enum.Parse(typeof(CommonAnimationTheme), obj);
+            CommonAnimationTheme targetTheme = (CommonAnimationTheme)Enum.Parse(typeof(CommonAnimationTheme), obj);
 
-            _animationData.Animations[_currentEffect].Theme = targeTheme;
+            _animationData.Animations[_currentEffect].Theme = targetTheme;
 
             StartAnimationPreview(_animationData);
             UpdateCommonButtonsEnableStatus();
@@ -830,13 +830,13 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             #region Prevent string cutoff on minimal style combo box
             // Minimum width is 19 characters; wider names raise it. With a longest name of 25
             // characters the widths are 275 and 575.
-            int maxStr = 19000 / 1000; //widthPolicy = 19000
+            int maxNameLength = 19000 / 1000; //widthPolicy = 19000
             foreach (IMenuItem item in comboObj.MenuItemsSource)
             {
-                maxStr = item.MenuName.Length > maxStr ? item.MenuName.Length : maxStr;
+                maxNameLength = item.MenuName.Length > maxNameLength ? item.MenuName.Length : maxNameLength;
             }
-            _comboboxActualWidth = maxStr * 11;
-            _combobox2ndActualWidth = maxStr * 23;
+            _comboboxActualWidth = maxNameLength * 11;
+            _combobox2ndActualWidth = maxNameLength * 23;
             #endregion
         }
 

@@ -155,7 +155,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
             // Reading the property forces the lazy bass/treble collection to be built here, so its
             // buttons already exist before the first colour event arrives.
-            var ss = BassTrebleButtonCollectionV2;
+            _ = BassTrebleButtonCollectionV2;
 
             ColorChangedEvent += CustomColor_ColorChangedEvent;
         }

@@ -423,7 +423,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 switch (mode)
                 {
                     case KeyboardMode.Static:
-                        var modeData = (KBStaticModeData)_perKeyStaticModeData;
+                        var modeData = _perKeyStaticModeData;
                         data.LightingMode = LightBarLightingMode.Dynamic;
                         // The first zone of the first mode entry takes priority. If it has no
                         // colour, the default colour for the current mode's first brush zone is
@@ -441,10 +441,10 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                         data.LightingMode = LightBarLightingMode.Off;
                         break;
                     case KeyboardMode.Animation:
-                        var modeData1 = (KBAnimationModeData)_perKeyAnimationModeData;
+                        var animationModeData = _perKeyAnimationModeData;
                         // Effect is 1-based, so the list entry is Effect - 1. A value of 0 throws
                         // and returns default data.
-                        var aniEffect = modeData1.EffectList[modeData1.Effect - 1];
+                        var aniEffect = animationModeData.EffectList[animationModeData.Effect - 1];
                         data.LightingMode = this.ConvertKbEffect(aniEffect.Effect);
                         // ConvertScheme always returns a value in the code shown, so .Value does
                         // not throw.
@@ -1175,7 +1175,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 }
 
                 var speed = Core.Model.DataStructure.Modules.OrisaLighting.LightingAniColorSpeedHelper.GetColorCycleSpeed(_lightingData.Speed);
-                TimeSpan during = GetWaveDuration(speed);
+                TimeSpan duration = GetWaveDuration(speed);
 
                 LEDColor5 = new LinearGradientBrush(_waveStops, new Point(0, 0.5), new Point(1, 0.5));
                 List<Storyboard> sbList = new List<Storyboard>();
@@ -1186,7 +1186,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 {
                     var ca = new ColorAnimation
                     {
-                        Duration = during,
+                        Duration = duration,
                         BeginTime = TimeSpan.FromSeconds(0.1),
                         To = _waveColors[tmpIndex],
                     };
@@ -1206,7 +1206,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
                 var ca5 = new ColorAnimation
                 {
-                    Duration = during,
+                    Duration = duration,
                     BeginTime = TimeSpan.FromSeconds(0),
                     To = Colors.Gray,
                 };
@@ -1276,7 +1276,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 }
 
                 var speed = Core.Model.DataStructure.Modules.OrisaLighting.LightingAniColorSpeedHelper.GetColorCycleSpeed(_lightingData.Speed);
-                TimeSpan during = GetWaveDuration(speed);
+                TimeSpan duration = GetWaveDuration(speed);
 
                 LEDColor5 = new LinearGradientBrush(_waveStops, new Point(0, 0.5), new Point(1, 0.5));
 
@@ -1287,7 +1287,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
                 var ca1 = new ColorAnimation
                 {
-                    Duration = during,
+                    Duration = duration,
                     BeginTime = TimeSpan.FromSeconds(0.1),
                     To = _waveColors[_colorIndex]
                 };
@@ -1297,7 +1297,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
                 var ca2 = new ColorAnimation
                 {
-                    Duration = during,
+                    Duration = duration,
                     BeginTime = TimeSpan.FromSeconds(0),
                     To = _waveColors[(_colorIndex + 1) % _waveColors.Count]
                 };
@@ -1307,7 +1307,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
                 var ca3 = new ColorAnimation
                 {
-                    Duration = during,
+                    Duration = duration,
                     BeginTime = TimeSpan.FromSeconds(0.1),
                     To = _waveColors[(_colorIndex + 2) % _waveColors.Count]
                 };
@@ -1317,7 +1317,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
                 var ca4 = new ColorAnimation
                 {
-                    Duration = during,
+                    Duration = duration,
                     BeginTime = TimeSpan.FromSeconds(0),
                     To = _waveColors[(_colorIndex + 3) % _waveColors.Count],
                 };
@@ -1380,7 +1380,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 // zone. The full list of six supplies the animation targets.
                 List<Color> colorList = new List<Color>() { _confettiColors[0], _confettiColors[1], _confettiColors[2], _confettiColors[3] };
                 GradientStopCollection stops = new GradientStopCollection();
-                List<ColorAnimation> daList1 = new List<ColorAnimation>();
+                List<ColorAnimation> colorAnimations = new List<ColorAnimation>();
                 var speed = Core.Model.DataStructure.Modules.OrisaLighting.LightingAniColorSpeedHelper.GetColorCycleSpeed(_lightingData.Speed) * 2.6; ;
                 var speedSpan = TimeSpan.FromSeconds(speed);
                 var beginTime = 0d;
@@ -1406,7 +1406,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     beginTime = 0d;
                     _confettiColors.ForEach(color =>
                     {
-                        daList1.Add(new ColorAnimation
+                        colorAnimations.Add(new ColorAnimation
                         {
                             From = _confettiColors[index],
                             To = _confettiColors[(index + 1) % _confettiColors.Count],
@@ -1422,7 +1422,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 LEDColor5 = new LinearGradientBrush(stops, new Point(0, 0.5), new Point(1, 0.5));
 
                 int daIndex = 0;
-                daList1.ForEach(da =>
+                colorAnimations.ForEach(da =>
                 {
                     _confettiEffectSB.Children.Add(da);
                     Storyboard.SetTarget(da, LEDColor5);

@@ -640,11 +640,11 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     Speed = CurrentEffect.Speed;
                     Direction = CurrentEffect.Direction;
 
-                    foreach (IMenuItem direttmp in DirectionButtonCollection)
+                    foreach (IMenuItem directionItem in DirectionButtonCollection)
                     {
-                        if (CurrentEffect.Direction.ToString() == direttmp.MenuData)
+                        if (CurrentEffect.Direction.ToString() == directionItem.MenuData)
                         {
-                            direttmp.MenuChecked = true;
+                            directionItem.MenuChecked = true;
                             break;
                         }
                     }
@@ -713,11 +713,11 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     Size = CurrentEffect.Size;
                     Direction = CurrentEffect.Direction;
 
-                    foreach (IMenuItem direttmp in DirectionButtonCollection)
+                    foreach (IMenuItem directionItem in DirectionButtonCollection)
                     {
-                        if (CurrentEffect.Direction.ToString() == direttmp.MenuData)
+                        if (CurrentEffect.Direction.ToString() == directionItem.MenuData)
                         {
-                            direttmp.MenuChecked = true;
+                            directionItem.MenuChecked = true;
                             break;
                         }
                     }
@@ -918,7 +918,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// </summary>
         protected virtual List<string> GetEffectDescriptionList()
         {
-            List<string> descript = new List<string>()
+            List<string> descriptions = new List<string>()
             {
                 //Color cycle
                 Properties.Resources.Text_Key1,
@@ -939,7 +939,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 //Audio
                 Properties.Resources.Text_Key9,
             };
-            return descript;
+            return descriptions;
         }
 
         /// <summary>
@@ -1252,7 +1252,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         /// </summary>
         public ObservableCollection<KBLightingInfoValue> GetBassTrebleButtonCollection()
         {
-            ObservableCollection<KBLightingInfoValue> bt = new ObservableCollection<KBLightingInfoValue>()
+            ObservableCollection<KBLightingInfoValue> bassTrebleButtons = new ObservableCollection<KBLightingInfoValue>()
             {
                 new KBLightingInfoValue()
                 {
@@ -1285,7 +1285,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     }
                 }
             };
-            return bt;
+            return bassTrebleButtons;
         }
         #endregion
     }

@@ -197,11 +197,11 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                                     // A key listed in keyCollection but in no zone's KeyList takes
                                     // the Index and Color of a fresh MultiZoneData.
                                     var multiZoneData = new MultiZoneData();
-                                    foreach (var mFind in staticModeColor.MultiZones)
+                                    foreach (var multiZone in staticModeColor.MultiZones)
                                     {
-                                        if (mFind.KeyList.Contains(i))
+                                        if (multiZone.KeyList.Contains(i))
                                         {
-                                            multiZoneData = mFind;
+                                            multiZoneData = multiZone;
                                             break;
                                         }
                                     }                                
@@ -624,21 +624,21 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
         protected virtual void DeleteZoneButtonClick(MenuItem obj)
         {
-            KBLightingInfoValue deletedTtem = null;
+            KBLightingInfoValue deletedItem = null;
             foreach (var item in MultiZoneButtonCollection)
             {
                 if (item.curcolor == obj)
                 {
-                    deletedTtem = item;
+                    deletedItem = item;
                     break;
                 }
             }
-            if (deletedTtem == null)
+            if (deletedItem == null)
             {
                 return;
             }
-            MultiZoneButtonCollection.Remove(deletedTtem);
-            int deletedIndex = (int)deletedTtem.curcolor.MenuTag;
+            MultiZoneButtonCollection.Remove(deletedItem);
+            int deletedIndex = (int)deletedItem.curcolor.MenuTag;
             foreach (var key in KeysCollection)
             {
                 if ((int)key.curKeyItem.MenuTag == deletedIndex)

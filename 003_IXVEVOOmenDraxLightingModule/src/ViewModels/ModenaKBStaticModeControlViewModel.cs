@@ -51,23 +51,23 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             var collection = new ObservableCollection<KBLightingInfoValue>();
             var keyLayout = _lightingModel.GetKeyLayout(keyboardLang);
 
-            foreach (var kl in keyLayout)
+            foreach (var keyRow in keyLayout)
             {
                 // If an item for this key name already exists in the collection, it is added again
                 // instead of being rebuilt. Its size and position then come from the first row
                 // with that name.
-                var item = GetSameNameKeyItem(collection, kl[4]);
+                var item = GetSameNameKeyItem(collection, keyRow[4]);
 
                 if (item == null)
                 {
                     item = new AllKeysKeyMenuItem
                     {
                         MenuEnabled = true,
-                        MenuHeight = Convert.ToDouble(kl[3], KeyboardLightingConsts.Numberformat),
-                        MenuWidth = Convert.ToDouble(kl[2], KeyboardLightingConsts.Numberformat),
-                        MenuTop = Convert.ToDouble(kl[1], KeyboardLightingConsts.Numberformat),
-                        MenuLeft = Convert.ToDouble(kl[0], KeyboardLightingConsts.Numberformat),
-                        MenuName = kl[4],
+                        MenuHeight = Convert.ToDouble(keyRow[3], KeyboardLightingConsts.Numberformat),
+                        MenuWidth = Convert.ToDouble(keyRow[2], KeyboardLightingConsts.Numberformat),
+                        MenuTop = Convert.ToDouble(keyRow[1], KeyboardLightingConsts.Numberformat),
+                        MenuLeft = Convert.ToDouble(keyRow[0], KeyboardLightingConsts.Numberformat),
+                        MenuName = keyRow[4],
                         MenuBackgroundBrush = (SolidColorBrush)KBAdvColorConverter.conv.ConvertFromString("Blue")
                     };
                     // Only the Enter key on UK English boards gets the Modena enlarged-key style.

@@ -195,7 +195,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 // The new-wallpaper badge shows only when three checks all pass: the date check,
                 // at least one newly published image, and the nav-bar feature toggle. A zero count
                 // hides it whatever the dates say.
-                var newWalpaperTagConditionResult = NewWallpaperUtil.GetShowNewWallpaperTag(
+                var newWallpaperTagConditionResult = NewWallpaperUtil.GetShowNewWallpaperTag(
                     imageGalleryStore.NewlyOmenPublishedCheckDate,
                     imageGalleryStore.NewlyOmenPublishedDate)
                     && newOmenPublishedImageCount > 0
@@ -225,28 +225,28 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 // helper assigned.
                 item.MenuEnabled = false;
                 item.NewUpdatesCount = count;
-                item.NewUpdatesCountVisibility = newWalpaperTagConditionResult;
+                item.NewUpdatesCountVisibility = newWallpaperTagConditionResult;
                 // The gallery entry reports through the analytics command rather than the plain
                 // top-menu command.
                 item.TopLevelMenuCommand = TopMenuAnalyticsCommand;
                 // The getter blocks until the country code is resolved, so each read of this
                 // property waits on that call.
                 var countryCode = FeatureToggle.Instance.GetCountryCodeAsync().GetAwaiter().GetResult();
-                var isGalleryEnable = true;
+                var isUserUploadEnabled = true;
                 // The comparison ignores case, so "US" and "us" both select the US toggle. A null
                 // or any other code falls through to the worldwide toggle.
                 if (string.Equals(countryCode, "us", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    isGalleryEnable = FeatureToggle.Instance.ShouldEnableGalleryUserUploads();
+                    isUserUploadEnabled = FeatureToggle.Instance.ShouldEnableGalleryUserUploads();
                 }
                 else
                 {
-                    isGalleryEnable = FeatureToggle.Instance.ShouldEnableGalleryWorldWideUserUploads();
+                    isUserUploadEnabled = FeatureToggle.Instance.ShouldEnableGalleryWorldWideUserUploads();
                 }
 
                 // When the regional upload toggle is on, the entry opens the V2 gallery control.
                 // Otherwise it keeps "ImageGalleryControl" from the helper call above.
-                if(isGalleryEnable)
+                if(isUserUploadEnabled)
                 {
                     item.MenuData = "ImageGalleryControlV2";
                 }

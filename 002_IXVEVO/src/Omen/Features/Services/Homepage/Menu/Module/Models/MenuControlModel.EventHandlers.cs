@@ -449,8 +449,8 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
                     {
                         // The first item with matching data decides the result, even when it is
                         // not a SecondLevelMenuItem. In that case the result is false.
-                        return menuItem is SecondLevelMenuItem secondLevelMenuItme &&
-                               secondLevelMenuItme.MenuRequestLoadingModule;
+                        return menuItem is SecondLevelMenuItem secondLevelMenuItem &&
+                               secondLevelMenuItem.MenuRequestLoadingModule;
                     }
                 }
             }

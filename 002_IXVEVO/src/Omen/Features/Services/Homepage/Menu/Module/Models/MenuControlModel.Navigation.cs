@@ -641,11 +641,11 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
         void ExecuteOverflowMenuCommand(SecondLevelMenuItem item)
         {
             // Throws if the item's data has no first level entry in the feature collection.
-            string gager = GetFirstLevelMenuItem(_featureButtonCollection, item.MenuData).MenuGaData;
+            string gaData = GetFirstLevelMenuItem(_featureButtonCollection, item.MenuData).MenuGaData;
             switch (item.MenuType)
             {
-                case MenuType.Install: MenuAnalytics.TrackInstallMenuClicked(gager); break;
-                case MenuType.LearnMore: MenuAnalytics.TrackLearnMoreClicked(gager); break;
+                case MenuType.Install: MenuAnalytics.TrackInstallMenuClicked(gaData); break;
+                case MenuType.LearnMore: MenuAnalytics.TrackLearnMoreClicked(gaData); break;
             }
             ExecuteTopMenuCommand(item.MenuData);
         }

@@ -56,19 +56,19 @@ internal class CurrentControl
 		case FeatureServices.Gallery:
 		case FeatureServices.MyPageFeatureService:
 		{
-			FeatureToggle instance3 = FeatureToggle.Instance;
-			bool toggle = true;
+			FeatureToggle featureToggle = FeatureToggle.Instance;
+			bool isUserUploadEnabled = true;
 			// Blocks the caller until the country code is known; "us" is compared ignoring case.
-			if (string.Equals(instance3.GetCountryCodeAsync().GetAwaiter().GetResult(), "us", StringComparison.InvariantCultureIgnoreCase))
+			if (string.Equals(featureToggle.GetCountryCodeAsync().GetAwaiter().GetResult(), "us", StringComparison.InvariantCultureIgnoreCase))
 			{
-				toggle = FeatureToggle.Instance.ShouldEnableGalleryUserUploads();
+				isUserUploadEnabled = FeatureToggle.Instance.ShouldEnableGalleryUserUploads();
 			}
 			else
 			{
-				toggle = FeatureToggle.Instance.ShouldEnableGalleryWorldWideUserUploads();
+				isUserUploadEnabled = FeatureToggle.Instance.ShouldEnableGalleryWorldWideUserUploads();
 			}
 			// With uploads disabled the older gallery control is used, otherwise the V2 control.
-			if (!toggle)
+			if (!isUserUploadEnabled)
 			{
 				return "ImageGalleryControl";
 			}
