@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Enums;
 using IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Utils;
 using IXVEVO.Omen.Core.Model.Device.Models;
 using IXVEVO.Omen.Core.Analytics;
@@ -296,7 +297,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
         {
             // Only custom dimension 14 is attached here, and the send is forced.
             return GetOrCreateBuilder(MenuAnalyticsStatics.EventCategoryNameLaunch, MenuAnalyticsStatics.DeviceInfoAction, MenuAnalyticsStatics.NoneLabel)
-                        .SetCustomDimension(14, cd14)
+                        .SetCustomDimension((int)DeviceInfoCustomDimensionNames.PlatformName, cd14)
                         .ForceSendAsync();
         }
 
@@ -322,13 +323,13 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module
             // Sent with ForceSendAsync, like the privacy configuration event, rather than
             // SendAsync as the ordinary click events are.
             await GetOrCreateBuilder(MenuAnalyticsStatics.EventCategoryNameLaunch, MenuAnalyticsStatics.DeviceInfoAction, MenuAnalyticsStatics.NoneLabel)
-                .SetCustomDimension(14, cd14)
-                .SetCustomDimension(46, cd46)
-                .SetCustomDimension(9, systemSKUNumber)
-                .SetCustomDimension(17, cd17)
-                .SetCustomDimension(18, cd18)
-                .SetCustomDimension(11, cd11)
-                .SetCustomDimension(13, cd13)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.PlatformName, cd14)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.ModelPlatform, cd46)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.SKU, systemSKUNumber)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.IPCountry, cd17)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.OSCountry, cd18)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.HardwareType, cd11)
+                .SetCustomDimension((int)DeviceInfoCustomDimensionNames.PlatformNumber, cd13)
                 .ForceSendAsync();
         }
 
