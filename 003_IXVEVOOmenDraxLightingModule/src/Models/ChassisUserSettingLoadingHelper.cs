@@ -317,9 +317,8 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
 
         public void PowerEventHandler( PowerEventObject arg)
         {
-            PowerEventObject eventObj = arg;
-            if (eventObj.Payload.Msg == OmenMonitorConsts.WM_POWERBROADCAST &&
-                (int)eventObj.Payload.Flags == 7&&
+            if (arg.Payload.Msg == OmenMonitorConsts.WM_POWERBROADCAST &&
+                arg.Payload.Flags == 7&&
                 _isUserLock==false)
             {
                 _previewLightingHelper.Trigger();
@@ -328,7 +327,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
 
         public void UserSessionChangeEventHandler( UserSessionChangeEventObject obj)
         {
-            switch ((SessionChange)(int)obj.Payload.Flags)
+            switch ((SessionChange)obj.Payload.Flags)
             {
                 case SessionChange.SESSION_LOCK:
                     {

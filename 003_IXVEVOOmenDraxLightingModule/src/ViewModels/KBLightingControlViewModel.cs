@@ -264,10 +264,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
         private void PowerEventHandler(PowerEventObject arg)
         {
-            var e = arg;
             // This is the message and flag pair treated as resume. It is ignored while the session
             // is locked.
-            if (e.Payload.Msg == 536 && (UInt32)e.Payload.Flags == 7 && !isUserLock)
+            if (arg.Payload.Msg == OmenMonitorConsts.WM_POWERBROADCAST && arg.Payload.Flags == 7 && !isUserLock)
             {
                 RefreshUserSetting();
             }
@@ -275,13 +274,13 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
         private void UserSessionChangeEventHandler(UserSessionChangeEventObject obj)
         {
-            switch ((UInt32)obj.Payload.Flags)
+            switch ((SessionChange)obj.Payload.Flags)
             {
-                case 7:
+                case SessionChange.SESSION_LOCK:
                     //WTS_SESSION_LOCK
                     isUserLock = true;
                     break;
-                case 8:
+                case SessionChange.SESSION_UNLOCK:
                     //WTS_SESSION_UNLOCK
                     isUserLock = false;
                     RefreshUserSetting();
