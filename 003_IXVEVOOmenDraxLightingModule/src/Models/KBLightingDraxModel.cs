@@ -186,9 +186,9 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                                 AniData.EffectList.Add(i - 1, EffectItem); // reset to default effect
 
                                 // Get data from registry
-                                if (i == 9)
+                                if (i == (int)KeyboardLightingConsts.KeyboardLightingAniEffect.AudioPulse)
                                 {
-                                    EffectItem.Effect = 9;
+                                    EffectItem.Effect = (int)KeyboardLightingConsts.KeyboardLightingAniEffect.AudioPulse;
                                     EffectItem.ColorArray.Clear();
                                     // Effect 9 keeps its colours as a JSON list under AudioSetting
                                     // instead of a controller command.
@@ -642,7 +642,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
         /// </summary>
         private async void SetKeyColor(ObservableCollection<KBLightingInfoValue> keyCollection, bool isSetLightingOn, bool isWriteRegistry)
         {
-            if (AnimationMode == 9 || isSetLightingOn)
+            if (AnimationMode == (int)KeyboardLightingConsts.KeyboardLightingAniEffect.AudioPulse || isSetLightingOn)
             {
                 await StopAudioPulse();
             }
@@ -749,7 +749,7 @@ namespace IXVEVO.Omen.DraxLightingModule.Models
                     // Effect 9 is never sent to the keyboard controller. Its colour list is serialised
                     // to JSON and handed to the background service over the pipe, and the same JSON
                     // string is what gets saved under AudioSetting.
-                    if (effectItem.Effect == 9)
+                    if (effectItem.Effect == (int)KeyboardLightingConsts.KeyboardLightingAniEffect.AudioPulse)
                     {
                         PerseusRevMsg RevMsg = new PerseusRevMsg();
                         RevMsg.FuncType = (int)AudioPulseActionType.PlayAudioPulseEffect;
