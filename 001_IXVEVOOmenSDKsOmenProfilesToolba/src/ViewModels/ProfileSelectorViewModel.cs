@@ -26,7 +26,7 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.ViewModels
         /// "CREATED" sorts newest first. Any other non-empty value sorts by name, and an empty
         /// value is replaced by "ALPHABET" in UpdateSortOrder.
         /// </summary>
-        private string _sortProfileListOrder = "CREATED";
+        private string _sortProfileListOrder = Constants.SORT_BY_CREATED;
         private DelegateCommand _createNewProfileCommand;
         private DelegateCommand _goToProfilesCommand;
         private DelegateCommand _loadedCommand;
@@ -369,14 +369,14 @@ namespace IXVEVO.Omen.SDKs.OmenProfilesToolbar.ViewModels
                 }
                 if (String.IsNullOrEmpty(sortOrder))
                 {
-                    sortOrder = "ALPHABET";
+                    sortOrder = Constants.SORT_BY_ALPHABET;
                 }
                 SortProfileListOrder = sortOrder;
 
                 if (ProfilesList?.Count > 0)
                 {
                     List<IProfileMetadata> SortedProfileList;
-                    if (sortOrder.Equals("CREATED"))
+                    if (sortOrder.Equals(Constants.SORT_BY_CREATED))
                     {
                         SortedProfileList = new List<IProfileMetadata>(ProfilesList.OrderByDescending(x => x.CreatedTime));
                     }
