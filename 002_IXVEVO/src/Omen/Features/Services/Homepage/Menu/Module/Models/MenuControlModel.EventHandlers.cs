@@ -23,6 +23,7 @@ using IXVEVO.Omen.Core;
 using IXVEVO.Omen.Core.Common;
 using IXVEVO.Omen.Core.Common.CloudService;
 using IXVEVO.Omen.Core.Model.Device.Models;
+using IXVEVO.Omen.Core.UI.Common;
 using IXVEVO.Omen.Core.UI.Common.Models;
 using IXVEVO.Omen.Core.Common.Events;
 using static IXVEVO.Omen.Core.Common.Events.Mediator;
@@ -480,7 +481,7 @@ public partial class MenuControlModel : BindableBase, IMenuControlModel
                     DriverCheckMethod(item.TopLevelMenuItem);
                 }
                 else if (item.SecondLevelMenuCollection != null &&
-                         item.SecondLevelMenuCollection.Any(x => x.MenuData.Equals("HomeControl")))
+                         item.SecondLevelMenuCollection.Any(x => x.MenuData.Equals(CommonRegionConsts.HomeControl)))
                 {
                     // check all second menu items having HomePage
                     foreach (var secItem in item.SecondLevelMenuCollection)

@@ -155,7 +155,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 return CreateMenuItem("Settings", Resources.Text_Settings, settingPane);
             }
         }
-        public IMenuItem SystemInfoMenuItem => CreateMenuItem("SystemvitalsTab", Resources.Text_System_Info, "HomeControl");
+        public IMenuItem SystemInfoMenuItem => CreateMenuItem("SystemvitalsTab", Resources.Text_System_Info, CommonRegionConsts.HomeControl);
 
         /// <summary>
         /// This is the only item in this group that passes an explicit image path instead of the

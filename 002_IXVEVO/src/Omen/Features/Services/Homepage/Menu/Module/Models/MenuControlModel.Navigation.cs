@@ -50,7 +50,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
         {
             // Home is always treated as supported for top menu items, whatever the driver mapping
             // says.
-            return IsDriverSupport(moduleName) || moduleName == "HomeControl" || moduleName == "HomeControl";
+            return IsDriverSupport(moduleName) || moduleName == CommonRegionConsts.HomeControl || moduleName == CommonRegionConsts.HomeControl;
         }
 
         public bool IsDriverSupport(string moduleName)

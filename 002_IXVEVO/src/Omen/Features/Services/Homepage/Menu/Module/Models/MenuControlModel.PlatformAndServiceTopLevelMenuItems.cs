@@ -31,7 +31,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
                 homeImageHover: null,
-                menuData: "HomeControl",
+                menuData: CommonRegionConsts.HomeControl,
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
         }
 
@@ -48,7 +48,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenNotebookActiveMenuIcon")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
                 homeImageHover: null,
-                menuData: "HomeControl",
+                menuData: CommonRegionConsts.HomeControl,
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand);
         }
 
@@ -65,7 +65,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
                 homeImageHover: null,
-                menuData: "HomeControl",
+                menuData: CommonRegionConsts.HomeControl,
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
         }
@@ -79,7 +79,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenNotebookActiveMenuIcon")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
                 homeImageHover: null,
-                menuData: "HomeControl",
+                menuData: CommonRegionConsts.HomeControl,
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
         }
@@ -97,7 +97,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 ((ImageSource)Application.Current.FindResource("OmenDesktopIconActive")).ToString(),
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
                 homeImageHover: null,
-                menuData: "HomeControl",
+                menuData: CommonRegionConsts.HomeControl,
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData:GetAnalyticsNameForPCType());
         }
@@ -116,7 +116,7 @@ namespace IXVEVO.Omen.Features.Services.Homepage.Menu.Module.Models
                 PavilionImageActive,
                 GetDeviceHomeImage(DeviceEnums.DeviceType.PC),
                 homeImageHover: null,
-                menuData: "HomeControl",
+                menuData: CommonRegionConsts.HomeControl,
                 menuCommand: CommonUIHelpers.Instance.ExpandMenuCommand,
                 menuGaData: GetAnalyticsNameForPCType());
         }
