@@ -515,7 +515,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                             {
                                 MenuAutomationId = "LightingAnimationColorschemeBassButton",
                                 MenuLightingCommand = BassTrebleClickedCommandV2,
-                                MenuTag = (int)0,
+                                MenuTag = 0,
                                 MenuStyle = System.Windows
                                 .Application
                                 .Current
@@ -532,7 +532,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                             {
                                 MenuAutomationId = "LightingAnimationColorschemeTrebleButton",
                                 MenuLightingCommand = BassTrebleClickedCommandV2,
-                                MenuTag = (int)0,
+                                MenuTag = 0,
                                 MenuStyle = System.Windows.Application
                                 .Current
                                 .Resources["ToggleCurColor"] as Style,
