@@ -1215,13 +1215,13 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 Storyboard.SetTargetProperty(ca5, new PropertyPath(GradientStop.ColorProperty));
                 sb5.Children.Add(ca5);
 
-                bool direction = this._lightingData.Direction == Core.Model.DataStructure.Enums.LedDirections.RightToLeft;
+                bool isRightToLeft = this._lightingData.Direction == Core.Model.DataStructure.Enums.LedDirections.RightToLeft;
 
                 // First every stop fades towards gray. The stop at the wave position is then
                 // overridden with the colour animation below.
                 LEDColor5.GradientStops?.ToList()?.ForEach(x => x.BeginAnimation(GradientStop.ColorProperty, ca5));
 
-                if (!direction)
+                if (!isRightToLeft)
                 {
                     caList.ForEach(x =>
                     {
