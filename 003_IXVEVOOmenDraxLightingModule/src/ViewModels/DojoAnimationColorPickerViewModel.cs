@@ -29,8 +29,8 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         #region Initialization : SystemVitals Display & Bass / Treble 2 Zone Control V2
 
         /// <summary>
-        /// Set only by the first constructor; when the other constructor is used it stays null, so
-        /// MouseLeftButtonUp would throw on invoking it.
+        /// Set only by the first constructor; when the other constructor is used it stays null and
+        /// MouseLeftButtonUp has no callback to run.
         /// </summary>
         private readonly System.Action _sliderChangedCompletedAction;
         private bool _isSliderDragging;
@@ -71,7 +71,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             _isSliderDragging = false;
             SendColorDataChangedEvent(CurrentAniData);
-            _sliderChangedCompletedAction();
+            _sliderChangedCompletedAction?.Invoke();
         }
 
         public ObservableCollection<IMenuItem> SystemVitalsDisplayCollection
@@ -136,8 +136,8 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
 
         /// <summary>
-        /// This overload fills the vitals format table and subscribes to colour changes, but leaves
-        /// the slider release callback null.
+        /// This overload fills the vitals format table and subscribes to colour changes, but has no
+        /// slider release callback.
         /// </summary>
         public DojoAnimationColorPickerViewModel(string groupNamePrefix, System.Windows.Controls.Orientation orientation = System.Windows.Controls.Orientation.Vertical)
             : base(groupNamePrefix, orientation)
@@ -599,10 +599,9 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     menuItem.MenuChecked = (menuItem.MenuColor.ToString().Equals(colorStr));
                 }
             }
-            else//Visibility.Collapsed - Advanced mode
+            else if (colorStr != null)//Visibility.Collapsed - Advanced mode
             {
-                // ConvertFromString cannot parse a null string, and the caller passes null when
-                // the zone has no brush.
+                // A zone without a brush gives a null string, which leaves the sliders as they are.
                 HueThumbColor = BrightThumbColor = (SolidColorBrush)KBAdvColorConverter.conv.ConvertFromString(colorStr);
                 var rgb = HueThumbColor.Color;
                 _saturationValue = (int)KBAdvColorConverter.ConvertRGBtoHSL(rgb.R, rgb.G, rgb.B, SharedLightingConsts.HSL.Saturation);
