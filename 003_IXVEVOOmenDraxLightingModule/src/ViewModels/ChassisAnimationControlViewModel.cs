@@ -1384,9 +1384,8 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
            
             AnimationColorCycle.Completed += ColorCycleComplete;
 
-            // Compose is used so the new colour animation follows on from the one already on the
-            // brush, not replacing it.
-            SelectedColorBrush.BeginAnimation(SolidColorBrush.ColorProperty, AnimationColorCycle, HandoffBehavior.Compose);
+            // The new colour animation replaces the finished one on the brush, so no clocks pile up.
+            SelectedColorBrush.BeginAnimation(SolidColorBrush.ColorProperty, AnimationColorCycle, HandoffBehavior.SnapshotAndReplace);
         }
 
         private Mutex _previewMutex = new Mutex();
@@ -1458,6 +1457,8 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         private async void StartSystemVitalAnimation()
         {
             _sysVitalCancelTokenSource?.Cancel();
+            _sysVitalCancelTokenSource = new CancellationTokenSource();
+            CancellationToken cancelToken = _sysVitalCancelToken = _sysVitalCancelTokenSource.Token;
 
             // Registered under a fixed id so that DismissPerformanceMonitorCallback in
             // StopOnScreenAnimation can remove the same entry.
@@ -1477,11 +1478,12 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
             SelectedColorBrush = _thisEffectColors[0];
 
             await Task.Delay(1200);
-            // The token source is replaced only after the 1.2 second delay, so a Cancel issued
-            // during that delay reaches the previous source and this call still goes on to start a
-            // new loop.
-            _sysVitalCancelTokenSource = new CancellationTokenSource();
-            _sysVitalCancelToken = _sysVitalCancelTokenSource.Token;
+            // The token source is made before the 1.2 second delay, so a stop or restart during
+            // the delay cancels this call and it starts no loop.
+            if (cancelToken.IsCancellationRequested)
+            {
+                return;
+            }
 
             // The polling loop has no exception handling and reads the vital on a pool thread;
             // only the brush assignment is marshalled to the UI dispatcher. The value is used
@@ -1492,12 +1494,15 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                     double percentage = GetSystemVitalValue(sysData.Mode);
 
                     await Application.Current.Dispatcher.BeginInvoke(new Action(() => {
-                        SelectedColorBrush = _thisEffectColors[(int)(percentage)];
+                        if (!cancelToken.IsCancellationRequested)
+                        {
+                            SelectedColorBrush = _thisEffectColors[(int)(percentage)];
+                        }
                     }));
 
                     await Task.Delay(TimeSpan.FromSeconds(1));
-                } while (!_sysVitalCancelToken.IsCancellationRequested);
-            }, _sysVitalCancelToken);
+                } while (!cancelToken.IsCancellationRequested);
+            }, cancelToken);
         }
 
         /// <summary>
