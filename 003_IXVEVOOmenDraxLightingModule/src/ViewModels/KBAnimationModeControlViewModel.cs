@@ -526,7 +526,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
 
             //Enable apply buttons while selected effect differeces current effect
-            if (_lightingModel.KeyboardMode == KeyboardMode.Off &&
+            if (_lightingModel.KeyboardMode == KeyboardMode.Animation &&
                 _lightingModel.AnimationMode == _currentEffectIndex + 1)
             {
                 ApplyButton.MenuEnabled = false;
@@ -851,9 +851,10 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 (EffectComboBox as ComboBoxMenuItem).MenuSelectedIndex = _lightingModel.AnimationMode - 1;
                 RestoreToLatestSetting();
 
-                // While the keyboard is on, Apply and Discard stay enabled after the reload. Only
-                // when it is off do they keep the disabled state that RestoreToLatestSetting set.
-                if (_lightingModel.KeyboardMode != KeyboardMode.Off)
+                // Unless the keyboard already runs this animation, Apply and Discard stay enabled
+                // after the reload. Only then do they keep the disabled state that
+                // RestoreToLatestSetting set.
+                if (_lightingModel.KeyboardMode != KeyboardMode.Animation)
                 {
                     ApplyButton.MenuEnabled = true;
                     DiscardButton.MenuEnabled = true;
