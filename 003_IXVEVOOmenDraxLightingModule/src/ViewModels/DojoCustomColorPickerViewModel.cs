@@ -300,21 +300,21 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             // Resets every effect to its defaults and the static picker to red before applying the
             // saved setting. This keeps edits from an earlier visit from showing through for
-            // effects the saved data does not cover.
+            // effects the saved data does not cover. The saved setting reaches the pickers before
+            // the mode switch, which publishes what they hold.
             _lightingAnimationDatas = _defaultAnimationDatas.Select(i => (LightingAnimationData)i.Clone()).ToList();
             AniColorPickerVM.SetSelectedIndex(0, _lightingAnimationDatas[0]);
             ColorPickerVM.UpdateColorPickerValue(new SolidColorBrush(Color.FromRgb(255, 0, 0)));
             switch (data.LightingMode)
             {
                 case LightBarLightingMode.Dynamic:
+                    // ModeMenuClick builds the static data from the picker's colour, so the saved
+                    // colour goes to the picker first.
+                    ColorPickerVM.UpdateColorPickerValue(new SolidColorBrush(data.Color));
                     // The menu item is checked before ModeMenuClick runs, so the radio group shows
                     // the same mode that gets published.
                     ModeMenuCollection.First(i => i.MenuData == LightingMode.Static.ToString()).MenuChecked = true;
                     ModeMenuClick(LightingMode.Static.ToString());
-                    // This runs after ModeMenuClick, which builds the static data from the
-                    // picker's colour at that moment. The saved colour reaches the picker only
-                    // after the mode switch.
-                    ColorPickerVM.UpdateColorPickerValue(new SolidColorBrush(data.Color));
                     break;
                 case LightBarLightingMode.Off:
                     ModeMenuCollection.First(i => i.MenuData == LightingMode.Off.ToString()).MenuChecked = true;
@@ -330,11 +330,11 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 case LightBarLightingMode.EffectSun:
                 case LightBarLightingMode.EffectSwipe:
                 case LightBarLightingMode.Animation:
+                    // The saved effect's settings are copied onto its working entry, and that
+                    // effect is selected in the picker, before ModeMenuClick publishes it.
+                    RefreshAnimationConfig(data);
                     ModeMenuCollection.First(i => i.MenuData == LightingMode.Animation.ToString()).MenuChecked = true;
                     ModeMenuClick(LightingMode.Animation.ToString());
-                    // The saved effect's settings are copied onto its working entry, and that
-                    // effect is selected in the picker.
-                    RefreshAnimationConfig(data);
                     break;
                 default:
                     break;
@@ -353,6 +353,8 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
                 case LightBarAnimationEffect.EffectBreathing:
                 case LightBarAnimationEffect.EffectWave:
                 case LightBarAnimationEffect.EffectRaindrop:
+                case LightBarAnimationEffect.EffectConfetti:
+                case LightBarAnimationEffect.EffectSun:
                     {
                         // For these effects the saved data overwrites every editable field.
                         // Colours are rebuilt as new brushes from the stored Color values.
