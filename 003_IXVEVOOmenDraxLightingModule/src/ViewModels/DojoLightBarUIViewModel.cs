@@ -629,19 +629,19 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 
         public static double GetBreathingSpeed(Core.Model.DataStructure.Enums.LedRunSpeed speed)
         {
-            // The High, Normal and Low speeds map to 11, 9 and 7 seconds. Any other speed returns
+            // The High, Normal and Low speeds map to 7, 9 and 11 seconds. Any other speed returns
             // 0, which gives a zero-length breath and a zero timer interval.
             double speedInSecond = 0;
             switch (speed)
             {
                 case Core.Model.DataStructure.Enums.LedRunSpeed.High:
-                    speedInSecond = 11;
+                    speedInSecond = 7;
                     break;
                 case Core.Model.DataStructure.Enums.LedRunSpeed.Normal:
                     speedInSecond = 9;
                     break;
                 case Core.Model.DataStructure.Enums.LedRunSpeed.Low:
-                    speedInSecond = 7;
+                    speedInSecond = 11;
                     break;
             }
 
