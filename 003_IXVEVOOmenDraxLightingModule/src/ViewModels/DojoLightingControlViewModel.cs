@@ -46,11 +46,12 @@ public class DojoLightingControlViewModel : DraxLightingControlViewModel, IActiv
     /// <param name="regionManager">IRegionManager</param>
     public DojoLightingControlViewModel(IAnalyticsService analyticsService, IRegionManager regionManager) : base(analyticsService, regionManager)
     {
+        // Attached before the region can activate the view, so the first activation is not missed.
+        IsActiveChanged += OnActiveChanged;
         // The base constructor has already queued its own background task, so the two run in no
         // set order; TopNavMenuCollection may be null or the base list when this work starts.
         Task.Run(() =>
         {
-            IsActiveChanged += OnActiveChanged;
             InitializeOlsDataContext();
             // The first value published on this event is taken as the initial sync state;
             // OnLightSyncInitialize then swaps itself for the per-change handler.

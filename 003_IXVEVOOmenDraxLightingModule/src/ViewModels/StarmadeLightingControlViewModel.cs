@@ -35,12 +35,12 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
 		public StarmadeLightingControlViewModel(IAnalyticsService analyticsService, IRegionManager regionManager)
 			: base(analyticsService, regionManager)
 		{
-			// Subscription and context creation run on a thread-pool task, so the constructor
-			// returns before LightStudioDataContext exists. Members must cope with it being null
-			// for a while.
+			// Attached before the region can activate the view, so the first activation is not missed.
+			IsActiveChanged += OnActiveChanged;
+			// Context creation runs on a thread-pool task, so the constructor returns before
+			// LightStudioDataContext exists. Members must cope with it being null for a while.
 			System.Threading.Tasks.Task.Run(delegate
 			{
-				IsActiveChanged += OnActiveChanged;
 				InitializeOlsDataContext();
 			});
 		}
