@@ -1449,7 +1449,6 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         }
 
         CancellationTokenSource _sysVitalCancelTokenSource;
-        CancellationToken _sysVitalCancelToken;
         /// <summary>
         /// Runs as async void: callers get control back at the first await, and an exception after
         /// that point is not seen by the caller.
@@ -1458,7 +1457,7 @@ namespace IXVEVO.Omen.DraxLightingModule.ViewModels
         {
             _sysVitalCancelTokenSource?.Cancel();
             _sysVitalCancelTokenSource = new CancellationTokenSource();
-            CancellationToken cancelToken = _sysVitalCancelToken = _sysVitalCancelTokenSource.Token;
+            CancellationToken cancelToken = _sysVitalCancelTokenSource.Token;
 
             // Registered under a fixed id so that DismissPerformanceMonitorCallback in
             // StopOnScreenAnimation can remove the same entry.
